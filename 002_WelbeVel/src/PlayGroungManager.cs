@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public class PlayGroungManager : MonoBehaviour
+{
+    public GameObject[] cleanups;
+    public GameObject[] NextBtn;
+    public GameObject popups;
+    int randVal;
+
+    public int Val;    
+
+    void OnEnable()
+    {
+        randVal = Random.Range(0, NextBtn.Length);
+    }
+
+    void Start ()
+    {
+        // The static flag survives scene reloads: first visit shows cleanup, later visits show the
+        // popup with a next button.
+        if (!CommonManager.IsPlayGroundCleanup) 
+        {
+            cleanups.Active(true);
+            popups.SetActive(false);
+        } 
+        else 
+        {
+            // Re-rolls so the next button differs from Val; with only one button and Val at 0 this
+            // never ends.
+            while (Val == randVal) 
+            {
+                randVal = Random.Range(0, NextBtn.Length);                
+            }
+            Val = randVal;
+            NextBtn[randVal].SetActive(true);
+            cleanups.Active(false);
+            popups.SetActive(true);
+        }
+    }
+
+    
+    void Update () {
+	
+	}
+
+    public void Showpopup()
+    {
+        popups.popUp(0f, 1f, 1f);
+        CommonManager.IsPlayGroundCleanup = true;
+    }
+}

@@ -1,0 +1,141 @@
+using UnityEngine;
+
+public class RewardAdsManager : MonoBehaviour
+{
+    public static RewardAdsManager Instance;
+    void Awake()
+    {
+        // Only the first instance is kept as Instance, but every instance still subscribes to the
+        // ad events below.
+        if(Instance == null)
+        {
+            Instance = this;
+        }
+        // Unsubscribing first keeps each handler from being attached twice to the shared rewarded
+        // video object.
+        AdDisable();
+        AdEnable();
+        print("Come newwww-------------------------------------------");
+    }
+
+    void AdEnable()
+    {
+        if (ChiefMediationHandler.Instance != null)
+        {
+            ChiefMediationHandler.Instance.RequestRewardBasedVideo();
+            ChiefMediationHandler.Instance.rewardBasedVideo.OnAdRewarded += RewardedVideoAdResultComplete;
+            ChiefMediationHandler.Instance.rewardBasedVideo.OnAdClosed += RewardedVideoAdResultIncomplete;
+            ChiefMediationHandler.Instance.rewardBasedVideo.OnAdLoaded += RewardedVideoAdAvailable;
+            ChiefMediationHandler.Instance.rewardBasedVideo.OnAdFailedToLoad += RewardedVideoAdFetchFailed;
+            // Fetch and show failures are both bound to OnAdFailedToLoad; neither handler changes
+            // state beyond logging.
+            ChiefMediationHandler.Instance.rewardBasedVideo.OnAdFailedToLoad += RewardedVideoAdShowFailed;
+        }
+    }
+    void AdDisable()
+    {
+        if (ChiefMediationHandler.Instance != null)
+        {
+            ChiefMediationHandler.Instance.rewardBasedVideo.OnAdRewarded -= RewardedVideoAdResultComplete;
+            ChiefMediationHandler.Instance.rewardBasedVideo.OnAdClosed -= RewardedVideoAdResultIncomplete;
+            ChiefMediationHandler.Instance.rewardBasedVideo.OnAdLoaded -= RewardedVideoAdAvailable;
+            ChiefMediationHandler.Instance.rewardBasedVideo.OnAdFailedToLoad -= RewardedVideoAdFetchFailed;
+            ChiefMediationHandler.Instance.rewardBasedVideo.OnAdFailedToLoad -= RewardedVideoAdShowFailed;
+        }
+    }
+
+    public System.Action OnVideoComplete;
+    public System.Action OnVideoFailed;
+
+    public GameObject[] AdPopups;
+    public GameObject blockScreen;
+
+    private GameObject ActivePopup;
+    private bool isVideoAvailable;
+    public void RewardVideoPlay()
+    {
+        // isVideoAvailable is set on load and never cleared here, so after one load the "play"
+        // popup keeps showing even if no ad is currently loaded.
+        if (isVideoAvailable)
+        {
+            blockScreen.SetActive(true);
+            ActivePopup = AdPopups[0];
+            AdPopups[0].popUp(0, 1, 0.75f);
+        }
+        else
+        {
+            ActivePopup = AdPopups[1];
+            blockScreen.SetActive(true);
+            AdPopups[1].popUp(0, 1, 0.75f);
+        }
+
+    }
+
+
+    public void CloseRewardAdPopup()
+    {
+        blockScreen.SetActive(false);
+        ActivePopup.popUp(1, 0, 0.75f);
+    }
+
+    public void CloseAndPlayAdVideo()
+    {
+
+        // Adds the reward listener each time this is called, so repeated calls make one completed
+        // video run videoEndedSuccessfully several times.
+        OnVideoComplete += RewardManager.instance.videoEndedSuccessfully;
+
+        CloseRewardAdPopup();
+
+        ShowRewardedAd();
+    }
+    void ShowRewardedAd()
+    {
+        Debug.Log("RewardAd - ShowRewardedAd - Begin");
+        if (ChiefMediationHandler.Instance == null)
+        {
+            Debug.Log("RewardAd - ShowRewardedAd - HeyzapHandler Instance = null");
+            return;
+        }
+        Debug.Log("RewardAd - ShowRewardedAd - End");
+        ChiefMediationHandler.Instance.ShowRewardBasedVideo();
+    }
+
+    public bool IsAvailable()
+    {
+        // Asks the ad object directly instead of using isVideoAvailable, so it reflects whether an
+        // ad is loaded right now.
+        return (ChiefMediationHandler.Instance != null) ? ChiefMediationHandler.Instance.rewardBasedVideo.IsLoaded() : false;
+    }
+    void RewardedVideoAdResultComplete(object n, System.EventArgs adTag)
+    {
+        Debug.Log("RewardAd - RewardedVideoAdResultComplete - adTag " + adTag);
+
+        if (OnVideoComplete != null)
+        {
+
+            OnVideoComplete();
+        }
+    }
+
+    void RewardedVideoAdResultIncomplete(object n, System.EventArgs adTag)
+    {
+        Debug.Log("RewardAd - RewardedVideoAdResultIncomplete - adTag " + adTag);
+    }
+
+    void RewardedVideoAdAvailable(object n, System.EventArgs adTag)
+    {
+        Debug.Log("RewardAd - RewardedVideoAdAvailable - adTag " + adTag);
+        isVideoAvailable = true;
+    }
+
+    void RewardedVideoAdFetchFailed(object n, System.EventArgs adTag)
+    {
+        Debug.Log("RewardAd - RewardedVideoAdFetchFailed - adTag " + adTag);
+    }
+
+    void RewardedVideoAdShowFailed(object n, System.EventArgs adTag)
+    {
+        Debug.Log("RewardAd - RewardedVideoAdShowFailed - adTag " + adTag);
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using UnityEngine;
+
+public class RocketShooter : MonoBehaviour
+{
+	private void Start()
+	{
+		this.galaxySh = GameObject.Find("GalaxyManager").GetComponent<GalaxyShooter>();
+		// Fires a new laser every 0.35 s from the moment the scene starts, until this component is
+		// disabled or destroyed.
+		base.InvokeRepeating("ShootEnemy", 0f, 0.35f);
+	}
+
+	private void ShootEnemy()
+	{
+		GameObject laser = UnityEngine.Object.Instantiate<GameObject>(this.laser);
+		laser.transform.SetParent(this.Galaxy.transform);
+		// The clone is placed where the template laser sits, so the template's position in the
+		// scene is the muzzle.
+		laser.transform.position = this.laser.transform.position;
+		laser.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+		laser.SetActive(true);
+		laser.GetComponent<laser_beam>().isActive = true;
+		this.curObj = laser;
+		laser.GetComponent<AudioSource>().Play();
+		// The collider becomes a trigger 0.5 s after firing. Only the latest laser is tracked in
+		// curObj.
+		base.Invoke("ActivateWeapon", 0.5f);
+	}
+
+	private void ActivateWeapon()
+	{
+		this.curObj.GetComponent<CapsuleCollider2D>().isTrigger = true;
+	}
+
+	private void OnTriggerEnter2D(Collider2D obj)
+	{
+		string name = obj.gameObject.name;
+		if (name == "ASTROIDS" || name == "ENEMY")
+		{
+			// Each hit by an object named exactly "ASTROIDS" or "ENEMY" takes 0.2 health, so five
+			// hits cost 1.0.
+			this.galaxySh.health -= 0.2f;
+			this.galaxySh.healthUpdate();
+		}
+	}
+
+	private GalaxyShooter galaxySh;
+
+	public GameObject laser;
+
+	public GameObject Galaxy;
+
+	private GameObject curObj;
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class musicFinalManager : MonoBehaviour
+{
+	private void Start()
+	{
+		// The flag chooses between showing the music panel and jumping straight to the drag-end
+		// state with its popup.
+		if (!CommonManager.FinalMuiscScene)
+		{
+			ExtensionMethods.Active(this.musicPanel, true);
+		}
+		else
+		{
+			ExtensionMethods.Active(this.musicPanel, false);
+			ExtensionMethods.Active(this.dragEndObjs, true);
+			this.popupManager.SetActive(true);
+		}
+	}
+
+	private void Update()
+	{
+	}
+
+	public GameObject[] musicPanel;
+
+	public GameObject[] dragEndObjs;
+
+	public GameObject popupManager;
+}

@@ -77,6 +77,9 @@ public class CustomDrag : EventTrigger
                 custom.curDragID = iTemp;
             }
 		}
+
+        if (BeginDrag.GetPersistentEventCount() > 0)
+            BeginDrag.Invoke();
     }
 
     public override void OnDrag(PointerEventData data)

@@ -534,7 +534,7 @@ public static class ExtensionMethods
 		EnableDrag(targetObj, true);
     }
 	
-	public static void popUp(this GameObject obj, float StartScale, float endScale, float time)
+	public static void popUp(this GameObject obj, float StartScale = 0, float endScale = 1, float time = 1)
 	{
 		obj.SetActive(true);
         obj.transform.localScale = new Vector3(StartScale, StartScale, StartScale);

@@ -224,17 +224,17 @@ public static Animator EyeControl(Animator ac,string stateName)
 
     public static  void AddCoins(int n)
     {
-        int coinCount = PlayerPrefs.GetInt("CoinCount", 0);
+        int coinCount = PlayerPrefs.GetInt("CoinsCount", 500);
         coinCount+= n;
-        PlayerPrefs.SetInt("CoinCount", coinCount);
+        PlayerPrefs.SetInt("CoinsCount", coinCount);
     }
 
     public static void RemoveCoins(int n)
     {
-        int coinCount = PlayerPrefs.GetInt("CoinCount", 0);
+        int coinCount = PlayerPrefs.GetInt("CoinsCount", 500);
         // No lower bound is enforced, so the saved count can go negative.
         coinCount -= n;
-        PlayerPrefs.SetInt("CoinCount", coinCount);
+        PlayerPrefs.SetInt("CoinsCount", coinCount);
     }
 
   public static void UpdateLevels(string levelName,int n)

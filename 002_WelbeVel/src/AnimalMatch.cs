@@ -154,13 +154,10 @@ public class AnimalMatch : MonoBehaviour
         Head.SetSprite(HeadSpr[Hcountrand]);
         body.SetSprite(BodySpr[Bcountrand]);
         Tail.SetSprite(TailSpr[Tcountrand]);
-        CheckAnimalMatch();
     }
      void AnimalBtnShuffle()
     {
-        // The counters change straight away, but the sprites update a second later; a random draw
-        // of equal values counts again as a match for an animal already ticked, and that tick is
-        // skipped.
+        // The counters change straight away, but the sprites update a second later.
         Invoke(nameof(AnimalSprShuffle), 1f);
         // Random.Range with ints excludes the upper bound, so only animals 0 to 2 can come up and
         // the fourth one (-1) is never dealt.

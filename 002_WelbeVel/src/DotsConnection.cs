@@ -204,9 +204,8 @@ public class DotsConnection : MonoBehaviour
             {
                 if (IsDraging)
                 {
-                    // After sorting, the first hit is the lower-numbered collider, normally the
-                    // dot being dragged.
-                    hitall[0].collider.transform.position = pos;
+                    // The dragged dot goes back to where the drag began.
+                    curObj.transform.position = pos;
                 }
                 curObj = null;
                 IsDraging = false;

@@ -172,7 +172,7 @@ public class Host
                 ev.AddPersistent(new UnityAction(() => Console.WriteLine(label + " fired")));
                 f.SetValue(script, ev);
             }
-            else if (ft.IsArray)
+            else if (ft.IsArray && ft.GetArrayRank() == 1)
             {
                 var arr = value as Array;
                 if (counts.TryGetValue(f.Name, out int n) || arr == null)

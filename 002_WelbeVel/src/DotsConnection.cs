@@ -200,7 +200,7 @@ public class DotsConnection : MonoBehaviour
                     CheckEnd();
                 }
             }
-            if (hitall.Length > 0)
+            if (curObj != null)
             {
                 if (IsDraging)
                 {

@@ -232,10 +232,8 @@ public class CleanToolControl : MonoBehaviour
                 // Sibling index and parent are saved before reparenting so EndDrag can put the
                 // tool back in the same draw order.
                 childIndex = curObj.transform.GetSiblingIndex();
-                curObj.transform.SetParent(dragParent);
-                // This is read after SetParent, so it holds dragParent rather than the original
-                // parent.
                 tempParent=curObj.transform.parent;
+                curObj.transform.SetParent(dragParent);
             }
         }
     }

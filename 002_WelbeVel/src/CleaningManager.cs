@@ -267,9 +267,7 @@ public class CleaningManager : MonoBehaviour
 					}
 
 					curObj.SetActive(false);
-					// The bound is tested against i but DragEndObjs is indexed by curEndID, the
-					// dragged object's own index.
-					if(DragEndObjs.Length>i)
+					if(DragEndObjs.Length>curEndID)
 					{
 						DragEndObjs[curEndID].SetActive(true);
 					}

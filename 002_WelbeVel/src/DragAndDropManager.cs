@@ -270,9 +270,7 @@ public class DragAndDropManager : MonoBehaviour
                         if (EndObjectVisible)
                         {
                             
-                            // The guard checks the hit index i, but the end object shown is chosen
-                            // by CurEndID, the object's own index.
-                            if (DragEndObjects.Length > i)
+                            if (DragEndObjects.Length > CurEndID)
                             {
                                 DragEndObjects[CurEndID].SetActive(true);
                                 // tempCount starts at 10 unless set in the inspector and counts

@@ -31,7 +31,8 @@ namespace UnityEngine
 
     public enum CameraClearFlags { Skybox, SolidColor, Depth, Nothing }
 
-    /// <summary>The view: screen and world share x and y, so the host's pointer is in world units.</summary>
+    /// <summary>The view: screen and world share x and y, so the host's pointer is in world units; a screen
+    /// point's z is its distance in front of the camera.</summary>
     public class Camera : Behaviour
     {
         public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
@@ -39,8 +40,8 @@ namespace UnityEngine
         public bool orthographic { get; set; } = true;
         public Color backgroundColor { get; set; }
         public float aspect => (float)Screen.width / Screen.height;
-        public Vector3 ScreenToWorldPoint(Vector3 p) => p;
-        public Vector3 WorldToScreenPoint(Vector3 p) => p;
+        public Vector3 ScreenToWorldPoint(Vector3 p) => new Vector3(p.x, p.y, p.z + transform.position.z);
+        public Vector3 WorldToScreenPoint(Vector3 p) => new Vector3(p.x, p.y, p.z - transform.position.z);
         public Vector3 ViewportToWorldPoint(Vector3 p) => new Vector3(p.x * Screen.width, p.y * Screen.height, p.z);
         public Vector3 WorldToViewportPoint(Vector3 p) => new Vector3(p.x / Screen.width, p.y / Screen.height, p.z);
     }

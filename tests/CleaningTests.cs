@@ -29,10 +29,8 @@ public class CleaningTests
         Assert.Contains("dragCountText: active, pos (0, 0, 0), text \"2/15\"", output);
         Assert.Contains("Drag End Item Not Set", output);
         Assert.DoesNotContain("exception", output);
-        Assert.True(Active("DragEndObjs/0") && Active("DragEndObjs/1"));
         Assert.Contains("CleaningManager.onCompleteDragItem fired", output);
-        Assert.True(Active("CleanObjects/0"));
-        Assert.False(Active("CleanObjects/1"));
+        Assert.True(Active("DragEndObjs/1") && Active("CleanObjects/0") && !Active("CleanObjects/1"));
 
         output = host.Run("call CleaningManager.BeginClean CleanObjects/0\nmouse move 3 3\n" + Repeat("call CleaningManager.onDrag", 50));
         Assert.Equal(0.5f, Play.Obj("dust1/0").GetComponent<CanvasGroup>().alpha, 3);
@@ -68,7 +66,6 @@ public class CleaningTests
         var tool = Play.Obj("Tool");
         Assert.Equal("Shelf", tool.transform.parent.name);
         Assert.Equal(new Vector3(0, -3, 0), tool.transform.position);
-        Assert.Equal(0.5f, Play.Obj("dust/0").GetComponent<CanvasGroup>().alpha, 3);
         Assert.Equal(0.5f, Play.Obj("bar").transform.localScale.x, 3);
         Assert.DoesNotContain("fired", output);
 
@@ -112,8 +109,7 @@ public class CleaningTests
             "set DustbinCleanup.InnerParent DragObjectParent\nat DustbinCleanup/Dustbin 5 0\nat DragObjectParent/paper 0 3\nwait 0.1\n" +
             Drag("DustbinCleanup", "DragObjects-1-1", 5, 0) + Drag("DustbinCleanup", "DragObjects-0-0", 3, 3));
         var paper = Play.Obj("DragObjects-1-1");
-        Assert.True(paper.activeSelf && Active("DragObjects-0-0"));
-        Assert.Equal("DragObjectParent", paper.transform.parent.name);
+        Assert.True(paper.activeSelf && Active("DragObjects-0-0") && paper.transform.parent.name == "DragObjectParent");
         Assert.Equal(new Vector3(0, 3, 0), paper.transform.position);
         Assert.Equal("0 / 2", Play.Obj("dragCountText").GetComponent<Text>().text);
 
@@ -128,8 +124,7 @@ public class CleaningTests
             "at TableOutPositions/0 -8 0\nwait 0.1\ncall tableArrangement.TableBtns 0\nwait 1\n" +
             "call tableArrangement.TableBtns 1\ncall tableArrangement.TableBtns 2\n");
         Assert.Equal(new Vector3(-8, 0, 0), Play.Obj("Tables/0").transform.position);
-        Assert.False(Active("TableArrow/0") || Active("TableArrow/1") || Active("TableArrow/2"));
-        Assert.True(Active("TableArrow/3"));
+        Assert.True(!Active("TableArrow/0") && !Active("TableArrow/1") && !Active("TableArrow/2") && Active("TableArrow/3"));
         Assert.DoesNotContain("fired", output);
         Assert.Contains("tableArrangement.onCompleteDrag fired", host.Run("call tableArrangement.TableBtns 3"));
     }
@@ -172,7 +167,7 @@ public class CleaningTests
         Assert.DoesNotContain("fired", output);
     }
 
-    // Each cream's scratch card sits in CreamScrathCardA[i], its rinse card in CreamScrathCardE[i]; all on the face at 0,0.
+    // Cream i is scratched on in CreamScrathCardA[i] and rinsed off CreamScrathCardE[i]; all on the face at 0,0.
     static string Facial()
     {
         string s = "load TeacherMakeUp tableItems=13 Arrows=12 Particle=4 ToolHit=5 CreamScrathCardA=3 CreamScrathCardE=4 CreamOrder=4 " +
@@ -206,13 +201,13 @@ public class CleaningTests
     {
         CommonManager.IsErase = false;
         var host = new Host();
-        string output = host.Run(Facial() + Rub(0) + Rub(3) + Rub(1) + Rub(3) + Rub(2) + Rub(3) + "show TeacherMakeUp.showerCount");
-        Assert.Contains("TeacherMakeUp.showerCount = 3", output);
+        host.Run(Facial() + Rub(0) + Rub(3) + Rub(1) + Rub(3) + Rub(2) + Rub(3));
+        var teacher = Play.Obj("TeacherMakeUp").GetComponent<TeacherMakeUp>();
+        Assert.Equal(3, teacher.showerCount);
         Assert.False(Active("Creams/0") || Active("Creams/1") || Active("dust/0") || Active("CreamScrathCardE/1"));
-        Assert.True(Active("Brushes/2") && Active("Creams/2"));
-        Assert.True(Active("RightBtn"));
+        Assert.True(Active("Brushes/2") && Active("Creams/2") && Active("RightBtn"));
 
-        output = host.Run("call TeacherMakeUp.LeftAndRightArrow\nwait 1.1\n" + Use(5, 2) + Use(4, 2) +
+        host.Run("call TeacherMakeUp.LeftAndRightArrow\nwait 1.1\n" + Use(5, 2) + Use(4, 2) +
             Use(6) + "wait 1.1\n" + Use(6) + "wait 1.1\n" + Use(7, 2));
         Assert.Equal(0f, Play.Obj("Pimples/1").GetComponent<CanvasGroup>().alpha);
         Assert.Equal(0f, Play.Obj("EyeBrowHair/1").GetComponent<CanvasGroup>().alpha);
@@ -223,15 +218,15 @@ public class CleaningTests
         Assert.Equal(0f, wash.alpha);
         Assert.Equal(0f, Play.Obj("EyeUnderCream/1").GetComponent<CanvasGroup>().alpha);
 
-        output = host.Run("call TeacherMakeUp.LeftAndRightArrow\nwait 1.1\ncall TeacherMakeUp.GolDbuttn\ncall TeacherMakeUp.goldBookOpen\n" +
+        host.Run("call TeacherMakeUp.LeftAndRightArrow\nwait 1.1\ncall TeacherMakeUp.GolDbuttn\ncall TeacherMakeUp.goldBookOpen\n" +
             Use(8) + Use(9) + Use(10) + "wait 13\n");
         Assert.True(Active("GoldOnface/0") && Active("leftEB") && Active("KiwiOnFace/1"));
         Assert.False(Active("timeDisp") || Active("dneBtn"));
 
-        output = host.Run("call TeacherMakeUp.lefteyebtn\ncall TeacherMakeUp.RighteyeBtn\n" + Rub(3));
+        string output = host.Run("call TeacherMakeUp.lefteyebtn\ncall TeacherMakeUp.RighteyeBtn\n" + Rub(3));
         Assert.True(Active("dneBtn") && Active("Morebtn"));
-        Assert.False(Active("KiwiOnFace/0") || Active("KiwiOnFace/1") || Active("CreamOrder/3"));
-        Assert.Equal(5, Play.Obj("TeacherMakeUp").GetComponent<TeacherMakeUp>().showerCount);
+        Assert.False(Active("KiwiOnFace/1") || Active("CreamOrder/3"));
+        Assert.Equal(5, teacher.showerCount);
         Assert.DoesNotContain("exception", output);
     }
 

@@ -25,6 +25,7 @@ public class ChiefMediationHandler : MonoBehaviour
         Instance = this;
         DontDestroyOnLoad(gameObject);
         rewardBasedVideo = RewardBasedVideoAd.Instance;
+        rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
     }
 
     void Start()
@@ -36,6 +37,14 @@ public class ChiefMediationHandler : MonoBehaviour
     {
         AdRequest request = new AdRequest.Builder().Build();
         rewardBasedVideo.LoadAd(request, rewardedVideoUnitId);
+    }
+
+    /// <summary>
+    /// A shown video is used up, so the next one is loaded as soon as it closes.
+    /// </summary>
+    void HandleRewardBasedVideoClosed(object sender, System.EventArgs args)
+    {
+        RequestRewardBasedVideo();
     }
 
     public void ShowRewardBasedVideo()

@@ -23,6 +23,7 @@ namespace WelbeVel.Analytics.Api
 			// two sessions.
 			var analyticsSession = new GameObject("AnalyticsBehaviourSession");
 			analyticsSession.AddComponent<AnalyticsBehaviourSession>();
+			Object.DontDestroyOnLoad(analyticsSession);
 		}
 
 		#endregion

@@ -1,0 +1,7 @@
+namespace WelbeVel.LoadingScreen.Api
+{
+	public interface ISceneLoader
+	{
+		void LoadScene(string sceneName);
+	}
+}

@@ -148,10 +148,14 @@ public class ServicesTests
         host.Run("call RM.rewardAdClick RM/RewardBtn-2\ncall RA.CloseAndPlayAdVideo\nwait 0.1");
         Assert.Equal("011", PlayerPrefs.GetString("DRESS"));
 
-        // A later visit hides the saved unlocks' buttons; with unlock-all bought there are no locks.
+        // A later visit hides the saved unlocks' buttons.
         host.Run(RewardScene);
         Assert.False(Play.Obj("RM/RewardBtn-2").activeSelf);
         Assert.True(Play.Obj("RM/RewardBtn-0").activeSelf);
+        // Without rewardOnStart an unlock keeps the other saved unlocks.
+        host.Run(RewardScene.Replace("set RM.rewardOnStart true\n", "") + "call RM.rewardAdClick RM/RewardBtn-0\ncall RA.CloseAndPlayAdVideo\nwait 0.1");
+        Assert.Equal("111", PlayerPrefs.GetString("DRESS"));
+        // With unlock-all bought there are no locks.
         host = new Host();
         PlayerPrefs.SetInt("GAME_UNLOCK", 1);
         host.Run(RewardScene);

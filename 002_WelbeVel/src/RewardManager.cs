@@ -179,7 +179,7 @@ public class RewardManager : MonoBehaviour {
 		
         for (int i = 0; i < levelsComplete.Length; i++)
         {
-            curLevelsComplete += levelsComplete[i];
+            curLevelsComplete += levelsComplete[i] ?? PlayerPrefs.GetString(rewardName)[i].ToString();
         }
 		// With repeatButton the unlock applies only for this session: nothing is saved and the
 		// button stays visible.

@@ -29,7 +29,9 @@ public class CustomActivity : MonoBehaviour
         {
         }
         // EnableObjs, Arrows, dust and tempAry are indexed together, so each must be at least as
-        // long as EnableObjs; dust entries may be null.
+        // long as EnableObjs; dust entries may be null. Finished steps are read from the saved
+        // "1"/"0" string under ActivityName.
+        tempAry = new bool[EnableObjs.Length].CheckLevels(ActivityName);
         for (int i = 0; i < EnableObjs.Length; i++)
         {
             if (!tempAry[i])

@@ -162,8 +162,8 @@ public class DragToolNew : MonoBehaviour
                 // The sibling index is saved before reparenting so EndDrag can put the item back
                 // in its old place in the hierarchy.
                 childIndex = curObj.transform.GetSiblingIndex();
-                curObj.transform.SetParent(dragParent);
                 tempParent = curObj.transform.parent;
+                curObj.transform.SetParent(dragParent);
             }
             endObjs[curId].SetActive(true);
             // Lowers the target alpha by 0.5 as a preview; both EndDrag branches add 0.5 back so

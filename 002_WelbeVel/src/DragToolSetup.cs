@@ -154,8 +154,8 @@ public class DragToolSetup : MonoBehaviour
                 // The sibling index is saved before reparenting to dragParent and restored in
                 // EndDrag.
                 childIndex = curObj.transform.GetSiblingIndex();
-                curObj.transform.SetParent(dragParent);
                 tempParent = curObj.transform.parent;
+                curObj.transform.SetParent(dragParent);
             }
             endObjs[curId].SetActive(true);
             // Temporary 0.5 alpha drop undone by the +0.5 in either EndDrag branch.

@@ -128,8 +128,8 @@ public class DragToolSetup2 : MonoBehaviour
             if (dragParent != null)
             {
                 childIndex = curObj.transform.GetSiblingIndex();
-                curObj.transform.SetParent(dragParent);
                 tempParent = curObj.transform.parent;
+                curObj.transform.SetParent(dragParent);
             }
             // endObjs is indexed by curId with no length check, so it needs at least as many
             // entries as dragObjs or a drag throws.
@@ -183,8 +183,7 @@ public class DragToolSetup2 : MonoBehaviour
             curObj.transform.position = Pos;
             if (dragParent != null)
             {
-                // Puts the piece back under dragParent at its saved sibling index. It is not
-                // reparented back to outerparent.
+                // Puts the piece back under outerparent at its saved sibling index.
                 curObj.transform.SetParent(tempParent);
                 curObj.transform.SetSiblingIndex(childIndex);
             }
@@ -206,8 +205,6 @@ public class DragToolSetup2 : MonoBehaviour
         // endObjs, the first snap completes it.
         if (count >= endObjs.Length)
         {
-            if (isLastHide)
-                gameObject.SetActive(false);
             if (isLastMove)
             {
                 if (panel != null)
@@ -223,6 +220,8 @@ public class DragToolSetup2 : MonoBehaviour
     }
     void DoInvoke()
     {
+        if (isLastHide)
+            gameObject.SetActive(false);
         OnComplete.Invoke();
     }
 

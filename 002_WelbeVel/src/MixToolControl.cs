@@ -135,10 +135,8 @@ public class MixToolControl : MonoBehaviour
             if (dragParent != null)
             {
                 childIndex = curObj.transform.GetSiblingIndex();
-                curObj.transform.SetParent(dragParent);
-                // tempParent is read after reparenting, so it holds dragParent and EndDrag puts
-                // the tool back under dragParent at its stored sibling index.
                 tempParent = curObj.transform.parent;
+                curObj.transform.SetParent(dragParent);
             }
         }
     }
@@ -160,7 +158,7 @@ public class MixToolControl : MonoBehaviour
             // to reach endHit.
             if (dist < hitValue)
             {
-                curObj.SetActive(false);
+                curObj.VisibleObj(false);
                 if (animObjs.Length > 0)
                 {
                     animObjs.Active(true);

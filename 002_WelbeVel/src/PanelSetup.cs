@@ -118,8 +118,8 @@ public class PanelSetup : MonoBehaviour
 			if (this.dragParent != null)
 			{
 				this.childIndex = this.curObj.transform.GetSiblingIndex();
-				this.curObj.transform.SetParent(this.dragParent);
 				this.tempParent = this.curObj.transform.parent;
+				this.curObj.transform.SetParent(this.dragParent);
 			}
 			this.endObjs[this.curId].SetActive(true);
 			// The target is shown half-faded while dragging. EndDrag adds the 0.5 back on both

@@ -87,6 +87,7 @@ public class PickTool : MonoBehaviour
 					dustobj.SetSprite (tempsprs, 100, true);
 
 					CurObj.SetSprite (hitsprs, 100, true);
+					break;
 				}
 			}			
 		}

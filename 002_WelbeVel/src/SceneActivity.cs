@@ -60,12 +60,14 @@ public class SceneActivity : MonoBehaviour
 	public void BeginDrag (GameObject obj)
 	{
 		curObj = obj;
+		curHitObj = obj;
+		Pos = curObj.transform.position;
 		hand.HideHand ();
 		curObj.SetRotation (0f, 0f, 0f);
 		if (dragParent != null) {
 			childIndex = curObj.transform.GetSiblingIndex ();
-			curObj.transform.SetParent (dragParent);
 			tempParent = curObj.transform.parent;
+			curObj.transform.SetParent (dragParent);
 		}
 	}
 	public void onDrag ()

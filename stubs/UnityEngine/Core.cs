@@ -425,7 +425,7 @@ namespace UnityEngine
                 if (!b.started && b.isActiveAndEnabled && !b.destroyed) { b.started = true; Call(b, "Start"); }
             foreach (var b in all)
                 if (b.started && b.isActiveAndEnabled && !b.destroyed) Call(b, "Update");
-            foreach (var m in all.OfType<MonoBehaviour>())
+            foreach (var m in AllObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList()) // invokes run on inactive objects too
             {
                 if (m.destroyed) continue;
                 foreach (var c in m.coroutines.ToList())

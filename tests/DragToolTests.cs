@@ -67,6 +67,32 @@ public class DragToolTests
     }
 
     [Fact]
+    public void HammerMissGoesBackAndAHitSwingsTheBarBeforeTheNextStep()
+    {
+        var host = new Host();
+        string output = host.Run("load DragToolControl hammersprs=2 movePoses=2\nadd SettingPanel SettingsManager\n" +
+            "give DragToolControl Image RectTransform\nset DragToolControl.sprite hammer\nset DragToolControl.defaultStart true\n" +
+            "set DragToolControl.myPopup null\nset DragToolControl.toolHit null\nset DragToolControl.hitValue 5\n" +
+            "set DragToolControl.LevelName HammerHit\nset endObj.active false\nat endObj 100 100\nat DragToolControl 10 10\nwait 0.1\n" +
+            Drag("DragToolControl", "BeginDrag", "", 300, 300));
+        var hammer = Play.Obj("DragToolControl");
+        Assert.Equal(new Vector3(10, 10, 0), hammer.transform.position);
+        Assert.Equal("hammer", hammer.GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Assert.False(Play.Obj("endObj").activeSelf);
+        Assert.DoesNotContain("fired", output);
+
+        output = host.Run(Drag("DragToolControl", "BeginDrag", "", 101, 101) + "wait 1.6");
+        Assert.Contains("DragToolControl.OnComplete fired", output);
+        Assert.False(hammer.activeSelf);
+        Assert.True(Play.Obj("endObj").activeSelf);
+        Assert.Equal("0", Play.Obj("Handbar").GetComponent<UnityEngine.UI.Image>().sprite.name);
+        output = host.Run("wait 3");
+        Assert.Equal("1", Play.Obj("Handbar").GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Assert.Contains("DragToolControl.onCompleteNose fired", output);
+        Assert.False(Play.Obj("endObj").activeSelf);
+    }
+
+    [Fact]
     public void PickToolCarriesOnePieceAtATimeUntilAllAreInTheBowl()
     {
         var host = new Host();

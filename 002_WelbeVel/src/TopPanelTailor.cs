@@ -31,6 +31,7 @@ void Awake(){
 	instance = this;
 }
 	void Start () {
+		pause = GamePaused.Instance;
 		checkCoinsCount ();
 	}
 

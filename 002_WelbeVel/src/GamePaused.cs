@@ -44,9 +44,7 @@ public class GamePaused : MonoBehaviour {
 
     void Awake()
     {
-        // Instance is set before the duplicate check, so it may point at an object that is being
-        // destroyed.
-        Instance = this;
+        if (Instance == null) Instance = this;
         DontDestroyOnLoad(gameObject);
         GameObject[] obj = GameObject.FindGameObjectsWithTag("GamePaused");
         if (obj.Length > 1)

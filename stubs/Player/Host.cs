@@ -172,6 +172,18 @@ public class Host
                 ev.AddPersistent(new UnityAction(() => Console.WriteLine(label + " fired")));
                 f.SetValue(script, ev);
             }
+            else if (ft.IsArray && typeof(UnityEventBase).IsAssignableFrom(ft.GetElementType()))
+            {
+                var evs = value is Array a && !counts.ContainsKey(f.Name) ? a : Array.CreateInstance(ft.GetElementType(), counts.GetValueOrDefault(f.Name));
+                for (int i = 0; i < evs.Length; i++)
+                {
+                    var ev = (UnityEventBase)(evs.GetValue(i) ?? Activator.CreateInstance(ft.GetElementType()));
+                    string label = script.gameObject.name + "." + f.Name + "[" + i + "]";
+                    ev.AddPersistent(new UnityAction(() => Console.WriteLine(label + " fired")));
+                    evs.SetValue(ev, i);
+                }
+                f.SetValue(script, evs);
+            }
             else if (ft.IsArray)
             {
                 var arr = value as Array;

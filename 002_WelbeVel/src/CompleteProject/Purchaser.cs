@@ -68,7 +68,7 @@ namespace CompleteProject
             purchase = gameObject.GetComponent<PurchaseCoins>();
 
             // Prepend the ios bundle id.
-            if (isIOS) {
+            if (isIOS && !PRODUCT_NOADS.StartsWith(BundleIdIOS + ".")) {
                 PRODUCT_NOADS = BundleIdIOS + "." + PRODUCT_NOADS;
                 PRODUCT_UNLOCK = BundleIdIOS + "." + PRODUCT_UNLOCK;
             }

@@ -47,7 +47,7 @@ namespace CompleteProject
         private static IStoreController m_StoreController;          // The Unity Purchasing system.
         private static IExtensionProvider m_StoreExtensionProvider; // The store-specific Purchasing subsystems.
 
-        private PurchaseCoins purchase;
+        private static PurchaseCoins purchase;
         // Flag to know if paltform is IOS
         public bool isIOS;
 

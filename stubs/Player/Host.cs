@@ -160,7 +160,7 @@ public class Host
     /// listener that prints when it fires (the scene's inspector wiring).</summary>
     void Fill(Component script, Dictionary<string, int> counts)
     {
-        var canvas = Find("Canvas").transform;
+        var canvas = (Find("Canvas") ?? new GameObject("Canvas", typeof(RectTransform), typeof(Canvas))).transform;
         foreach (var f in Fields(script.GetType()))
         {
             var ft = f.FieldType;
@@ -172,6 +172,18 @@ public class Host
                 ev.AddPersistent(new UnityAction(() => Console.WriteLine(label + " fired")));
                 f.SetValue(script, ev);
             }
+            else if (ft.IsArray && typeof(UnityEventBase).IsAssignableFrom(ft.GetElementType()))
+            {
+                var evs = value is Array a && !counts.ContainsKey(f.Name) ? a : Array.CreateInstance(ft.GetElementType(), counts.GetValueOrDefault(f.Name));
+                for (int i = 0; i < evs.Length; i++)
+                {
+                    var ev = (UnityEventBase)(evs.GetValue(i) ?? Activator.CreateInstance(ft.GetElementType()));
+                    string label = script.gameObject.name + "." + f.Name + "[" + i + "]";
+                    ev.AddPersistent(new UnityAction(() => Console.WriteLine(label + " fired")));
+                    evs.SetValue(ev, i);
+                }
+                f.SetValue(script, evs);
+            }
             else if (ft.IsArray && ft.GetArrayRank() == 1)
             {
                 var arr = value as Array;
@@ -179,13 +191,6 @@ public class Host
                 {
                     counts.TryGetValue(f.Name, out n);
                     f.SetValue(script, MakeArray(ft.GetElementType(), f.Name, n, canvas));
-                    for (int i = 0; i < n && typeof(UnityEventBase).IsAssignableFrom(ft.GetElementType()); i++)
-                    {
-                        var ev = (UnityEventBase)Activator.CreateInstance(ft.GetElementType());
-                        string label = script.gameObject.name + "." + f.Name + "[" + i + "]";
-                        ev.AddPersistent(new UnityAction(() => Console.WriteLine(label + " fired")));
-                        ((Array)f.GetValue(script)).SetValue(ev, i);
-                    }
                 }
             }
             else if (value == null || (value is UnityEngine.Object o && !o))

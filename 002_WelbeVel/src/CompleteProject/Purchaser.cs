@@ -47,7 +47,7 @@ namespace CompleteProject
         private static IStoreController m_StoreController;          // The Unity Purchasing system.
         private static IExtensionProvider m_StoreExtensionProvider; // The store-specific Purchasing subsystems.
 
-        private PurchaseCoins purchase;
+        private static PurchaseCoins purchase;
         // Flag to know if paltform is IOS
         public bool isIOS;
 
@@ -68,7 +68,7 @@ namespace CompleteProject
             purchase = gameObject.GetComponent<PurchaseCoins>();
 
             // Prepend the ios bundle id.
-            if (isIOS) {
+            if (isIOS && !PRODUCT_NOADS.StartsWith(BundleIdIOS + ".")) {
                 PRODUCT_NOADS = BundleIdIOS + "." + PRODUCT_NOADS;
                 PRODUCT_UNLOCK = BundleIdIOS + "." + PRODUCT_UNLOCK;
             }

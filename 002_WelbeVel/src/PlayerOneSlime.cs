@@ -98,7 +98,7 @@ public class PlayerOneSlime : MonoBehaviour
         }
 
 
-        float h = Input.GetAxis("Horizontal");
+        h = isLeft ? -1 : isRight ? 1 : Input.GetAxis("Horizontal");
 
         // Force applied every frame. With h from -1 to 1 it is at most 500 sideways.
         rb2D.AddForce(Vector2.right * 500 * h);

@@ -175,16 +175,21 @@ namespace UnityEngine
         public bool simulated { get; set; } = true;
         public RigidbodyConstraints2D constraints { get; set; }
         public Vector2 position { get => transform.position; set => transform.position = value; }
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-            velocity += mode == ForceMode2D.Impulse ? force / mass : force / mass * Time.fixedDeltaTime;
+        Vector2 force;
+        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
+        {
+            if (mode == ForceMode2D.Impulse) velocity += force / mass; else this.force += force;
+        }
         public void MovePosition(Vector2 p) => position = p;
         public void Sleep() { velocity = Vector2.zero; angularVelocity = 0; }
         public void WakeUp() { }
 
         internal void Step(float dt)
         {
+            var f = force;
+            force = Vector2.zero;
             if (!simulated || bodyType == RigidbodyType2D.Static || !gameObject.activeInHierarchy) return;
-            if (bodyType == RigidbodyType2D.Dynamic) velocity += Physics2D.gravity * gravityScale * dt;
+            if (bodyType == RigidbodyType2D.Dynamic) velocity += Physics2D.gravity * gravityScale * dt + f / mass * dt;
             var p = transform.position;
             transform.position = new Vector3(p.x + velocity.x * dt, p.y + velocity.y * dt, p.z);
             if (angularVelocity != 0) transform.Rotate(0, 0, angularVelocity * dt);

@@ -59,13 +59,13 @@ public class BaloonBurst : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Index i is shared between balloonList and BalloonBlast, so BalloonBlast needs an entry for
-	/// every index the list can reach.
+	/// Index i is the balloon's place in balloonList; the BalloonBlast effects are reused in turn
+	/// when more balloons are alive than there are effects.
 	/// </summary>
 	public void balloonPopEffect(int i)
 	{
-		BalloonBlast [i].transform.position = balloonList [i].transform.position;
-		BalloonBlast [i].Play ();
+		BalloonBlast [i % BalloonBlast.Length].transform.position = balloonList [i].transform.position;
+		BalloonBlast [i % BalloonBlast.Length].Play ();
 	}
 
 	public void BombBlast(GameObject obj)

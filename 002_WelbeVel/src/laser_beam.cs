@@ -109,13 +109,14 @@ public class laser_beam : MonoBehaviour
         {
             if (obj.gameObject.transform.position.x < (galaxy.rightBound / 2f) + 1.5f)
             {
-                // A hit enemy falls and spins under physics; its name stays "ENEMY", so further
-                // hits can still award coins.
+                // A hit enemy falls and spins under physics; renaming it, as for asteroids, stops
+                // further hits from awarding coins.
                 obj.gameObject.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
                 obj.gameObject.GetComponent<Rigidbody2D>().angularVelocity = 40f;
                 obj.gameObject.transform.GetChild(2).gameObject.SetActive(true);
                 obj.gameObject.transform.GetChild(3).gameObject.SetActive(true);
                 obj.gameObject.transform.GetChild(4).gameObject.SetActive(true);
+                obj.gameObject.name = "Hit";
                 TopPanelTailor.instance.addCoins(1);
             }
         }

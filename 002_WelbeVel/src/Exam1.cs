@@ -68,6 +68,11 @@ public class Exam1 : MonoBehaviour
             Girl.SetSprite(GirlSprs);
             Girl.SetScale(1f, 1f, 0.5f);
             isMove = true;
+            // The parent, sibling index and position are saved so that OnCompleteBack and resetpos
+            // can put her back exactly.
+            MoveParent = Girl.transform.parent.gameObject;
+            MoveIndex = Girl.transform.GetSiblingIndex();
+            GirlPos = GirlPosObj.transform.position;
             // Pressing while the teacher's eyes are open busts the player at once, before any
             // movement starts.
             if (!EyeBlink.activeSelf)
@@ -83,11 +88,6 @@ public class Exam1 : MonoBehaviour
                 Girl.SetSprite(GirlSprs1);
                 return;
             }
-            // The parent, sibling index and position are saved so that OnCompleteBack and resetpos
-            // can put her back exactly.
-            MoveParent = Girl.transform.parent.gameObject;
-            MoveIndex = Girl.transform.GetSiblingIndex();
-            GirlPos = GirlPosObj.transform.position;
             GirlMove();
         }
     }

@@ -343,6 +343,8 @@ public class Exam2 : MonoBehaviour {
             if (BarScaleVal >= 0.45f)
             {
                 isClick = true;
+                isMove = false;
+                CancelInvoke("timer");
                 students.EnableDrag(false);
                 IsAlarmStart = true;
                 OnCompleteLevel.Invoke();
@@ -388,6 +390,8 @@ public class Exam2 : MonoBehaviour {
     public void resetTimer()
     {
         IsAlarmStart = false;
+        IsTimeup = false;
+        students.EnableDrag(true);
         sec=59;
         min=4;
         timer();

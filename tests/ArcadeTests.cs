@@ -45,7 +45,7 @@ public class ArcadeTests
     }
 
     const string Basket = "load BasketBallThrow\n" + Panels + "add WorldBorder Bounds bounds=5\ngive BasketBallThrow Rigidbody2D\n" +
-        "set BasketBallThrow.BallPrefb BasketBallThrow\ngive TrajectoryPointPrefeb SpriteRenderer\nadd BallHit BoxCollider2D\nadd Floor BoxCollider2D\nwait 0.3\n";
+        "set BasketBallThrow.BallPrefb BasketBallThrow\ngive TrajectoryPointPrefeb SpriteRenderer\nadd BallHit BoxCollider2D\nadd Floor BoxCollider2D\n";
 
     // Aim from the ball, release half a unit up-left of it: a throw of (-10, 10) that is falling after 1.5 s.
     const string Throw = "at BasketBallThrow 900 100\nmouse down 900 100\nmouse move 899 101\nmouse up 899.5 100.5\nwait 1.5\n";
@@ -54,7 +54,7 @@ public class ArcadeTests
     public void BasketScoresAndAMissOnTheFloorCostsALife()
     {
         var host = new Host();
-        host.Run(Basket + "at BasketBallThrow 900 100\nmouse down 900 100\nmouse move 899 101");
+        host.Run(Basket + "wait 0.3\nat BasketBallThrow 900 100\nmouse down 900 100\nmouse move 899 101");
         Assert.Equal(40, Engine.AllObjects().Count(g => g.name == "TrajectoryPointPrefeb(Clone)" && g.GetComponent<Renderer>().enabled));
 
         string output = host.Run("mouse up 899.5 100.5\nwait 1.5\ncontact BasketBallThrow BallHit\ncontact BasketBallThrow Floor\n" +
@@ -72,8 +72,11 @@ public class ArcadeTests
     public void RisingBallIgnoresTheFloorAndLaterMissesCostThree()
     {
         var host = new Host();
+        // A press before the first ball is ready throws nothing.
+        Assert.DoesNotContain("exception", host.Run(Basket + "wait 0.05\nmouse down 900 100\nmouse up 899.5 100.5\nwait 0.3"));
+        Assert.False(Play.Obj("BasketBallThrow").GetComponent<Rigidbody2D>().simulated);
         // Still rising: the floor does not reset it, and a press while it flies throws nothing.
-        host.Run(Basket + "at BasketBallThrow 900 100\nmouse down 900 100\nmouse up 899.5 110\nwait 0.1\ncontact BasketBallThrow Floor\nmouse down 900 100\nmouse up 900 100");
+        host.Run("at BasketBallThrow 900 100\nmouse down 900 100\nmouse up 899.5 110\nwait 0.1\ncontact BasketBallThrow Floor\nmouse down 900 100\nmouse up 900 100");
         Assert.True(Play.Obj("BasketBallThrow").GetComponent<Rigidbody2D>().simulated);
         Assert.Equal(2, Play.Obj("TopPanel").GetComponent<TopPanelTailor>().curLife);
 

@@ -31,7 +31,9 @@ public class BasketBallThrow : MonoBehaviour
     void Start()
     {
         bound = GameObject.Find("WorldBorder").GetComponent<Bounds>();
-        isPressed = isBallThrown = false;
+        isPressed = false;
+        // Input waits until resetBall has placed the ball and made its trajectory points.
+        isBallThrown = true;
         ballPos = BallPrefb.transform.position;
         // Both calls are delayed so Bounds.Start has filled BoundPos before it is read.
         Invoke("resetBall", 0.2f);

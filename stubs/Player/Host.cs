@@ -49,6 +49,7 @@ public class Host
             if (line.Length == 0 || line.StartsWith("#")) continue;
             try { Command(Split(line)); }
             catch (Exception e) { output.WriteLine("error: " + line + ": " + (e is TargetInvocationException t ? t.InnerException : e).Message); }
+            Engine.FlushDestroys();
             output.Flush();
         }
     }

@@ -44,8 +44,8 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t = 0f)
         {
             if (obj is null) return;
-            if (t > 0) Engine.Later(t, () => Engine.DestroyNow(obj));
-            else Engine.DestroyNow(obj);
+            if (t > 0) Engine.Later(t, () => Engine.doomed.Add(obj));
+            else Engine.doomed.Add(obj);
         }
         public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
         public static void DontDestroyOnLoad(Object target)
@@ -389,6 +389,18 @@ namespace UnityEngine
         internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat) =>
             owner.invokes.Add(new Timer { owner = owner, method = method, at = Time.time + time, repeat = repeat });
 
+        /// <summary>Objects given to Destroy; they go at the end of the frame, as in the engine.</summary>
+        internal static readonly List<Object> doomed = new List<Object>();
+        internal static void FlushDestroys()
+        {
+            while (doomed.Count > 0)
+            {
+                var list = doomed.ToList();
+                doomed.Clear();
+                foreach (var o in list) DestroyNow(o);
+            }
+        }
+
         internal static void Later(float t, Action act) => later.Add((Time.time + t, act));
 
         internal static void DestroyNow(Object obj)
@@ -443,6 +455,7 @@ namespace UnityEngine
             foreach (var b in all)
                 if (b.started && b.isActiveAndEnabled && !b.destroyed) Call(b, "LateUpdate");
             foreach (var h in frameHooks.ToList()) h();
+            FlushDestroys();
             Input.EndFrame();
         }
 
@@ -552,9 +565,9 @@ namespace UnityEngine
         }
 
         /// <summary>Scene change: every object not kept by DontDestroyOnLoad goes.</summary>
-        internal static void ClearScene()
+        internal static void ClearScene(bool atEndOfFrame = false)
         {
-            foreach (var g in roots.ToList()) if (!g.keep) DestroyNow(g);
+            foreach (var g in roots.ToList()) if (!g.keep) { if (atEndOfFrame) doomed.Add(g); else DestroyNow(g); }
             later.Clear();
         }
 
@@ -563,6 +576,7 @@ namespace UnityEngine
             foreach (var g in roots.ToList()) DestroyNow(g);
             roots.Clear();
             later.Clear();
+            doomed.Clear();
             frameHooks.Clear();
             held.Clear();
             holdAwake = false;

@@ -253,7 +253,7 @@ namespace UnityEngine.SceneManagement
         static void Load(string sceneName, int index)
         {
             Console.WriteLine("scene: " + sceneName);
-            Engine.ClearScene();
+            Engine.ClearScene(true);
             active = new Scene { name = sceneName, buildIndex = index };
         }
         internal static void SetActive(string sceneName) => active = new Scene { name = sceneName, buildIndex = buildList.IndexOf(sceneName) };

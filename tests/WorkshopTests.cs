@@ -1,0 +1,62 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class WorkshopTests
+{
+	const string Snd = "add SettingPanel SettingsManager\n";
+
+	static string Times(int n, string line) => string.Concat(Enumerable.Repeat(line + "\n", n));
+
+	static bool On(string path) => Play.Obj(path).activeSelf;
+
+	[Fact]
+	public void GuitarToolsDropOnWoodThenRubbingFadesLayersInAndShowsNext()
+	{
+		var host = new Host();
+		host.Run("load GuitarMakePart2 movepos=2 tool=6 ToolAnim=6 LineAnim=6 outerLine=6 Woods=6 AnimTime=6 ParticleSet=2\n" + Snd +
+			"set GuitarMakePart2.isDefaulStart true\nset GuitarMakePart2.hitValue 3\nname tool/5 6\nname tool/4 5\n" +
+			"set Woods/4.alpha 0\nset Woods/5.alpha 0\nset nextBtn.active false\nwait 0.6\nmouse move 0 0");
+		for (int i = 0; i < 4; i++)
+		{
+			host.Run($"call GuitarMakePart2.BeginDrag tool/{i}\ncall GuitarMakePart2.EndDrag");
+			Assert.True(On("ToolAnim/" + i));
+			host.Run("wait 0.1" + (i == 1 ? "\ncall GuitarMakePart2.woodclk" : ""));
+		}
+		Assert.Equal("woodSprs", Play.Obj("wood").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.True(On("outerLine/3"));
+		host.Run("call GuitarMakePart2.BeginDrag tool/5\n" + Times(100, "call GuitarMakePart2.onDrag"));
+		Assert.Equal(0.5f, Play.Obj("Woods/4").GetComponent<CanvasGroup>().alpha, 2);
+		Assert.True(On("loader"));
+		host.Run(Times(100, "call GuitarMakePart2.onDrag") + "call GuitarMakePart2.BeginDrag tool/6\n" + Times(200, "call GuitarMakePart2.onDrag"));
+		Assert.False(On("tool/5"));
+		Assert.False(On("tool/6"));
+		Assert.True(On("nextBtn"));
+		Assert.False(On("loader"));
+	}
+
+	[Fact]
+	public void GuitarDropOutOfReachIsRefusedAndWireDropFinishesGuitar()
+	{
+		var host = new Host();
+		string output = host.Run("load GuitarMake movepos=2 Animations=11 tool=12 line=11 outerline=11 lineAnims=15 drilAnim=15 AnimTime=11 DrillTime=16 drilAnim1=16 woodsprs=1 AllParticles=1\n" + Snd +
+			"set GuitarMake.isDefaultStart true\nat movepos/0 -10 0\nat tool/0 50 50\nset Animations/0.active false\nwait 1.2\n" +
+			"call GuitarMake.beginDrag tool/0\ncall GuitarMake.EndDrag\nwait 0.1\nshow GuitarMake.Startint");
+		Assert.Contains("GuitarMake.Startint = 0", output);
+		Assert.False(On("Animations/0"));
+		Assert.Equal(new Vector3(50, 50, 0), Play.Obj("tool/0").transform.position);
+
+		output = host.Run("load GuitarToolTwo Tools=11 Anim=11 Poss=2 Dots=11 panel=11 AnimTime=11\n" + Snd +
+			"set GuitarToolTwo.isDefaultStart true\nname Tools/3 Screw\nset FinalGuitar.active false\nset FinalDneBtn.active false\nwait 1.1\nmouse move 0 0\n" +
+			string.Concat(Enumerable.Range(0, 11).Select(i => $"call GuitarToolTwo.BeginDrag Tools/{(i == 3 ? "Screw" : i.ToString())}\ncall GuitarToolTwo.EndDrag\nwait 0.1\n")) +
+			"at WireGuitar 20 0\ncall GuitarToolTwo.FinalEndDrag\nshow GuitarToolTwo.curId");
+		Assert.Contains("dropSound", output);
+		Assert.Contains("GuitarToolTwo.curId = 10", output);
+		Assert.False(On("FinalDneBtn"));
+		host.Run("at WireGuitar 0 0\ncall GuitarToolTwo.FinalEndDrag");
+		Assert.True(On("FinalGuitar"));
+		Assert.True(On("FinalDneBtn"));
+		Assert.False(On("WireGuitar"));
+		Assert.Equal(2, CommonManager.musicleve);
+	}
+}

@@ -59,4 +59,51 @@ public class WorkshopTests
 		Assert.False(On("WireGuitar"));
 		Assert.Equal(2, CommonManager.musicleve);
 	}
+
+	static string Drop(string tool, float wait) => $"call DrumsTools.BeginDrag Tools/{tool}\ncall DrumsTools.onDrag\ncall DrumsTools.EnaDrag\nwait {wait}\n";
+
+	static string Stick(float wait) => $"call DrumsTools.BeginDragItem sticks/0\ncall DrumsTools.onDragItem\ncall DrumsTools.FinalEndDrag\nwait {wait}\n";
+
+	[Fact]
+	public void DrumToolsTapsAndSticksFinishTheDrumAndFireCompletion()
+	{
+		var host = new Host();
+		string output = host.Run("load DrumsTools Boxs=12 Poss=4 Tools=12 Dots=12 ExtraTools=8 sticks=2 drumsprs=10 dragSprs=8\n" + Snd +
+			"set DrumsTools.isDefaultStart true\nat Poss/2 -10 0\nat Poss/1 -10 0\nset AnimObj.active false\nset DoneBtn.active false\nwait 1.1\nmouse move 0 0\n" +
+			Drop("0", 3.2f) + Drop("1", 0.6f) + "call DrumsTools.drumclk\ncall DrumsTools.drumclk\nwait 0.6\n" + Drop("2", 1.1f) + Drop("3", 1.6f) +
+			Stick(3.1f) + Drop("5", 1.6f) + Stick(3.1f) + Drop("7", 1.6f) + Stick(1.6f) + "call DrumsTools.BeginDragItem sticks/0\ncall DrumsTools.FinalEndDrag\nwait 1");
+		Assert.DoesNotContain("OnComplete fired", output);
+		Assert.Equal("6", Play.Obj("Drum").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.True(On("AnimObj"));
+		output = host.Run("wait 9\n" + Drop("10", 1.6f) + Stick(0.1f) + "call DrumsTools.LevelCompleted");
+		Assert.Contains("DrumsTools.OnComplete fired", output);
+		Assert.Equal("8", Play.Obj("Drum").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.False(On("AnimObj"));
+		Assert.True(On("DoneBtn"));
+	}
+
+	[Fact]
+	public void DrumBrushFillsOnlyNearTheSheetAndTapsEmptyTheWaterDrum()
+	{
+		var host = new Host();
+		host.Run("load DrumsMake movepos=2 Sheets=8 Tool=8 AnimTool=8 LineAnim=8 sheetsprs=16 Animtime=8\n" + Snd +
+			"set DrumsMake.defaultstart true\nname Tool/2 Brush\nset Brush.sprite brush\nat movepos/0 -10 0\nset Sheets/2.alpha 0\nwait 1.1\nmouse move 0 0\n" +
+			"call DrumsMake.BeginDrag Tool/0\ncall DrumsMake.EndDrag\nwait 0.1\ncall DrumsMake.BeginDrag Tool/1\ncall DrumsMake.EndDrag\nwait 0.1\n" +
+			"call DrumsMake.BeginDrag Brush\nmouse move 5 5\n" + Times(5, "call DrumsMake.BrushOnDrag"));
+		Assert.Equal(0f, Play.Obj("Sheets/2").GetComponent<CanvasGroup>().alpha);
+		Assert.Equal("brush", Play.Obj("Runobj").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		host.Run("mouse move 0 0\n" + Times(19, "call DrumsMake.BrushOnDrag"));
+		Assert.True(On("Sheets/1"));
+		host.Run("call DrumsMake.BrushOnDrag\ncall DrumsMake.brushEndDrag");
+		Assert.False(On("Sheets/1"));
+		Assert.Equal(1f, Play.Obj("Sheets/2").GetComponent<CanvasGroup>().alpha);
+		Assert.True(On("Arrow"));
+
+		host.Run("load Drumpart3 Drumsprs=4\nset waterDrum.alpha 1");
+		string output = "";
+		for (int i = 0; i < 4; i++) output += host.Run("call Drumpart3.DrumClick\nwait 0.6");
+		Assert.Equal(1, output.Split("onComplete fired").Length - 1);
+		Assert.Equal(0f, Play.Obj("waterDrum").GetComponent<CanvasGroup>().alpha);
+		Assert.Equal("3", Play.Obj("Drum").GetComponent<UnityEngine.UI.Image>().sprite.name);
+	}
 }

@@ -106,4 +106,54 @@ public class WorkshopTests
 		Assert.Equal(0f, Play.Obj("waterDrum").GetComponent<CanvasGroup>().alpha);
 		Assert.Equal("3", Play.Obj("Drum").GetComponent<UnityEngine.UI.Image>().sprite.name);
 	}
+
+	static string Trumpet(string script) => $"load {script} Tools=6 SheetsAnim=6 movepos=5 ToolsAnim=6 Holes=4 AnimTime=6 HoleAnim=4 DragSprs=8\n" + Snd +
+		$"set {script}.isDefaulStart true\nset {script}.SpriteVal 5\nset {script}.Lastval 6\nname Tools/3 t3\nname Tools/2 3\nat movepos/2 -10 0\nat movepos/4 -30 0\n" +
+		"set Holes/1.active false\nset Holes/2.active false\nset Holes/3.active false\nwait 1.1\n" +
+		string.Concat(new[] { "0", "1", "3", "t3" }.Select(t => $"wait 1.6\ncall {script}.AnimBeginDrag Tools/{t}\ncall {script}.AnimEndDrag\n" + (t == "3" ? "wait 4\n" : ""))) +
+		$"wait 1.6\ncall {script}.AnimBeginDrag Tools/4\ncall {script}.EndDrag\n";
+
+	[Fact]
+	public void TrumpetToolsShapeTheSheetHolesAppearAndPartsCompleteIt()
+	{
+		var host = new Host();
+		string output = host.Run(Trumpet("TrumpetMake") + "wait 0.6\nshow sheet");
+		Assert.Contains("sheet: active, pos (0, 0, 0), sprite 6", output);
+		Assert.True(On("Holes/1"));
+		Assert.False(On("Holes/3"));
+		output = host.Run("wait 1.5\nshow TrumpetMake.curId");
+		Assert.True(On("Holes/3"));
+		Assert.Contains("TrumpetMake.curId = 5", output);
+		output = host.Run("wait 1.6\ncall TrumpetMake.AnimBeginDrag Tools/5\ncall TrumpetMake.AnimEndDrag\nwait 1");
+		Assert.DoesNotContain("onComplete fired", output);
+		output = host.Run("wait 1.5\nshow sheet");
+		Assert.Contains("TrumpetMake.onComplete fired", output);
+		Assert.Contains("sheet: active, pos (-30, 0, 0), sprite 0", output);
+		Assert.False(On("Holes/1"));
+
+		output = host.Run("load TrumpetDragTool movepos=2 Model=4 ModelSprs=0\nadd \"Reward Particle\" ParticleSystem\nset TrumpetDragTool.isDefaultStart true\nadd Parts\nadd Parts/1\nadd Parts/2\nadd Parts/3\nat Parts 20 0\nwait 1.1\n" +
+			"call TrumpetDragTool.BeginDrag Parts/2\ncall TrumpetDragTool.EndDrag\nmouse move 0 0\n" +
+			"call TrumpetDragTool.BeginDrag Parts/1\ncall TrumpetDragTool.onDrag\ncall TrumpetDragTool.EndDrag\ncall TrumpetDragTool.BeginDrag Parts/3\ncall TrumpetDragTool.onDrag\ncall TrumpetDragTool.EndDrag");
+		Assert.False(On("Model/2"));
+		Assert.True(On("Parts/2"));
+		Assert.True(On("Model/1") && On("Model/3"));
+		Assert.Equal(new Vector3(20, 0, 0), Play.Obj("Parts/3").transform.position);
+		Assert.DoesNotContain("onComplete fired", output);
+		output = host.Run("call TrumpetDragTool.BeginDrag Parts/2\ncall TrumpetDragTool.onDrag\ncall TrumpetDragTool.EndDrag");
+		Assert.Contains("TrumpetDragTool.onComplete fired", output);
+		Assert.True(Play.Obj("Reward Particle").GetComponent<ParticleSystem>().isPlaying);
+	}
+
+	[Fact]
+	public void TrumpetHammerShowsDoneAndTheSheetSlideOutCompletes()
+	{
+		var host = new Host();
+		string output = host.Run(Trumpet("TrumpetMake11") + "wait 0.1");
+		Assert.True(On("finalDneBtn"));
+		Assert.Equal(3, CommonManager.musicleve);
+		Assert.Contains("TrumpetMake11.onComplete fired", output);
+		output = host.Run("wait 1.6\ncall TrumpetMake11.AnimBeginDrag Tools/5\ncall TrumpetMake11.AnimEndDrag\nwait 1.6\ncall TrumpetMake11.AnimBeginDrag Tools/5\ncall TrumpetMake11.AnimEndDrag\nwait 2.5\nshow sheet");
+		Assert.Contains("TrumpetMake11.onComplete fired", output);
+		Assert.Contains("sheet: active, pos (-30, 0, 0), sprite 5", output);
+	}
 }

@@ -137,7 +137,7 @@ public class TrumpetMake11 : MonoBehaviour
             // The final sheet sprite is indexed by SpriteVal, which is also the bound where the
             // hammer sprite sequence stops.
             sheet.SetSprite(DragSprs[SpriteVal]);
-            sheet.moveTo(movepos[1], movepos[4], 2f, gameObject, "NextTool");
+            sheet.moveTo(movepos[1], movepos[4], 2f, gameObject, nameof(NextHole));
         }
     }
 

@@ -156,4 +156,69 @@ public class WorkshopTests
 		Assert.Contains("TrumpetMake11.onComplete fired", output);
 		Assert.Contains("sheet: active, pos (-30, 0, 0), sprite 5", output);
 	}
+
+	[Fact]
+	public void SpeakerPartsScrewsWiresAndButtonsCompleteTheBuild()
+	{
+		var host = new Host();
+		string screws = string.Concat(new[] { 10, 10, 20, 30, 40 }.Select(x => $"mouse move {x} 0\ncall SprakerKeyStep.ScrewBeginDrag Panelobj/1\ncall SprakerKeyStep.screwOnDrag\ncall SprakerKeyStep.ScrewEndDrag\n"));
+		string output = host.Run("load SprakerKeyStep Model=5 Panelobj=3 AnimObj=5 toolAnim=5 FinalScrew=0 AnimTime=5 ScrewSprs=0\n" + Snd +
+			"set SprakerKeyStep.IsDefaultStart true\nat Model/1 10 0\nat Model/2 20 0\nat Model/3 30 0\nat Model/4 40 0\nname Panelobj/2 Screw\nwait 0.1\nmouse move 0 0\n" +
+			"call SprakerKeyStep.BeginDrag Panelobj/0\ncall SprakerKeyStep.onDrag\ncall SprakerKeyStep.EndDrag\n" + screws + "show SprakerKeyStep.curId");
+		Assert.Contains("SprakerKeyStep.curId = 2", output);
+		Assert.True(On("Model/4") && On("Screw"));
+		output = host.Run("call SprakerKeyStep.BeginDrag Screw\n" + string.Concat(new[] { 10, 20, 20, 30 }.Select(x => $"at toolHit {x} 0\ncall SprakerKeyStep.EndDrag\nwait 0.1\n")));
+		Assert.DoesNotContain("onComplete fired", output);
+		Assert.False(On("Model/3"));
+		Assert.True(On("Model/4"));
+		output = host.Run("at toolHit 40 0\ncall SprakerKeyStep.EndDrag\nwait 0.1");
+		Assert.Contains("SprakerKeyStep.onComplete fired", output);
+		Assert.False(On("Screw"));
+
+		host.Run("load Keyprocess1 Wires=2 Arrows=2 WireSprs=2\nwait 0.1\nset nextBtn.active false\ncall Keyprocess1.wireConnectLeft\ncall Keyprocess1.wireConnectLeft");
+		Assert.False(On("nextBtn"));
+		host.Run("call Keyprocess1.wireConnectRight");
+		Assert.True(On("nextBtn"));
+		Assert.Equal("1", Play.Obj("Wires/1").GetComponent<UnityEngine.UI.Image>().sprite.name);
+
+		CommonToolMake.buttonsval1 = 0;
+		output = host.Run("load process2 buttons=6 models=6 imagesprs=6\nset process2.DefaultStart true\nwait 0.1");
+		Assert.True(On("buttons/0"));
+		Assert.False(On("buttons/1"));
+		for (int i = 0; i < 6; i++) output += host.Run("call process2.changeSprs");
+		Assert.Contains("process2.onComplete fired", output);
+		Assert.Equal("5", Play.Obj("models/5").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.False(On("buttons/4"));
+	}
+
+	[Fact]
+	public void KeyboardPartsOutOfReachGoBackAndTheDamagedPartIsReplaced()
+	{
+		CommonToolMake.KeyTool = 2;
+		CommonToolMake.processval = 0;
+		var host = new Host();
+		string output = host.Run("load KeyBoardMake Modelsprs=3 movepos=2 buttons=4 popupSprs=3 processSprs=6\nset KeyBoardMake.IsDefaultStart true\nat movepos/0 -10 0\nset NextBtn.active false\nwait 1.1\n" +
+			"at 0 30 0\ncall KeyBoardMake.BeginDrag 0\ncall KeyBoardMake.EndDrag\nshow KeyBoardMake.curId");
+		Assert.Contains("KeyBoardMake.curId = 0", output);
+		Assert.False(On("Modelsprs/0"));
+		Assert.Equal(new Vector3(30, 0, 0), Play.Obj("0").transform.position);
+		host.Run("mouse move 0 0\ncall KeyBoardMake.BeginDrag 0\ncall KeyBoardMake.onDrag\ncall KeyBoardMake.EndDrag");
+		Assert.True(On("Modelsprs/0"));
+		Assert.Equal("1", Play.Obj("KeyBoardMake").GetComponent<KeyBoardMake>().panelobj.name);
+		host.Run("call KeyBoardMake.BeginDrag 1\ncall KeyBoardMake.onDrag\ncall KeyBoardMake.EndDrag\nwait 0.5");
+		Assert.False(On("NextBtn"));
+		host.Run("wait 0.6\ncall KeyBoardMake.Backprocess");
+		Assert.True(On("NextBtn"));
+		Assert.True(On("buttons/0"));
+		Assert.Equal("0", Play.Obj("Modelsprs/1").GetComponent<UnityEngine.UI.Image>().sprite.name);
+
+		output = host.Run("load KeyStep movepos=2\nset KeyStep.IsStart true\nat movepos/1 -20 0\nat UnDamageobj 5 0\nwait 0.1\ncall KeyStep.RamoveDamage\nwait 1.1\nmouse move 0 0\n" +
+			"call KeyStep.BeginDrag panelobj\ncall KeyStep.onDrag\ncall KeyStep.EndDrag");
+		Assert.Equal(new Vector3(-20, 0, 0), Play.Obj("Damageobj").transform.position);
+		Assert.DoesNotContain("onComplete fired", output);
+		output = host.Run("mouse move 5 0\ncall KeyStep.BeginDrag panelobj\ncall KeyStep.onDrag\ncall KeyStep.EndDrag");
+		Assert.Contains("KeyStep.onComplete fired", output);
+		Assert.Equal("DamageSprs", Play.Obj("UnDamageobj").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.False(On("panel"));
+	}
 }

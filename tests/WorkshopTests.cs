@@ -221,4 +221,91 @@ public class WorkshopTests
 		Assert.Equal("DamageSprs", Play.Obj("UnDamageobj").GetComponent<UnityEngine.UI.Image>().sprite.name);
 		Assert.False(On("panel"));
 	}
+
+	static string Drag(string script, string obj, string x, string begin = "BeginDrag", string drag = "onDrag", string end = "EndDrag") =>
+		$"mouse move {x} 0\ncall {script}.{begin} {obj}\ncall {script}.{drag}\ncall {script}.{end}\n";
+
+	[Fact]
+	public void CyclePartsChainPumpGearsTyresAirAndFuelCompleteTheRepair()
+	{
+		var host = new Host();
+		string output = host.Run("load Cycle parts=3 popups=6 tyreSprs=3\n" + Snd + "add Pump Slider\nat CycleParts 10 0\nset popups/3.active false\nset FinalPopUP.active false\n" +
+			"call Cycle.ArrowShow\ncall Cycle.clickevt\nwait 1.1\ncall Cycle.ArrowShow\ncall Cycle.clickevt\nwait 1.1\ncall Cycle.ChainPopup\ncall Cycle.Chaindonebtn\n" +
+			"set Pump.value 0.5\ncall Cycle.pumpAnim Pump\nset Pump.value 1\ncall Cycle.pumpAnim Pump\ncall Cycle.pumpAnim Pump");
+		Assert.Equal(2, output.Split("Cycle.onComplete fired").Length - 1);
+		Assert.Equal(new Vector3(10, 0, 0), Play.Obj("parts/1").transform.position);
+		Assert.Equal("tempsprs", Play.Obj("cycleChain").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.DoesNotContain("onCompletePump", output);
+		output = host.Run("call Cycle.pumpAnim Pump\ncall Cycle.gearpopUp\ncall Cycle.FinalCycle\nwait 1.1\nshow anim");
+		Assert.Contains("Cycle.onCompletePump fired", output);
+		Assert.Contains("anim pumpAnimation", output);
+		Assert.Equal("2", Play.Obj("puncher").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.True(On("popups/3") && On("FinalPopUP"));
+
+		output = host.Run("load TyresSetup Tyresparts=2 panelparts=2 tyreSprs=3\n" + Snd + "wait 0.1\ncall TyresSetup.ArrowClick Tyresparts/0\nwait 0.6\ncall TyresSetup.ArrowClick Tyresparts/1\n" +
+			"name panelparts/1 8\nname panelparts/0 9\nat 9 20 0\ncall TyresSetup.beginDrag 9\ncall TyresSetup.EndDrag\n" + Drag("TyresSetup", "9", "0", "beginDrag") + Drag("TyresSetup", "8", "0", "beginDrag"));
+		Assert.Contains("TyresSetup.onComplete fired", output);
+		Assert.Equal("2", Play.Obj("BackTyres").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.False(On("popup"));
+
+		output = host.Run("load fuelPumpAndAirPump Props=3 TyreSet=2 AirFillAnim=2 TyreAnim=2 tempArrw=3\n" + Snd +
+			"name Props/0 air-0\nname Props/1 air2-0\nname Props/2 fuel-1\nset TyreSet/0.position 10,0,100\nset TyreSet/1.position 20,0,100\nset fuelHit.position 30,0,100\nat EndPos -5 0\n" +
+			"set donebtn.active false\nwait 1.1\n" + Drag("fuelPumpAndAirPump", "air-0", "20", drag: "ondarg"));
+		Assert.Equal(new Vector3(-5, 0, 0), Play.Obj("air-0").transform.position);
+		Assert.True(On("air-0"));
+		output = host.Run(Drag("fuelPumpAndAirPump", "air-0", "10", drag: "ondarg") + "wait 3.5\n" + Drag("fuelPumpAndAirPump", "air2-0", "20", drag: "ondarg") +
+			"wait 3.5\n" + Drag("fuelPumpAndAirPump", "fuel-1", "30", drag: "ondarg") + "wait 1.8\nshow TyreAnim\nshow fulefullingAnim");
+		Assert.Contains("0: active, pos (0, 0, 0), anim T1", output);
+		Assert.Contains("1: active, pos (0, 0, 0), anim t0", output);
+		Assert.Contains("anim fuelAnim", output);
+		Assert.True(On("loader"));
+		Assert.False(On("donebtn"));
+		host.Run("wait 3.1");
+		Assert.True(On("donebtn"));
+		Assert.False(On("fulefullingAnim"));
+	}
+
+	[Fact]
+	public void ScrewsSpannerAndGearsTakeEachSlotOnceAndRefuseMisses()
+	{
+		var host = new Host();
+		string output = host.Run("load ScrewSetup group0EndObjs=2 dragObjs=2 screwAnimObjs=2 Steps=2 endObjs=0\n" + Snd +
+			"set ScrewSetup.isDefaultStart true\nset ScrewSetup.hitValue 2\nname dragObjs/0 0-0\nname dragObjs/1 1-0\nset 0-0.sprite a\nset 1-0.sprite b\n" +
+			"at group0EndObjs/1 10 0\nset screwAnimObjs/0.active false\nset screwAnimObjs/1.active false\nwait 0.1\n" +
+			Drag("ScrewSetup", "dragObjs/0-0", "5", "BeginDragGroup", "Drag", "EndDragGroup") + Drag("ScrewSetup", "dragObjs/0-0", "10", "BeginDragGroup", "Drag", "EndDragGroup"));
+		Assert.False(On("dragObjs/0-0"));
+		Assert.True(On("group0EndObjs/1-0"));
+		Assert.False(On("group0EndObjs/0-0"));
+		output += host.Run(Drag("ScrewSetup", "dragObjs/1-0", "10", "BeginDragGroup", "Drag", "EndDragGroup"));
+		Assert.True(On("dragObjs/1-0"));
+		Assert.Equal(1f, Play.Obj("dragObjs/1-0").GetComponent<CanvasGroup>().alpha);
+		Assert.DoesNotContain("Steps[0] fired", output);
+		output = host.Run(Drag("ScrewSetup", "dragObjs/1-0", "0", "BeginDragGroup", "Drag", "EndDragGroup") + "call ScrewSetup.EnableScewDriver\nat screwDriverHit 10 0\n" +
+			Drag("ScrewSetup", "screwDriver", "10", "BeginDragObj", "DragObj", "EndDragDriver") + "wait 1");
+		Assert.Contains("ScrewSetup.Steps[0] fired", output);
+		Assert.True(On("screwAnimObjs/1"));
+		Assert.False(On("screwDriver"));
+		output = host.Run("wait 1.1\nat screwDriverHit 0 0\n" + Drag("ScrewSetup", "screwDriver", "0", "BeginDragObj", "DragObj", "EndDragDriver") + "wait 1.9");
+		Assert.DoesNotContain("Steps[1] fired", output);
+		output = host.Run("wait 0.2");
+		Assert.Contains("ScrewSetup.Steps[1] fired", output);
+
+		output = host.Run("load SpannerControl spannerAnim=2 Screw=2 ScrewSprs=2\nset SpannerControl.isScrewStart false,false\nat spannerAnim/1 10 0\nat spanner 5 5\nwait 0.7\n" +
+			Drag("SpannerControl", "spanner", "3") + Drag("SpannerControl", "spanner", "0") + "wait 1.1\n" + Drag("SpannerControl", "spanner", "0") + "wait 1.1");
+		Assert.DoesNotContain("OnComplete fired", output);
+		Assert.Equal(new Vector3(5, 5, 0), Play.Obj("spanner").transform.position);
+		Assert.Equal("0", Play.Obj("Screw/0").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		output = host.Run(Drag("SpannerControl", "spanner", "10") + "wait 1.1");
+		Assert.Contains("SpannerControl.OnComplete fired", output);
+		Assert.False(On("spanner"));
+
+		host.Run("load gearpopup endObj=2 DragObj=2\nset gearpopup.levelname Gear\nset gearpopup.hitValue 2\nat endObj/1 10 0\nset Donebtn.active false\nset gearobj.active false\nwait 0.1\n" +
+			Drag("gearpopup", "DragObj/0", "10") + Drag("gearpopup", "DragObj/1", "10"));
+		Assert.True(On("DragObj/0"));
+		Assert.False(On("DragObj/1"));
+		Assert.False(On("Donebtn"));
+		host.Run(Drag("gearpopup", "DragObj/0", "0"));
+		Assert.True(On("Donebtn") && On("gearobj"));
+		Assert.False(On("endObj/0"));
+	}
 }

@@ -172,6 +172,19 @@ public class Host
                 ev.AddPersistent(new UnityAction(() => Console.WriteLine(label + " fired")));
                 f.SetValue(script, ev);
             }
+            else if (ft.IsArray && typeof(UnityEventBase).IsAssignableFrom(ft.GetElementType()) && (counts.ContainsKey(f.Name) || value == null))
+            {
+                counts.TryGetValue(f.Name, out int n);
+                var events = Array.CreateInstance(ft.GetElementType(), n);
+                for (int i = 0; i < n; i++)
+                {
+                    var ev = (UnityEventBase)Activator.CreateInstance(ft.GetElementType());
+                    string label = script.gameObject.name + "." + f.Name + "[" + i + "]";
+                    ev.AddPersistent(new UnityAction(() => Console.WriteLine(label + " fired")));
+                    events.SetValue(ev, i);
+                }
+                f.SetValue(script, events);
+            }
             else if (ft.IsArray)
             {
                 var arr = value as Array;

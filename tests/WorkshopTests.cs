@@ -308,4 +308,67 @@ public class WorkshopTests
 		Assert.True(On("Donebtn") && On("gearobj"));
 		Assert.False(On("endObj/0"));
 	}
+
+	[Fact]
+	public void HomeAnimatesInMenuUnlocksByProgressAndKeepsItsScroll()
+	{
+		var host = new Host();
+		host.Run("load HomeManager moveObjs=2 endPoses=2 nextMoveObjDelayies=2\nset HomeManager.isTitleAnim true\nset HomeManager.nextMoveObjDelayies 0.5,0.5\n" +
+			"add particleP/p0 ParticleSystem\nadd particleP/p1 ParticleSystem\nat Title 0 3\nat endPoses/0 -5 -2\nat endPoses/1 5 -2\nat moveObjs/0 -5 10\nat moveObjs/1 5 10\nwait 0.1");
+		Assert.Equal(Vector3.zero, Play.Obj("Title").transform.localScale);
+		host.Run("wait 2");
+		Assert.Equal(Vector3.one, Play.Obj("Title").transform.localScale);
+		float y = Play.Obj("moveObjs/1").transform.position.y;
+		Assert.InRange(y, -2.5f, -1.5f);
+		Assert.True(Play.Obj("particleP/p0").GetComponent<ParticleSystem>().isPlaying || Play.Obj("particleP/p1").GetComponent<ParticleSystem>().isPlaying);
+		host.Run("wait 0.3");
+		Assert.NotEqual(y, Play.Obj("moveObjs/1").transform.position.y);
+		Assert.Equal(5f, Play.Obj("moveObjs/1").transform.position.x);
+
+		CommonManager.musicleve = 2;
+		string output = host.Run("load musicRoomPopUp MenuItems=3 maskMenuItems=3\nset musicRoomPopUp.MenuLevels DrumsScene,GuitarScene,TrumpetScene\nwait 0.1");
+		Assert.False(On("maskMenuItems/0") || On("maskMenuItems/1"));
+		Assert.True(On("maskMenuItems/2"));
+		Assert.True(On("MenuPanel"));
+		output = host.Run("call musicRoomPopUp.SelectPopUP 1");
+		Assert.Contains("scene: GuitarScene", output);
+
+		host.Run("load MenuManagerScroll\nat ScrollContent -7 0\nwait 0.1\nload MenuManagerScroll");
+		Assert.Equal(-7f, Play.Obj("ScrollContent").transform.position.x);
+		Assert.True(PlayerPrefs.HasKey("MenuXPos"));
+		host.Run("load ResetMenuPos\nwait 0.1");
+		Assert.False(PlayerPrefs.HasKey("MenuXPos"));
+	}
+
+	[Fact]
+	public void PlaygroundPicksAnotherNextButtonAndMusicScreensFollowProgress()
+	{
+		CommonManager.IsPlayGroundCleanup = false;
+		var host = new Host();
+		host.Run("load PlayGroungManager cleanups=2 NextBtn=1\nwait 0.1");
+		Assert.True(On("cleanups/1"));
+		Assert.False(On("popups"));
+		host.Run("call PlayGroungManager.Showpopup\nload PlayGroungManager cleanups=2 NextBtn=1\nset NextBtn/0.active false\nwait 0.1");
+		Assert.True(On("NextBtn/0") && On("popups"));
+		Assert.False(On("cleanups/0"));
+		host.Run("load PlayGroungManager cleanups=2 NextBtn=3\nset PlayGroungManager.Val 1\nset NextBtn/0.active false\nset NextBtn/1.active false\nset NextBtn/2.active false\nwait 0.1");
+		Assert.False(On("NextBtn/1"));
+		Assert.Equal(1, new[] { 0, 2 }.Count(i => On("NextBtn/" + i)));
+		CommonManager.IsPlayGroundCleanup = false;
+
+		CommonToolMake.chartempId = 2;
+		host.Run("load musicDressPopUp CharecterDress=3 charBtns=3 CharBtnsMask=3\nwait 0.1\nset CharecterDress/0.active false\ncall musicDressPopUp.LoadingDressUp 0");
+		Assert.False(On("CharBtnsMask/2"));
+		Assert.True(On("CharBtnsMask/1"));
+		Assert.False(Play.Obj("charBtns/1").GetComponent<CanvasGroup>().blocksRaycasts);
+		Assert.False(On("CharBtnsMask/0"));
+		Assert.True(On("CharecterDress/0"));
+		CommonToolMake.chartempId = 0;
+
+		CommonManager.FinalMuiscScene = true;
+		host.Run("load musicFinalManager musicPanel=2 dragEndObjs=2\nset dragEndObjs/1.active false\nset popupManager.active false\nwait 0.1");
+		Assert.False(On("musicPanel/0"));
+		Assert.True(On("dragEndObjs/1") && On("popupManager"));
+		CommonManager.FinalMuiscScene = false;
+	}
 }

@@ -25,9 +25,8 @@ public class PlayGroungManager : MonoBehaviour
         } 
         else 
         {
-            // Re-rolls so the next button differs from Val; with only one button and Val at 0 this
-            // never ends.
-            while (Val == randVal) 
+            // Re-rolls so the next button differs from Val when there is more than one button.
+            while (Val == randVal && NextBtn.Length > 1) 
             {
                 randVal = Random.Range(0, NextBtn.Length);                
             }

@@ -371,4 +371,53 @@ public class WorkshopTests
 		Assert.True(On("dragEndObjs/1") && On("popupManager"));
 		CommonManager.FinalMuiscScene = false;
 	}
+
+	[Fact]
+	public void FlowerParticleKeepsOneCopyAcrossScenesAndHelpersAnimate()
+	{
+		var host = new Host();
+		host.Run("scene Home\nload dummy\nadd Flower\nadd Flower/p0 ParticleSystem\nset Flower.tag Respawn\ngive Flower FlowerParticle\nset Flower.FlowerP Flower/p0\n" +
+			"set Flower/p0.active false\ncall Flower.PlayFlowerParticle\nload menuManager\nadd Flower2\nset Flower2.tag Respawn\ngive Flower2 FlowerParticle");
+		Assert.NotNull(Play.Obj("Flower"));
+		Assert.True(On("Flower/p0"));
+		Assert.True(Play.Obj("Flower/p0").GetComponent<ParticleSystem>().isPlaying);
+		Assert.Null(Play.Obj("Flower2"));
+		Assert.Single(Object.FindObjectsOfType<FlowerParticle>());
+
+		host.Run("add Fx ParticleSystem Renderer SortingLayerOrder\nwait 0.1");
+		Assert.Equal("Particle", Play.Obj("Fx").GetComponent<Renderer>().sortingLayerName);
+		host.Run("load ArrowAnimate arrowSprs=2\nset ArrowAnimate.isAnimate true\nat moveToObj 10 0\nwait 0.5");
+		Assert.InRange(Play.Obj("Arrow").transform.position.x, 1f, 9.9f);
+		Assert.Equal(0f, Play.Obj("Arrow").transform.position.y);
+
+		host.Run("add Bob Floating\nat Bob 2 3\nwait 0.5");
+		var bob = Play.Obj("Bob").transform.position;
+		Assert.Equal(2f, bob.x);
+		Assert.Equal(3f + 0.5f * Mathf.Sin(2 * Time.time), bob.y, 3);
+		host.Run("set Bob.Vertical false\nset Bob.Horizontal true\nwait 0.3");
+		Assert.Equal(2f + 0.5f * Mathf.Sin(2 * Time.time), Play.Obj("Bob").transform.position.x, 3);
+		Assert.Equal(bob.y, Play.Obj("Bob").transform.position.y);
+	}
+
+	[Fact]
+	public void PulseFollowsInteractableAndSwipeHonoursItsLock()
+	{
+		var host = new Host();
+		host.Run("load Pulsate\nwait 0.4");
+		var pulse = Play.Obj("Pulsate").transform;
+		Assert.Equal(1f + 0.1f * Mathf.Cos(Time.unscaledTime * 4), pulse.localScale.x, 3);
+		host.Run("give Pulsate CanvasGroup\nset Pulsate.interactable false");
+		var held = pulse.localScale;
+		host.Run("wait 0.3");
+		Assert.Equal(held, pulse.localScale);
+		host.Run("set Pulsate.interactable true\nwait 0.2\ncall Pulsate.StopPulsate\nwait 0.2");
+		Assert.Equal(Vector3.one, pulse.localScale);
+
+		host.Run("load MoveObjectSwipe\nset MoveObjectSwipe.lockX true\nat MoveObjectSwipe 1 4\nwait 0.4\nmouse move 6 7");
+		Assert.Equal(new Vector3(1, 4, 0), Play.Obj("MoveObjectSwipe").transform.position);
+		host.Run("mouse down 6 7\nmouse move 8 9");
+		Assert.Equal(new Vector3(1, 9, 0), Play.Obj("MoveObjectSwipe").transform.position);
+		host.Run("mouse up 8 9\nmouse move 3 2");
+		Assert.Equal(new Vector3(1, 9, 0), Play.Obj("MoveObjectSwipe").transform.position);
+	}
 }

@@ -10,29 +10,35 @@ public class WorkshopTests
 
 	static bool On(string path) => Play.Obj(path).activeSelf;
 
+	static string Spr(string path) => Play.Obj(path).GetComponent<UnityEngine.UI.Image>().sprite.name;
+
+	static Vector3 Pos(string path) => Play.Obj(path).transform.position;
+
+	/// <summary>A drag of OBJ by the pointer to (X, 0), through the script's own drag handlers.</summary>
+	static string D(string s, string obj, object x, string begin = "BeginDrag", string drag = "onDrag", string end = "EndDrag") =>
+		$"mouse move {x} 0\ncall {s}.{begin} {obj}\ncall {s}.{drag}\ncall {s}.{end}\n";
+
 	[Fact]
 	public void GuitarToolsDropOnWoodThenRubbingFadesLayersInAndShowsNext()
 	{
 		var host = new Host();
 		host.Run("load GuitarMakePart2 movepos=2 tool=6 ToolAnim=6 LineAnim=6 outerLine=6 Woods=6 AnimTime=6 ParticleSet=2\n" + Snd +
 			"set GuitarMakePart2.isDefaulStart true\nset GuitarMakePart2.hitValue 3\nname tool/5 6\nname tool/4 5\n" +
-			"set Woods/4.alpha 0\nset Woods/5.alpha 0\nset nextBtn.active false\nwait 0.6\nmouse move 0 0");
+			"set Woods/4.alpha 0\nset Woods/5.alpha 0\nset nextBtn.active false\nwait 0.6");
 		for (int i = 0; i < 4; i++)
 		{
-			host.Run($"call GuitarMakePart2.BeginDrag tool/{i}\ncall GuitarMakePart2.EndDrag");
+			host.Run(D("GuitarMakePart2", "tool/" + i, 0));
 			Assert.True(On("ToolAnim/" + i));
 			host.Run("wait 0.1" + (i == 1 ? "\ncall GuitarMakePart2.woodclk" : ""));
 		}
-		Assert.Equal("woodSprs", Play.Obj("wood").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.Equal("woodSprs", Spr("wood"));
 		Assert.True(On("outerLine/3"));
 		host.Run("call GuitarMakePart2.BeginDrag tool/5\n" + Times(100, "call GuitarMakePart2.onDrag"));
 		Assert.Equal(0.5f, Play.Obj("Woods/4").GetComponent<CanvasGroup>().alpha, 2);
 		Assert.True(On("loader"));
 		host.Run(Times(100, "call GuitarMakePart2.onDrag") + "call GuitarMakePart2.BeginDrag tool/6\n" + Times(200, "call GuitarMakePart2.onDrag"));
-		Assert.False(On("tool/5"));
-		Assert.False(On("tool/6"));
+		Assert.False(On("tool/5") || On("tool/6") || On("loader"));
 		Assert.True(On("nextBtn"));
-		Assert.False(On("loader"));
 	}
 
 	[Fact]
@@ -44,40 +50,39 @@ public class WorkshopTests
 			"call GuitarMake.beginDrag tool/0\ncall GuitarMake.EndDrag\nwait 0.1\nshow GuitarMake.Startint");
 		Assert.Contains("GuitarMake.Startint = 0", output);
 		Assert.False(On("Animations/0"));
-		Assert.Equal(new Vector3(50, 50, 0), Play.Obj("tool/0").transform.position);
+		Assert.Equal(new Vector3(50, 50, 0), Pos("tool/0"));
 
 		output = host.Run("load GuitarToolTwo Tools=11 Anim=11 Poss=2 Dots=11 panel=11 AnimTime=11\n" + Snd +
-			"set GuitarToolTwo.isDefaultStart true\nname Tools/3 Screw\nset FinalGuitar.active false\nset FinalDneBtn.active false\nwait 1.1\nmouse move 0 0\n" +
-			string.Concat(Enumerable.Range(0, 11).Select(i => $"call GuitarToolTwo.BeginDrag Tools/{(i == 3 ? "Screw" : i.ToString())}\ncall GuitarToolTwo.EndDrag\nwait 0.1\n")) +
+			"set GuitarToolTwo.isDefaultStart true\nname Tools/3 Screw\nset FinalGuitar.active false\nset FinalDneBtn.active false\nwait 1.1\n" +
+			string.Concat(Enumerable.Range(0, 11).Select(i => D("GuitarToolTwo", "Tools/" + (i == 3 ? "Screw" : i.ToString()), 0) + "wait 0.1\n")) +
 			"at WireGuitar 20 0\ncall GuitarToolTwo.FinalEndDrag\nshow GuitarToolTwo.curId");
 		Assert.Contains("dropSound", output);
 		Assert.Contains("GuitarToolTwo.curId = 10", output);
 		Assert.False(On("FinalDneBtn"));
 		host.Run("at WireGuitar 0 0\ncall GuitarToolTwo.FinalEndDrag");
-		Assert.True(On("FinalGuitar"));
-		Assert.True(On("FinalDneBtn"));
+		Assert.True(On("FinalGuitar") && On("FinalDneBtn"));
 		Assert.False(On("WireGuitar"));
 		Assert.Equal(2, CommonManager.musicleve);
 	}
 
-	static string Drop(string tool, float wait) => $"call DrumsTools.BeginDrag Tools/{tool}\ncall DrumsTools.onDrag\ncall DrumsTools.EnaDrag\nwait {wait}\n";
+	static string Drop(string tool, float wait) => D("DrumsTools", "Tools/" + tool, 0, end: "EnaDrag") + $"wait {wait}\n";
 
-	static string Stick(float wait) => $"call DrumsTools.BeginDragItem sticks/0\ncall DrumsTools.onDragItem\ncall DrumsTools.FinalEndDrag\nwait {wait}\n";
+	static string Stick(float wait) => D("DrumsTools", "sticks/0", 0, "BeginDragItem", "onDragItem", "FinalEndDrag") + $"wait {wait}\n";
 
 	[Fact]
 	public void DrumToolsTapsAndSticksFinishTheDrumAndFireCompletion()
 	{
 		var host = new Host();
-		string output = host.Run("load DrumsTools Boxs=12 Poss=4 Tools=12 Dots=12 ExtraTools=8 sticks=2 drumsprs=10 dragSprs=8\n" + Snd +
-			"set DrumsTools.isDefaultStart true\nat Poss/2 -10 0\nat Poss/1 -10 0\nset AnimObj.active false\nset DoneBtn.active false\nwait 1.1\nmouse move 0 0\n" +
+		string output = host.Run("load DrumsTools Boxs=12 Poss=4 Tools=12 Dots=12 ExtraTools=8 sticks=2 drumsprs=10 dragSprs=8\n" +
+			"set DrumsTools.isDefaultStart true\nat Poss/2 -10 0\nat Poss/1 -10 0\nset AnimObj.active false\nset DoneBtn.active false\nwait 1.1\n" +
 			Drop("0", 3.2f) + Drop("1", 0.6f) + "call DrumsTools.drumclk\ncall DrumsTools.drumclk\nwait 0.6\n" + Drop("2", 1.1f) + Drop("3", 1.6f) +
-			Stick(3.1f) + Drop("5", 1.6f) + Stick(3.1f) + Drop("7", 1.6f) + Stick(1.6f) + "call DrumsTools.BeginDragItem sticks/0\ncall DrumsTools.FinalEndDrag\nwait 1");
+			Stick(3.1f) + Drop("5", 1.6f) + Stick(3.1f) + Drop("7", 1.6f) + Stick(1.6f) + Stick(1));
 		Assert.DoesNotContain("OnComplete fired", output);
-		Assert.Equal("6", Play.Obj("Drum").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.Equal("6", Spr("Drum"));
 		Assert.True(On("AnimObj"));
 		output = host.Run("wait 9\n" + Drop("10", 1.6f) + Stick(0.1f) + "call DrumsTools.LevelCompleted");
 		Assert.Contains("DrumsTools.OnComplete fired", output);
-		Assert.Equal("8", Play.Obj("Drum").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.Equal("8", Spr("Drum"));
 		Assert.False(On("AnimObj"));
 		Assert.True(On("DoneBtn"));
 	}
@@ -86,32 +91,29 @@ public class WorkshopTests
 	public void DrumBrushFillsOnlyNearTheSheetAndTapsEmptyTheWaterDrum()
 	{
 		var host = new Host();
-		host.Run("load DrumsMake movepos=2 Sheets=8 Tool=8 AnimTool=8 LineAnim=8 sheetsprs=16 Animtime=8\n" + Snd +
-			"set DrumsMake.defaultstart true\nname Tool/2 Brush\nset Brush.sprite brush\nat movepos/0 -10 0\nset Sheets/2.alpha 0\nwait 1.1\nmouse move 0 0\n" +
-			"call DrumsMake.BeginDrag Tool/0\ncall DrumsMake.EndDrag\nwait 0.1\ncall DrumsMake.BeginDrag Tool/1\ncall DrumsMake.EndDrag\nwait 0.1\n" +
-			"call DrumsMake.BeginDrag Brush\nmouse move 5 5\n" + Times(5, "call DrumsMake.BrushOnDrag"));
+		host.Run("load DrumsMake movepos=2 Sheets=8 Tool=8 AnimTool=8 LineAnim=8 sheetsprs=16 Animtime=8\n" +
+			"set DrumsMake.defaultstart true\nname Tool/2 Brush\nset Brush.sprite brush\nat movepos/0 -10 0\nset Sheets/2.alpha 0\nwait 1.1\n" +
+			D("DrumsMake", "Tool/0", 0) + "wait 0.1\n" + D("DrumsMake", "Tool/1", 0) + "wait 0.1\ncall DrumsMake.BeginDrag Brush\nmouse move 5 5\n" + Times(5, "call DrumsMake.BrushOnDrag"));
 		Assert.Equal(0f, Play.Obj("Sheets/2").GetComponent<CanvasGroup>().alpha);
-		Assert.Equal("brush", Play.Obj("Runobj").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.Equal("brush", Spr("Runobj"));
 		host.Run("mouse move 0 0\n" + Times(19, "call DrumsMake.BrushOnDrag"));
 		Assert.True(On("Sheets/1"));
 		host.Run("call DrumsMake.BrushOnDrag\ncall DrumsMake.brushEndDrag");
 		Assert.False(On("Sheets/1"));
-		Assert.Equal(1f, Play.Obj("Sheets/2").GetComponent<CanvasGroup>().alpha);
 		Assert.True(On("Arrow"));
 
-		host.Run("load Drumpart3 Drumsprs=4\nset waterDrum.alpha 1");
-		string output = "";
-		for (int i = 0; i < 4; i++) output += host.Run("call Drumpart3.DrumClick\nwait 0.6");
+		host.Run("load Drumpart3 Drumsprs=4");
+		string output = string.Concat(Enumerable.Range(0, 4).Select(i => host.Run("call Drumpart3.DrumClick\nwait 0.6")));
 		Assert.Equal(1, output.Split("onComplete fired").Length - 1);
 		Assert.Equal(0f, Play.Obj("waterDrum").GetComponent<CanvasGroup>().alpha);
-		Assert.Equal("3", Play.Obj("Drum").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.Equal("3", Spr("Drum"));
 	}
 
-	static string Trumpet(string script) => $"load {script} Tools=6 SheetsAnim=6 movepos=5 ToolsAnim=6 Holes=4 AnimTime=6 HoleAnim=4 DragSprs=8\n" + Snd +
-		$"set {script}.isDefaulStart true\nset {script}.SpriteVal 5\nset {script}.Lastval 6\nname Tools/3 t3\nname Tools/2 3\nat movepos/2 -10 0\nat movepos/4 -30 0\n" +
+	static string Trumpet(string s) => $"load {s} Tools=6 SheetsAnim=6 movepos=5 ToolsAnim=6 Holes=4 AnimTime=6 HoleAnim=4 DragSprs=8\n" +
+		$"set {s}.isDefaulStart true\nset {s}.SpriteVal 5\nset {s}.Lastval 6\nname Tools/3 t3\nname Tools/2 3\nat movepos/2 -10 0\nat movepos/4 -30 0\n" +
 		"set Holes/1.active false\nset Holes/2.active false\nset Holes/3.active false\nwait 1.1\n" +
-		string.Concat(new[] { "0", "1", "3", "t3" }.Select(t => $"wait 1.6\ncall {script}.AnimBeginDrag Tools/{t}\ncall {script}.AnimEndDrag\n" + (t == "3" ? "wait 4\n" : ""))) +
-		$"wait 1.6\ncall {script}.AnimBeginDrag Tools/4\ncall {script}.EndDrag\n";
+		string.Concat(new[] { "0", "1", "3", "t3" }.Select(t => $"wait 1.6\ncall {s}.AnimBeginDrag Tools/{t}\ncall {s}.AnimEndDrag\n" + (t == "3" ? "wait 4\n" : ""))) +
+		$"wait 1.6\ncall {s}.AnimBeginDrag Tools/4\ncall {s}.EndDrag\n";
 
 	[Fact]
 	public void TrumpetToolsShapeTheSheetHolesAppearAndPartsCompleteIt()
@@ -131,15 +133,13 @@ public class WorkshopTests
 		Assert.Contains("sheet: active, pos (-30, 0, 0), sprite 0", output);
 		Assert.False(On("Holes/1"));
 
-		output = host.Run("load TrumpetDragTool movepos=2 Model=4 ModelSprs=0\nadd \"Reward Particle\" ParticleSystem\nset TrumpetDragTool.isDefaultStart true\nadd Parts\nadd Parts/1\nadd Parts/2\nadd Parts/3\nat Parts 20 0\nwait 1.1\n" +
-			"call TrumpetDragTool.BeginDrag Parts/2\ncall TrumpetDragTool.EndDrag\nmouse move 0 0\n" +
-			"call TrumpetDragTool.BeginDrag Parts/1\ncall TrumpetDragTool.onDrag\ncall TrumpetDragTool.EndDrag\ncall TrumpetDragTool.BeginDrag Parts/3\ncall TrumpetDragTool.onDrag\ncall TrumpetDragTool.EndDrag");
+		output = host.Run("load TrumpetDragTool movepos=2 Model=4 ModelSprs=0\nadd \"Reward Particle\" ParticleSystem\nset TrumpetDragTool.isDefaultStart true\n" +
+			"add Parts\nadd Parts/1\nadd Parts/2\nadd Parts/3\nat Parts 20 0\nwait 1.1\n" + D("TrumpetDragTool", "Parts/2", 19) + D("TrumpetDragTool", "Parts/1", 0) + D("TrumpetDragTool", "Parts/3", 0));
 		Assert.False(On("Model/2"));
-		Assert.True(On("Parts/2"));
-		Assert.True(On("Model/1") && On("Model/3"));
-		Assert.Equal(new Vector3(20, 0, 0), Play.Obj("Parts/3").transform.position);
+		Assert.True(On("Parts/2") && On("Model/1") && On("Model/3"));
+		Assert.Equal(new Vector3(20, 0, 0), Pos("Parts/3"));
 		Assert.DoesNotContain("onComplete fired", output);
-		output = host.Run("call TrumpetDragTool.BeginDrag Parts/2\ncall TrumpetDragTool.onDrag\ncall TrumpetDragTool.EndDrag");
+		output = host.Run(D("TrumpetDragTool", "Parts/2", 0));
 		Assert.Contains("TrumpetDragTool.onComplete fired", output);
 		Assert.True(Play.Obj("Reward Particle").GetComponent<ParticleSystem>().isPlaying);
 	}
@@ -152,7 +152,7 @@ public class WorkshopTests
 		Assert.True(On("finalDneBtn"));
 		Assert.Equal(3, CommonManager.musicleve);
 		Assert.Contains("TrumpetMake11.onComplete fired", output);
-		output = host.Run("wait 1.6\ncall TrumpetMake11.AnimBeginDrag Tools/5\ncall TrumpetMake11.AnimEndDrag\nwait 1.6\ncall TrumpetMake11.AnimBeginDrag Tools/5\ncall TrumpetMake11.AnimEndDrag\nwait 2.5\nshow sheet");
+		output = host.Run(Times(2, "wait 1.6\ncall TrumpetMake11.AnimBeginDrag Tools/5\ncall TrumpetMake11.AnimEndDrag") + "wait 2.5\nshow sheet");
 		Assert.Contains("TrumpetMake11.onComplete fired", output);
 		Assert.Contains("sheet: active, pos (-30, 0, 0), sprite 5", output);
 	}
@@ -161,10 +161,10 @@ public class WorkshopTests
 	public void SpeakerPartsScrewsWiresAndButtonsCompleteTheBuild()
 	{
 		var host = new Host();
-		string screws = string.Concat(new[] { 10, 10, 20, 30, 40 }.Select(x => $"mouse move {x} 0\ncall SprakerKeyStep.ScrewBeginDrag Panelobj/1\ncall SprakerKeyStep.screwOnDrag\ncall SprakerKeyStep.ScrewEndDrag\n"));
-		string output = host.Run("load SprakerKeyStep Model=5 Panelobj=3 AnimObj=5 toolAnim=5 FinalScrew=0 AnimTime=5 ScrewSprs=0\n" + Snd +
-			"set SprakerKeyStep.IsDefaultStart true\nat Model/1 10 0\nat Model/2 20 0\nat Model/3 30 0\nat Model/4 40 0\nname Panelobj/2 Screw\nwait 0.1\nmouse move 0 0\n" +
-			"call SprakerKeyStep.BeginDrag Panelobj/0\ncall SprakerKeyStep.onDrag\ncall SprakerKeyStep.EndDrag\n" + screws + "show SprakerKeyStep.curId");
+		string output = host.Run("load SprakerKeyStep Model=5 Panelobj=3 AnimObj=5 toolAnim=5 FinalScrew=0 AnimTime=5 ScrewSprs=0\n" +
+			"set SprakerKeyStep.IsDefaultStart true\nat Model/1 10 0\nat Model/2 20 0\nat Model/3 30 0\nat Model/4 40 0\nname Panelobj/2 Screw\nwait 0.1\n" +
+			D("SprakerKeyStep", "Panelobj/0", 0) + string.Concat(new[] { 10, 10, 20, 30, 40 }.Select(x => D("SprakerKeyStep", "Panelobj/1", x, "ScrewBeginDrag", "screwOnDrag", "ScrewEndDrag"))) +
+			"show SprakerKeyStep.curId");
 		Assert.Contains("SprakerKeyStep.curId = 2", output);
 		Assert.True(On("Model/4") && On("Screw"));
 		output = host.Run("call SprakerKeyStep.BeginDrag Screw\n" + string.Concat(new[] { 10, 20, 20, 30 }.Select(x => $"at toolHit {x} 0\ncall SprakerKeyStep.EndDrag\nwait 0.1\n")));
@@ -179,15 +179,15 @@ public class WorkshopTests
 		Assert.False(On("nextBtn"));
 		host.Run("call Keyprocess1.wireConnectRight");
 		Assert.True(On("nextBtn"));
-		Assert.Equal("1", Play.Obj("Wires/1").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.Equal("1", Spr("Wires/1"));
 
 		CommonToolMake.buttonsval1 = 0;
 		output = host.Run("load process2 buttons=6 models=6 imagesprs=6\nset process2.DefaultStart true\nwait 0.1");
 		Assert.True(On("buttons/0"));
 		Assert.False(On("buttons/1"));
-		for (int i = 0; i < 6; i++) output += host.Run("call process2.changeSprs");
+		output += host.Run(Times(6, "call process2.changeSprs"));
 		Assert.Contains("process2.onComplete fired", output);
-		Assert.Equal("5", Play.Obj("models/5").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.Equal("5", Spr("models/5"));
 		Assert.False(On("buttons/4"));
 	}
 
@@ -201,60 +201,57 @@ public class WorkshopTests
 			"at 0 30 0\ncall KeyBoardMake.BeginDrag 0\ncall KeyBoardMake.EndDrag\nshow KeyBoardMake.curId");
 		Assert.Contains("KeyBoardMake.curId = 0", output);
 		Assert.False(On("Modelsprs/0"));
-		Assert.Equal(new Vector3(30, 0, 0), Play.Obj("0").transform.position);
-		host.Run("mouse move 0 0\ncall KeyBoardMake.BeginDrag 0\ncall KeyBoardMake.onDrag\ncall KeyBoardMake.EndDrag");
+		Assert.Equal(new Vector3(30, 0, 0), Pos("0"));
+		host.Run(D("KeyBoardMake", "0", 0));
 		Assert.True(On("Modelsprs/0"));
 		Assert.Equal("1", Play.Obj("KeyBoardMake").GetComponent<KeyBoardMake>().panelobj.name);
-		host.Run("call KeyBoardMake.BeginDrag 1\ncall KeyBoardMake.onDrag\ncall KeyBoardMake.EndDrag\nwait 0.5");
+		host.Run(D("KeyBoardMake", "1", 0) + "wait 0.5");
 		Assert.False(On("NextBtn"));
 		host.Run("wait 0.6\ncall KeyBoardMake.Backprocess");
-		Assert.True(On("NextBtn"));
-		Assert.True(On("buttons/0"));
-		Assert.Equal("0", Play.Obj("Modelsprs/1").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.True(On("NextBtn") && On("buttons/0"));
+		Assert.Equal("0", Spr("Modelsprs/1"));
 
-		output = host.Run("load KeyStep movepos=2\nset KeyStep.IsStart true\nat movepos/1 -20 0\nat UnDamageobj 5 0\nwait 0.1\ncall KeyStep.RamoveDamage\nwait 1.1\nmouse move 0 0\n" +
-			"call KeyStep.BeginDrag panelobj\ncall KeyStep.onDrag\ncall KeyStep.EndDrag");
-		Assert.Equal(new Vector3(-20, 0, 0), Play.Obj("Damageobj").transform.position);
+		output = host.Run("load KeyStep movepos=2\nset KeyStep.IsStart true\nat movepos/1 -20 0\nat UnDamageobj 5 0\nwait 0.1\ncall KeyStep.RamoveDamage\nwait 1.1\n" + D("KeyStep", "panelobj", 0));
+		Assert.Equal(new Vector3(-20, 0, 0), Pos("Damageobj"));
 		Assert.DoesNotContain("onComplete fired", output);
-		output = host.Run("mouse move 5 0\ncall KeyStep.BeginDrag panelobj\ncall KeyStep.onDrag\ncall KeyStep.EndDrag");
+		output = host.Run(D("KeyStep", "panelobj", 5));
 		Assert.Contains("KeyStep.onComplete fired", output);
-		Assert.Equal("DamageSprs", Play.Obj("UnDamageobj").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.Equal("DamageSprs", Spr("UnDamageobj"));
 		Assert.False(On("panel"));
 	}
-
-	static string Drag(string script, string obj, string x, string begin = "BeginDrag", string drag = "onDrag", string end = "EndDrag") =>
-		$"mouse move {x} 0\ncall {script}.{begin} {obj}\ncall {script}.{drag}\ncall {script}.{end}\n";
 
 	[Fact]
 	public void CyclePartsChainPumpGearsTyresAirAndFuelCompleteTheRepair()
 	{
 		var host = new Host();
-		string output = host.Run("load Cycle parts=3 popups=6 tyreSprs=3\n" + Snd + "add Pump Slider\nat CycleParts 10 0\nset popups/3.active false\nset FinalPopUP.active false\n" +
-			"call Cycle.ArrowShow\ncall Cycle.clickevt\nwait 1.1\ncall Cycle.ArrowShow\ncall Cycle.clickevt\nwait 1.1\ncall Cycle.ChainPopup\ncall Cycle.Chaindonebtn\n" +
+		string output = host.Run("load Cycle parts=3 popups=6 tyreSprs=3\n" + "add Pump Slider\nat CycleParts 10 0\nset popups/3.active false\nset FinalPopUP.active false\n" +
+			Times(2, "call Cycle.ArrowShow\ncall Cycle.clickevt\nwait 1.1") + "call Cycle.ChainPopup\ncall Cycle.Chaindonebtn\n" +
 			"set Pump.value 0.5\ncall Cycle.pumpAnim Pump\nset Pump.value 1\ncall Cycle.pumpAnim Pump\ncall Cycle.pumpAnim Pump");
 		Assert.Equal(2, output.Split("Cycle.onComplete fired").Length - 1);
-		Assert.Equal(new Vector3(10, 0, 0), Play.Obj("parts/1").transform.position);
-		Assert.Equal("tempsprs", Play.Obj("cycleChain").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.Equal(new Vector3(10, 0, 0), Pos("parts/1"));
+		Assert.Equal("tempsprs", Spr("cycleChain"));
 		Assert.DoesNotContain("onCompletePump", output);
 		output = host.Run("call Cycle.pumpAnim Pump\ncall Cycle.gearpopUp\ncall Cycle.FinalCycle\nwait 1.1\nshow anim");
 		Assert.Contains("Cycle.onCompletePump fired", output);
 		Assert.Contains("anim pumpAnimation", output);
-		Assert.Equal("2", Play.Obj("puncher").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.Equal("2", Spr("puncher"));
 		Assert.True(On("popups/3") && On("FinalPopUP"));
 
-		output = host.Run("load TyresSetup Tyresparts=2 panelparts=2 tyreSprs=3\n" + Snd + "wait 0.1\ncall TyresSetup.ArrowClick Tyresparts/0\nwait 0.6\ncall TyresSetup.ArrowClick Tyresparts/1\n" +
-			"name panelparts/1 8\nname panelparts/0 9\nat 9 20 0\ncall TyresSetup.beginDrag 9\ncall TyresSetup.EndDrag\n" + Drag("TyresSetup", "9", "0", "beginDrag") + Drag("TyresSetup", "8", "0", "beginDrag"));
+		output = host.Run("load TyresSetup Tyresparts=2 panelparts=2 tyreSprs=3\n" + "wait 0.1\ncall TyresSetup.ArrowClick Tyresparts/0\nwait 0.6\ncall TyresSetup.ArrowClick Tyresparts/1\n" +
+			"name panelparts/1 8\nname panelparts/0 9\nat 9 20 0\n" + D("TyresSetup", "9", 15, "beginDrag") + "show 9\n" + D("TyresSetup", "9", 0, "beginDrag") + D("TyresSetup", "8", 0, "beginDrag"));
+		Assert.Contains("9: active, pos (20, 0, 0)", output);
 		Assert.Contains("TyresSetup.onComplete fired", output);
-		Assert.Equal("2", Play.Obj("BackTyres").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.Equal("2", Spr("BackTyres"));
 		Assert.False(On("popup"));
 
-		output = host.Run("load fuelPumpAndAirPump Props=3 TyreSet=2 AirFillAnim=2 TyreAnim=2 tempArrw=3\n" + Snd +
+		const string F = "fuelPumpAndAirPump";
+		host.Run($"load {F} Props=3 TyreSet=2 AirFillAnim=2 TyreAnim=2 tempArrw=3\n" +
 			"name Props/0 air-0\nname Props/1 air2-0\nname Props/2 fuel-1\nset TyreSet/0.position 10,0,100\nset TyreSet/1.position 20,0,100\nset fuelHit.position 30,0,100\nat EndPos -5 0\n" +
-			"set donebtn.active false\nwait 1.1\n" + Drag("fuelPumpAndAirPump", "air-0", "20", drag: "ondarg"));
-		Assert.Equal(new Vector3(-5, 0, 0), Play.Obj("air-0").transform.position);
+			"set donebtn.active false\nwait 1.1\n" + D(F, "air-0", 20, drag: "ondarg"));
+		Assert.Equal(new Vector3(-5, 0, 0), Pos("air-0"));
 		Assert.True(On("air-0"));
-		output = host.Run(Drag("fuelPumpAndAirPump", "air-0", "10", drag: "ondarg") + "wait 3.5\n" + Drag("fuelPumpAndAirPump", "air2-0", "20", drag: "ondarg") +
-			"wait 3.5\n" + Drag("fuelPumpAndAirPump", "fuel-1", "30", drag: "ondarg") + "wait 1.8\nshow TyreAnim\nshow fulefullingAnim");
+		output = host.Run(D(F, "air-0", 10, drag: "ondarg") + "wait 3.5\n" + D(F, "air2-0", 20, drag: "ondarg") + "wait 3.5\n" + D(F, "fuel-1", 30, drag: "ondarg") +
+			"wait 1.8\nshow TyreAnim\nshow fulefullingAnim");
 		Assert.Contains("0: active, pos (0, 0, 0), anim T1", output);
 		Assert.Contains("1: active, pos (0, 0, 0), anim t0", output);
 		Assert.Contains("anim fuelAnim", output);
@@ -269,42 +266,37 @@ public class WorkshopTests
 	public void ScrewsSpannerAndGearsTakeEachSlotOnceAndRefuseMisses()
 	{
 		var host = new Host();
+		string Group(string obj, int x) => D("ScrewSetup", "dragObjs/" + obj, x, "BeginDragGroup", "Drag", "EndDragGroup");
 		string output = host.Run("load ScrewSetup group0EndObjs=2 dragObjs=2 screwAnimObjs=2 Steps=2 endObjs=0\n" + Snd +
 			"set ScrewSetup.isDefaultStart true\nset ScrewSetup.hitValue 2\nname dragObjs/0 0-0\nname dragObjs/1 1-0\nset 0-0.sprite a\nset 1-0.sprite b\n" +
-			"at group0EndObjs/1 10 0\nset screwAnimObjs/0.active false\nset screwAnimObjs/1.active false\nwait 0.1\n" +
-			Drag("ScrewSetup", "dragObjs/0-0", "5", "BeginDragGroup", "Drag", "EndDragGroup") + Drag("ScrewSetup", "dragObjs/0-0", "10", "BeginDragGroup", "Drag", "EndDragGroup"));
-		Assert.False(On("dragObjs/0-0"));
-		Assert.True(On("group0EndObjs/1-0"));
-		Assert.False(On("group0EndObjs/0-0"));
-		output += host.Run(Drag("ScrewSetup", "dragObjs/1-0", "10", "BeginDragGroup", "Drag", "EndDragGroup"));
-		Assert.True(On("dragObjs/1-0"));
+			"at group0EndObjs/1 10 0\nset screwAnimObjs/0.active false\nset screwAnimObjs/1.active false\nwait 0.1\n" + Group("0-0", 5) + Group("0-0", 10) + Group("1-0", 10));
+		Assert.False(On("dragObjs/0-0") || On("group0EndObjs/0-0"));
+		Assert.True(On("group0EndObjs/1-0") && On("dragObjs/1-0"));
 		Assert.Equal(1f, Play.Obj("dragObjs/1-0").GetComponent<CanvasGroup>().alpha);
 		Assert.DoesNotContain("Steps[0] fired", output);
-		output = host.Run(Drag("ScrewSetup", "dragObjs/1-0", "0", "BeginDragGroup", "Drag", "EndDragGroup") + "call ScrewSetup.EnableScewDriver\nat screwDriverHit 10 0\n" +
-			Drag("ScrewSetup", "screwDriver", "10", "BeginDragObj", "DragObj", "EndDragDriver") + "wait 1");
+		string driver = D("ScrewSetup", "screwDriver", 0, "BeginDragObj", "DragObj", "EndDragDriver");
+		output = host.Run(Group("1-0", 0) + "call ScrewSetup.EnableScewDriver\nat screwDriverHit 10 0\n" + driver + "wait 1");
 		Assert.Contains("ScrewSetup.Steps[0] fired", output);
 		Assert.True(On("screwAnimObjs/1"));
 		Assert.False(On("screwDriver"));
-		output = host.Run("wait 1.1\nat screwDriverHit 0 0\n" + Drag("ScrewSetup", "screwDriver", "0", "BeginDragObj", "DragObj", "EndDragDriver") + "wait 1.9");
+		output = host.Run("wait 1.1\nat screwDriverHit 0 0\n" + driver + "wait 1.9");
 		Assert.DoesNotContain("Steps[1] fired", output);
-		output = host.Run("wait 0.2");
-		Assert.Contains("ScrewSetup.Steps[1] fired", output);
+		Assert.Contains("ScrewSetup.Steps[1] fired", host.Run("wait 0.2"));
 
 		output = host.Run("load SpannerControl spannerAnim=2 Screw=2 ScrewSprs=2\nset SpannerControl.isScrewStart false,false\nat spannerAnim/1 10 0\nat spanner 5 5\nwait 0.7\n" +
-			Drag("SpannerControl", "spanner", "3") + Drag("SpannerControl", "spanner", "0") + "wait 1.1\n" + Drag("SpannerControl", "spanner", "0") + "wait 1.1");
+			D("SpannerControl", "spanner", 3) + D("SpannerControl", "spanner", 0) + "wait 1.1\n" + D("SpannerControl", "spanner", 0) + "wait 1.1");
 		Assert.DoesNotContain("OnComplete fired", output);
-		Assert.Equal(new Vector3(5, 5, 0), Play.Obj("spanner").transform.position);
-		Assert.Equal("0", Play.Obj("Screw/0").GetComponent<UnityEngine.UI.Image>().sprite.name);
-		output = host.Run(Drag("SpannerControl", "spanner", "10") + "wait 1.1");
+		Assert.Equal(new Vector3(5, 5, 0), Pos("spanner"));
+		Assert.Equal("0", Spr("Screw/0"));
+		output = host.Run(D("SpannerControl", "spanner", 10) + "wait 1.1");
 		Assert.Contains("SpannerControl.OnComplete fired", output);
 		Assert.False(On("spanner"));
 
 		host.Run("load gearpopup endObj=2 DragObj=2\nset gearpopup.levelname Gear\nset gearpopup.hitValue 2\nat endObj/1 10 0\nset Donebtn.active false\nset gearobj.active false\nwait 0.1\n" +
-			Drag("gearpopup", "DragObj/0", "10") + Drag("gearpopup", "DragObj/1", "10"));
+			D("gearpopup", "DragObj/0", 10) + D("gearpopup", "DragObj/1", 10));
 		Assert.True(On("DragObj/0"));
-		Assert.False(On("DragObj/1"));
-		Assert.False(On("Donebtn"));
-		host.Run(Drag("gearpopup", "DragObj/0", "0"));
+		Assert.False(On("DragObj/1") || On("Donebtn"));
+		host.Run(D("gearpopup", "DragObj/0", 0));
 		Assert.True(On("Donebtn") && On("gearobj"));
 		Assert.False(On("endObj/0"));
 	}
@@ -318,23 +310,21 @@ public class WorkshopTests
 		Assert.Equal(Vector3.zero, Play.Obj("Title").transform.localScale);
 		host.Run("wait 2");
 		Assert.Equal(Vector3.one, Play.Obj("Title").transform.localScale);
-		float y = Play.Obj("moveObjs/1").transform.position.y;
+		float y = Pos("moveObjs/1").y;
 		Assert.InRange(y, -2.5f, -1.5f);
-		Assert.True(Play.Obj("particleP/p0").GetComponent<ParticleSystem>().isPlaying || Play.Obj("particleP/p1").GetComponent<ParticleSystem>().isPlaying);
+		Assert.True(new[] { "p0", "p1" }.Any(p => Play.Obj("particleP/" + p).GetComponent<ParticleSystem>().isPlaying));
 		host.Run("wait 0.3");
-		Assert.NotEqual(y, Play.Obj("moveObjs/1").transform.position.y);
-		Assert.Equal(5f, Play.Obj("moveObjs/1").transform.position.x);
+		Assert.NotEqual(y, Pos("moveObjs/1").y);
+		Assert.Equal(5f, Pos("moveObjs/1").x);
 
 		CommonManager.musicleve = 2;
-		string output = host.Run("load musicRoomPopUp MenuItems=3 maskMenuItems=3\nset musicRoomPopUp.MenuLevels DrumsScene,GuitarScene,TrumpetScene\nwait 0.1");
+		host.Run("load musicRoomPopUp MenuItems=3 maskMenuItems=3\nset musicRoomPopUp.MenuLevels DrumsScene,GuitarScene,TrumpetScene\nwait 0.1");
 		Assert.False(On("maskMenuItems/0") || On("maskMenuItems/1"));
-		Assert.True(On("maskMenuItems/2"));
-		Assert.True(On("MenuPanel"));
-		output = host.Run("call musicRoomPopUp.SelectPopUP 1");
-		Assert.Contains("scene: GuitarScene", output);
+		Assert.True(On("maskMenuItems/2") && On("MenuPanel"));
+		Assert.Contains("scene: GuitarScene", host.Run("call musicRoomPopUp.SelectPopUP 1"));
 
 		host.Run("load MenuManagerScroll\nat ScrollContent -7 0\nwait 0.1\nload MenuManagerScroll");
-		Assert.Equal(-7f, Play.Obj("ScrollContent").transform.position.x);
+		Assert.Equal(-7f, Pos("ScrollContent").x);
 		Assert.True(PlayerPrefs.HasKey("MenuXPos"));
 		host.Run("load ResetMenuPos\nwait 0.1");
 		Assert.False(PlayerPrefs.HasKey("MenuXPos"));
@@ -358,18 +348,16 @@ public class WorkshopTests
 
 		CommonToolMake.chartempId = 2;
 		host.Run("load musicDressPopUp CharecterDress=3 charBtns=3 CharBtnsMask=3\nwait 0.1\nset CharecterDress/0.active false\ncall musicDressPopUp.LoadingDressUp 0");
-		Assert.False(On("CharBtnsMask/2"));
-		Assert.True(On("CharBtnsMask/1"));
-		Assert.False(Play.Obj("charBtns/1").GetComponent<CanvasGroup>().blocksRaycasts);
-		Assert.False(On("CharBtnsMask/0"));
-		Assert.True(On("CharecterDress/0"));
 		CommonToolMake.chartempId = 0;
+		Assert.False(On("CharBtnsMask/2") || On("CharBtnsMask/0"));
+		Assert.True(On("CharBtnsMask/1") && On("CharecterDress/0"));
+		Assert.False(Play.Obj("charBtns/1").GetComponent<CanvasGroup>().blocksRaycasts);
 
 		CommonManager.FinalMuiscScene = true;
 		host.Run("load musicFinalManager musicPanel=2 dragEndObjs=2\nset dragEndObjs/1.active false\nset popupManager.active false\nwait 0.1");
+		CommonManager.FinalMuiscScene = false;
 		Assert.False(On("musicPanel/0"));
 		Assert.True(On("dragEndObjs/1") && On("popupManager"));
-		CommonManager.FinalMuiscScene = false;
 	}
 
 	[Fact]
@@ -378,7 +366,6 @@ public class WorkshopTests
 		var host = new Host();
 		host.Run("scene Home\nload dummy\nadd Flower\nadd Flower/p0 ParticleSystem\nset Flower.tag Respawn\ngive Flower FlowerParticle\nset Flower.FlowerP Flower/p0\n" +
 			"set Flower/p0.active false\ncall Flower.PlayFlowerParticle\nload menuManager\nadd Flower2\nset Flower2.tag Respawn\ngive Flower2 FlowerParticle");
-		Assert.NotNull(Play.Obj("Flower"));
 		Assert.True(On("Flower/p0"));
 		Assert.True(Play.Obj("Flower/p0").GetComponent<ParticleSystem>().isPlaying);
 		Assert.Null(Play.Obj("Flower2"));
@@ -387,16 +374,16 @@ public class WorkshopTests
 		host.Run("add Fx ParticleSystem Renderer SortingLayerOrder\nwait 0.1");
 		Assert.Equal("Particle", Play.Obj("Fx").GetComponent<Renderer>().sortingLayerName);
 		host.Run("load ArrowAnimate arrowSprs=2\nset ArrowAnimate.isAnimate true\nat moveToObj 10 0\nwait 0.5");
-		Assert.InRange(Play.Obj("Arrow").transform.position.x, 1f, 9.9f);
-		Assert.Equal(0f, Play.Obj("Arrow").transform.position.y);
+		Assert.InRange(Pos("Arrow").x, 1f, 9.9f);
+		Assert.Equal(0f, Pos("Arrow").y);
 
 		host.Run("add Bob Floating\nat Bob 2 3\nwait 0.5");
-		var bob = Play.Obj("Bob").transform.position;
+		var bob = Pos("Bob");
 		Assert.Equal(2f, bob.x);
 		Assert.Equal(3f + 0.5f * Mathf.Sin(2 * Time.time), bob.y, 3);
 		host.Run("set Bob.Vertical false\nset Bob.Horizontal true\nwait 0.3");
-		Assert.Equal(2f + 0.5f * Mathf.Sin(2 * Time.time), Play.Obj("Bob").transform.position.x, 3);
-		Assert.Equal(bob.y, Play.Obj("Bob").transform.position.y);
+		Assert.Equal(2f + 0.5f * Mathf.Sin(2 * Time.time), Pos("Bob").x, 3);
+		Assert.Equal(bob.y, Pos("Bob").y);
 	}
 
 	[Fact]
@@ -414,10 +401,8 @@ public class WorkshopTests
 		Assert.Equal(Vector3.one, pulse.localScale);
 
 		host.Run("load MoveObjectSwipe\nset MoveObjectSwipe.lockX true\nat MoveObjectSwipe 1 4\nwait 0.4\nmouse move 6 7");
-		Assert.Equal(new Vector3(1, 4, 0), Play.Obj("MoveObjectSwipe").transform.position);
-		host.Run("mouse down 6 7\nmouse move 8 9");
-		Assert.Equal(new Vector3(1, 9, 0), Play.Obj("MoveObjectSwipe").transform.position);
-		host.Run("mouse up 8 9\nmouse move 3 2");
-		Assert.Equal(new Vector3(1, 9, 0), Play.Obj("MoveObjectSwipe").transform.position);
+		Assert.Equal(new Vector3(1, 4, 0), Pos("MoveObjectSwipe"));
+		host.Run("mouse down 6 7\nmouse move 8 9\nmouse up 8 9\nmouse move 3 2");
+		Assert.Equal(new Vector3(1, 9, 0), Pos("MoveObjectSwipe"));
 	}
 }

@@ -101,6 +101,16 @@ public class WorkshopTests
 		host.Run("call DrumsMake.BrushOnDrag\ncall DrumsMake.brushEndDrag");
 		Assert.False(On("Sheets/1"));
 		Assert.True(On("Arrow"));
+		host.Run("set Sheets/6.alpha 0\nset Sheets/7.alpha 0\nset Nextbtn1.active false\nset Nextbtn2.active false\nset AnimTool/5.active false\n" +
+			Times(4, "call DrumsMake.sheetClick\nwait 1.6") + "call DrumsMake.startTool\nwait 1.1\n" + D("DrumsMake", "Tool/3", 0) + "call DrumsMake.Machineclik\nwait 0.6\n" +
+			D("DrumsMake", "Tool/4", 0) + "call DrumsMake.BeginDrag Tool/5\n" + Times(20, "call DrumsMake.onDrag") + "call DrumsMake.BeginDrag Tool/7\n" + Times(20, "call DrumsMake.onDrag") +
+			D("DrumsMake", "Tool/6", 0));
+		Assert.True(On("nextBtn") && On("Nextbtn1") && On("AnimTool/5"));
+		host.Run("wait 0.1\n" + Times(3, "call DrumsMake.RoundClik"));
+		Assert.False(On("AnimTool/5") || On("Nextbtn2"));
+		host.Run("call DrumsMake.RoundClik");
+		Assert.True(On("Nextbtn2"));
+		Assert.Equal("13", Spr("Sheets/5"));
 
 		host.Run("load Drumpart3 Drumsprs=4");
 		string output = string.Concat(Enumerable.Range(0, 4).Select(i => host.Run("call Drumpart3.DrumClick\nwait 0.6")));

@@ -225,7 +225,7 @@ public class DrumsMake : MonoBehaviour {
     }
     void NextTool1()
     {
-        AnimTool[ToolId].SetActive(false);
+        AnimTool[curId].SetActive(false);
     }
     public void sheetClick()
     {

@@ -38,6 +38,9 @@ public class CharacterQueue : MonoBehaviour {
 	public UnityEvent OnFinished;
 	void Start() {
 		CustomerCheckTxt.text = (CurCustomer + "/" + MaxCustomer).ToString();
+		if(DefaultStart) {
+			InitLevel();
+		}
 		// Restores a queue saved in CommonManager, including ticked items marked by 55.
 		if(CommonManager.charOnScreen[0] || CommonManager.charOnScreen[1]) {
 			print(CommonManager.charOnScreen[0]);
@@ -78,9 +81,6 @@ public class CharacterQueue : MonoBehaviour {
 			// Frozen popups keep ShowPopup from overwriting the restored orders.
 			IsFreezePopUp = true;
 			preSetCharecter();
-		}
-		if(DefaultStart) {
-			InitLevel();
 		}
 	}
 	void preSetCharecter() {

@@ -71,10 +71,12 @@ public class FruitDragCanteen : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Start runs after OnEnable, so on the first enable these lines hide the juice or noodle
-        // food and clear FoodOnPlate that OnEnable just set.
+        // Start runs after OnEnable, so the juice or noodles made elsewhere are put back on the
+        // plate after it is cleared.
         FoodOnPlate = false;
         plateFood.Active(false);
+        setJuiceOnPlate();
+        SetNoodlesOnPlate();
     }
 
     void setJuiceOnPlate()

@@ -211,9 +211,8 @@ public class JuiceMaker : MonoBehaviour
 		if (IsMixStart) {
 			// Fast side-to-side shake of ±0.2 units.
 			Machine.SetPosition(Machine.GetPosition().x + 0.2f * Mathf.Sin(150 * Time.time), Machine.GetPosition().y, Machine.GetPosition().z);
-			// Invoke is queued every frame while mixing, so juiceCount climbs much faster than
-			// once per second; 100 calls end the mix.
-			Invoke("GetMachineCount",1f);
+			// One count per frame while mixing; 100 counts end the mix.
+			GetMachineCount();
 		}			
 	}
 	void GetMachineCount()

@@ -179,6 +179,14 @@ public class Host
                 {
                     counts.TryGetValue(f.Name, out n);
                     f.SetValue(script, MakeArray(ft.GetElementType(), f.Name, n, canvas));
+                    if (typeof(UnityEventBase).IsAssignableFrom(ft.GetElementType()))
+                        for (int i = 0; i < n; i++)
+                        {
+                            var ev = (UnityEventBase)Activator.CreateInstance(ft.GetElementType());
+                            string label = script.gameObject.name + "." + f.Name + "[" + i + "]";
+                            ev.AddPersistent(new UnityAction(() => Console.WriteLine(label + " fired")));
+                            ((Array)f.GetValue(script)).SetValue(ev, i);
+                        }
                 }
             }
             else if (value == null || (value is UnityEngine.Object o && !o))

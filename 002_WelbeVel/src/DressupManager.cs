@@ -361,7 +361,7 @@ public class DressupManager : MonoBehaviour
 
         EnableItems(Panel2PrevNextBtns[0], false);
         EnableItems(Panel2PrevNextBtns[1], false);
-        if (Panel2MaxCount > Panel2Count)
+        if (Panel2MaxCount - 1 > Panel2Count)
         {
             EnableItems(Panel2PrevNextBtns[1]);
         }
@@ -468,7 +468,7 @@ public class DressupManager : MonoBehaviour
 
         EnableItems(Panel3PrevNextBtns[0], false);
         EnableItems(Panel3PrevNextBtns[1], false);
-        if (Panel3MaxCount > Panel3Count)
+        if (Panel3MaxCount - 1 > Panel3Count)
         {
             EnableItems(Panel3PrevNextBtns[1]);
         }

@@ -304,7 +304,7 @@ public class DressupManagerNew2 : MonoBehaviour
         EnableItems(Panel2PrevNextBtns[0], false);
         EnableItems(Panel2PrevNextBtns[1], false);
         // Next shows only when there is more than one page; prev stays hidden on page 0.
-        if (Panel2MaxCount > Panel2Count)
+        if (Panel2MaxCount - 1 > Panel2Count)
         {
             EnableItems(Panel2PrevNextBtns[1]);
         }
@@ -394,7 +394,7 @@ public class DressupManagerNew2 : MonoBehaviour
         Panel3MaxCount = Panel3SlideIndex.Length;
         EnableItems(Panel3PrevNextBtns[0], false);
         EnableItems(Panel3PrevNextBtns[1], false);
-        if (Panel3MaxCount > Panel3Count)
+        if (Panel3MaxCount - 1 > Panel3Count)
         {
             EnableItems(Panel3PrevNextBtns[1]);
         }

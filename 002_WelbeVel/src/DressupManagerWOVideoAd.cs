@@ -421,7 +421,7 @@ public class DressupManagerWOVideoAd : MonoBehaviour
         {
             if(curP3GID == 0)
             {
-                p3BtnDown.SetActive(true);
+                p3BtnDown.SetActive(p3Groups[curPartID].Length > 1);
                 p3BtnUp.SetActive(false);
             }
             else if(curP3GID == p3Groups[curPartID].Length - 1)
@@ -1162,7 +1162,7 @@ public class DressupManagerWOVideoAd : MonoBehaviour
     }
     public void LevelFinished1()
     {
-        PlayerPrefs.SetInt(levelMode+"Fin", 0);
+        PlayerPrefs.SetInt(levelMode+"Fin", 1);
         nextBtn.SetActive(true);
         SettingsManager.Instance.LevelFinishSnd();
         

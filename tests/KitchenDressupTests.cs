@@ -5,8 +5,12 @@ using Xunit;
 
 public class KitchenDressupTests
 {
-    static string Drag(string begin, string item, string x, string y, string move, string end) =>
-        $"call {begin} {item}\nmouse move {x} {y}\ncall {move}\ncall {end}\n";
+    static string Drag(string script, string begin, string item, string at, string move, string end) =>
+        $"call {script}.{begin} {item}\nmouse move {at}\ncall {script}.{move}\ncall {script}.{end}\n";
+
+    static string Set(string obj, params string[] values) => string.Concat(values.Select(v => $"set {obj}.{v}\n"));
+    static string Off(params string[] objs) => string.Concat(objs.Select(o => $"set {o}.active false\n"));
+    static string Names(string prefix, int n) => string.Join(",", Enumerable.Range(0, n).Select(i => prefix + i));
 
     static string Sprite(string path) => Play.Obj(path).GetComponent<Image>().sprite?.name;
     static bool Active(string path) => Play.Obj(path).activeSelf;
@@ -14,27 +18,19 @@ public class KitchenDressupTests
     /// <summary>The canteen: two customers at x -5 and 5, the plate at the origin, the bin at (10,-8).</summary>
     static string Canteen()
     {
-        string s = "load FruitDragCanteen Charecters=2 plateFood=5 fruitSpr=13 otherFood=3 JuiceSpr=22 NoodlesSpr=4\n" +
-            "add SettingPanel SettingsManager\nat Dustbin 10 -8\nset FruitDragCanteen.NoodlesSpr n0,n1,n2,n3\n" +
-            "set FruitDragCanteen.JuiceSpr " + string.Join(",", Enumerable.Range(0, 22).Select(i => "j" + i)) + "\n" +
-            "set FruitDragCanteen.fruitSpr " + string.Join(",", Enumerable.Range(0, 13).Select(i => "f" + i)) + "\n";
+        string s = "load FruitDragCanteen Charecters=2 plateFood=5 fruitSpr=13 otherFood=3\nadd SettingPanel SettingsManager\nat Dustbin 10 -8\n" +
+            Set("FruitDragCanteen", "NoodlesSpr " + Names("n", 4), "JuiceSpr " + Names("j", 22), "fruitSpr " + Names("f", 13));
         for (int i = 0; i < 2; i++)
         {
-            s += $"add Charecters/{i}/body RectTransform Image\nadd In{i}\nat In{i} {10 * i - 5} 0\nadd Out{i}\nat Out{i} {40 * i - 20} 0\n" +
-                $"add Pop{i} RectTransform Image\nset Pop{i}.active false\n";
-            for (int j = 0; j < 2; j++) s += $"add Pop{i}/img{j} RectTransform Image\nadd Pop{i}/tick{j}\nset Pop{i}/tick{j}.active false\n";
+            s += $"add Charecters/{i}/body RectTransform Image\nadd In{i}\nat In{i} {10 * i - 5} 0\nadd Out{i}\nadd Pop{i} RectTransform Image\n";
+            for (int j = 0; j < 2; j++) s += $"add Pop{i}/img{j} RectTransform Image\nadd Pop{i}/tick{j}\n" + Off($"Pop{i}/tick{j}");
         }
-        s += "set CharacterQueue.Characters Charecters/0,Charecters/1\nset CharacterQueue.CharacterInPos In0,In1\n" +
-            "set CharacterQueue.CharacterOutPos Out0,Out1\nset CharacterQueue.Popups Pop0,Pop1\n" +
-            "set CharacterQueue.PopupImgs1 Pop0/img0,Pop0/img1\nset CharacterQueue.PopupImsg2 Pop1/img0,Pop1/img1\n" +
-            "set CharacterQueue.PopupTick1 Pop0/tick0,Pop0/tick1\nset CharacterQueue.PopupTick2 Pop1/tick0,Pop1/tick1\n" +
-            "set CharacterQueue.TableItems " + string.Join(",", Enumerable.Repeat("Dustbin", 13)) + "\n" +
-            "set CharacterQueue.CharacterSpr kid0,kid1,kid2,kid3\n" +
-            "set CharacterQueue.PopupItemsSpr " + string.Join(",", Enumerable.Range(0, 22).Select(i => "item" + i)) + "\n" +
-            "set CharacterQueue.Order1 0,0\nset CharacterQueue.Order2 0,0\nadd Shelf\n";
-        foreach (var o in new[] { "doneBtn", "MoreBtn", "hAD", "Runobj" }) s += $"set {o}.active false\n";
-        foreach (var i in new[] { 0, 6, 7 }) s += $"add Shelf/item-{i} RectTransform Image\n";
-        return s;
+        return s + Set("CharacterQueue", "Characters Charecters/0,Charecters/1", "CharacterInPos In0,In1", "CharacterOutPos Out0,Out1",
+            "Popups Pop0,Pop1", "PopupImgs1 Pop0/img0,Pop0/img1", "PopupImsg2 Pop1/img0,Pop1/img1", "PopupTick1 Pop0/tick0,Pop0/tick1",
+            "PopupTick2 Pop1/tick0,Pop1/tick1", "TableItems " + string.Join(",", Enumerable.Repeat("Dustbin", 13)),
+            "CharacterSpr " + Names("kid", 4), "PopupItemsSpr " + Names("item", 22), "Order1 0,0", "Order2 0,0") +
+            Off("Pop0", "Pop1", "doneBtn", "MoreBtn", "hAD", "Runobj") + "add Shelf\n" +
+            string.Concat(new[] { 0, 6, 7 }.Select(i => $"add Shelf/item-{i} RectTransform Image\n"));
     }
 
     static void FreshCanteenState()
@@ -46,9 +42,8 @@ public class KitchenDressupTests
         CommonManager.finalJuiceID = CommonManager.FinalNoodlesID = 0;
     }
 
-    static string FDC(string m) => "FruitDragCanteen." + m;
-    static string ToPlate(string item) => Drag(FDC("BeginDrag"), item, "0", "0", FDC("OndDrag"), FDC("EndDrag"));
-    static string PlateTo(string plate, string x, string y) => Drag(FDC("PlateBeginDrag"), plate, x, y, FDC("PlateOnDrag"), FDC("PlateEndDrag"));
+    static string Food(string item, string at) => Drag("FruitDragCanteen", "BeginDrag", item, at, "OndDrag", "EndDrag");
+    static string PlateTo(string plate, string at) => Drag("FruitDragCanteen", "PlateBeginDrag", plate, at, "PlateOnDrag", "PlateEndDrag");
 
     [Fact]
     public void CanteenTicksTheRightDishRefusesTheWrongOneAndEndsAfterTenCustomers()
@@ -60,17 +55,17 @@ public class KitchenDressupTests
         Assert.Equal(new[] { 0, 6 }, cq.Order1);
         Assert.Equal("item6", Sprite("Pop0/img1"));
 
-        host.Run(Drag(FDC("BeginDrag"), "Shelf/item-0", "-5", "0", FDC("OndDrag"), FDC("EndDrag")));
+        host.Run(Food("Shelf/item-0", "-5 0"));
         Assert.True(Active("Pop0/tick0"));
 
-        string output = host.Run(ToPlate("Shelf/item-7") + PlateTo("plate-7", "-5", "0"));
+        string output = host.Run(Food("Shelf/item-7", "0 0") + PlateTo("plate-7", "-5 0"));
         Assert.DoesNotContain("got_you", output);
         Assert.False(Active("Pop0/tick1"));
         Assert.Equal(6, cq.Order1[1]);
-        host.Run(PlateTo("plate-7", "10", "-8") + "wait 1");
+        host.Run(PlateTo("plate-7", "10 -8") + "wait 1");
         Assert.False(Active("plateFood/2"));
 
-        output = host.Run(ToPlate("Shelf/item-6") + PlateTo("plate-6", "-5", "0"));
+        output = host.Run(Food("Shelf/item-6", "0 0") + PlateTo("plate-6", "-5 0"));
         Assert.Contains("got_you", output);
         Assert.Equal("1/10", Play.Obj("CustomerCheckTxt").GetComponent<Text>().text);
 
@@ -93,12 +88,12 @@ public class KitchenDressupTests
         FreshCanteenState();
         var host = new Host();
         host.Run(Canteen() + "set CharacterQueue.Tutorial true\nseed 35\nwait 8\n" +
-            Drag(FDC("BeginDrag"), "Shelf/item-0", "-5", "0", FDC("OndDrag"), FDC("EndDrag")));
+            Food("Shelf/item-0", "-5 0"));
         Assert.Equal(new[] { 99, 1 }, Play.Obj("CharacterQueue").GetComponent<CharacterQueue>().Order1);
 
         host.Run("load MixingManager TableItems=1 BowlItems=7 BowlItemsAnim=7 NoodleSprs=3 FinalDishSprs=3\nadd SettingPanel SettingsManager\n" +
-            "name nextBtn stoveNext\nset nextBtn.active false\nadd PanelNoodles/0\ncall MixingManager.PlateNoodles PanelNoodles/0\n" +
-            Drag("MixingManager.BeginDish", "BowlItems/6", "0", "0", "MixingManager.onDragItems", "MixingManager.EndDragDish"));
+            "name nextBtn stoveNext\n" + Off("nextBtn") + "add PanelNoodles/0\ncall MixingManager.PlateNoodles PanelNoodles/0\n" +
+            Drag("MixingManager", "BeginDish", "BowlItems/6", "0 0", "onDragItems", "EndDragDish"));
         Assert.True(Active("nextBtn"));
 
         host.Run(Canteen() + "wait 0.1");
@@ -106,7 +101,7 @@ public class KitchenDressupTests
         Assert.True(Active("Pop0/tick0") && Active("plateFood/4"));
         Assert.Equal("n1", Sprite("plateFood/4"));
 
-        string output = host.Run(PlateTo("plate-16", "-5", "0"));
+        string output = host.Run(PlateTo("plate-16", "-5 0"));
         Assert.Contains("noodlesCheck", output);
         Assert.Equal("1/10", Play.Obj("CustomerCheckTxt").GetComponent<Text>().text);
     }
@@ -117,11 +112,12 @@ public class KitchenDressupTests
         CommonManager.IsNoodlesMade = false;
         var host = new Host();
         host.Run("load MixingManager TableItems=7 BowlItems=7 BowlItemsAnim=7 DragItems=7 Arrow=2 groups=2 NoodleSprs=3 FinalDishSprs=3\n" +
-            "add SettingPanel SettingsManager\nname nextBtn stoveNext\nset MixingManager.NoodleSprs n0,n1,n2\nset MixingManager.FinalDishSprs d0,d1,d2\nset MixingManager.skipObjects \"\"\nset MixingManager.AnimTime 1,1,1,1,1,1,1\n" +
-            "set MixingManager.BowlItemsAnim null,null,null,null,null,null,null\nat Bowl 0 -5\nat plate 8 -5\nset nextBtn.active false\n" +
+            "add SettingPanel SettingsManager\nname nextBtn stoveNext\nat Bowl 0 -5\nat plate 8 -5\n" + Off("nextBtn") +
+            Set("MixingManager", "NoodleSprs n0,n1,n2", "FinalDishSprs d0,d1,d2", "skipObjects \"\"", "AnimTime 1,1,1,1,1,1,1",
+                "BowlItemsAnim null,null,null,null,null,null,null") +
             "add PanelNoodles/2\nwait 0.1\ncall MixingManager.OnStrartLevel\ncall MixingManager.PlateNoodles PanelNoodles/2\n" +
             "call MixingManager.OnStoveButton\nwait 1.2");
-        string item(int i) => Drag("MixingManager.BeginDragItems", "TableItems/" + i, "0", "-5", "MixingManager.onDragItems", "MixingManager.DropItems");
+        string item(int i) => Drag("MixingManager", "BeginDragItems", "TableItems/" + i, "0 -5", "onDragItems", "DropItems");
 
         host.Run(item(2));
         Assert.False(Active("BowlItems/2"));
@@ -131,14 +127,14 @@ public class KitchenDressupTests
         Assert.Contains("MixingManager.OnComplete fired", output);
         Assert.Equal("n2", Sprite("BowlNoodles"));
         host.Run("call MixingManager.ActiveBool\ncall MixingManager.OnStoveButton\n" +
-            Drag("MixingManager.BeginDish", "BowlItems/6", "8", "-5", "MixingManager.onDragItems", "MixingManager.EndDragDish"));
+            Drag("MixingManager", "BeginDish", "BowlItems/6", "8 -5", "onDragItems", "EndDragDish"));
         Assert.True(Active("nextBtn"));
         Assert.Equal("d2", Sprite("plateImg"));
         Assert.True(CommonManager.IsNoodlesMade);
 
         output = host.Run("load DragControl groups=2 btnsprs=2 Steps=2\nadd SettingPanel SettingsManager\nset dragObj.sprite lid\n" +
-            "at targetObj 0 -5\nset nextBtn.active false\nset targetObj.active false\nwait 0.1\ncall DragControl.EnableDragObj\n" +
-            Drag("DragControl.BeginDragRunObj", "dragObj", "0", "-5", "DragControl.DragRunObj", "DragControl.EndDragCap") +
+            "at targetObj 0 -5\n" + Off("nextBtn", "targetObj") + "wait 0.1\ncall DragControl.EnableDragObj\n" +
+            Drag("DragControl", "BeginDragRunObj", "dragObj", "0 -5", "DragRunObj", "EndDragCap") +
             "call DragControl.StoveControl\nwait 5.1\ncall DragControl.StoveControl\ncall DragControl.ShowFinalGroup\nwait 2.1");
         Assert.True(Active("targetObj"));
         Assert.Contains("DragControl.Steps[0] fired", output);
@@ -150,12 +146,12 @@ public class KitchenDressupTests
     {
         FreshCanteenState();
         var host = new Host();
-        string milk(string n) => Drag("JuiceMaker.MilkBeginDrag", "partItem/" + n, "0", "-5", "JuiceMaker.onDragMilk", "JuiceMaker.MilkEndDrag") + "wait 1.1\n";
+        string milk(string n) => Drag("JuiceMaker", "MilkBeginDrag", "partItem/" + n, "0 -5", "onDragMilk", "MilkEndDrag") + "wait 1.1\n";
         host.Run("load JuiceMaker Fruits=9 partItem=4 MixItem=6 AnimImg=2 Objects=3 fruitPiece=9 juiceSprs=9 juiceColSprs=9\n" +
-            "add SettingPanel SettingsManager\nset CharacterQueue.DefaultStart false\nset CharacterQueue.Order1 0,15\nset CharacterQueue.Order2 0,0\n" +
-            "set JuiceMaker.objectpos 0,0,0\nset JuiceMaker.AnimTime 1,1,1,1,1,1\nname partItem/3 5\nat Mixer 0 -5\nset Fruits/2.sprite kiwi\n" +
-            "set DoneBtn.active false\nset nextBtn.active false\nset Arrow.active false\nwait 0.1\n" +
-            Drag("JuiceMaker.BeginDrag", "Fruits/2", "0", "-5", "JuiceMaker.OnDrag", "JuiceMaker.EndDrag") + "wait 1.1\n" +
+            "add SettingPanel SettingsManager\n" + Set("CharacterQueue", "DefaultStart false", "Order1 0,15", "Order2 0,0") +
+            Set("JuiceMaker", "objectpos 0,0,0", "AnimTime 1,1,1,1,1,1") + "name partItem/3 5\nat Mixer 0 -5\nset Fruits/2.sprite kiwi\n" +
+            Off("DoneBtn", "nextBtn", "Arrow") + "wait 0.1\n" +
+            Drag("JuiceMaker", "BeginDrag", "Fruits/2", "0 -5", "OnDrag", "EndDrag") + "wait 1.1\n" +
             milk("1") + milk("2") + milk("5") + "call JuiceMaker.buttonClik\nwait 5");
         var juice = Play.Obj("JuiceMaker").GetComponent<JuiceMaker>();
         Assert.True(Active("Arrow") && Active("DoneBtn"));
@@ -175,9 +171,9 @@ public class KitchenDressupTests
     public void PieIsCutOnlyWhereTheKnifeLandsAndDoneFollowsTheLastCut()
     {
         var host = new Host();
-        string cut(string x) => Drag("PieCut.BeginDragRunObj", "knife", x, "-5", "PieCut.DragRunObj", "PieCut.EndDragKnife") + "wait 2.1\n";
+        string cut(string x) => Drag("PieCut", "BeginDragRunObj", "knife", x + " -5", "DragRunObj", "EndDragKnife") + "wait 2.1\n";
         host.Run("load PieCut pieces=2 animKnifePos=2 pieceEndPoses=2\nadd SettingPanel SettingsManager\nset knife.sprite knife\n" +
-            "at piecesP 0 -5\nat pieceEndPoses/0 3 3\nset doneBtn.active false\nset nextBtn.active false\nwait 0.1\n" + cut("20"));
+            "at piecesP 0 -5\nat pieceEndPoses/0 3 3\n" + Off("doneBtn", "nextBtn") + "wait 0.1\n" + cut("20"));
         Assert.Equal(Vector3.zero, Play.Obj("pieces/0").transform.position);
         host.Run(cut("0") + "wait 1");
         Assert.Equal(new Vector3(3, 3, 0), Play.Obj("pieces/0").transform.position);
@@ -188,21 +184,17 @@ public class KitchenDressupTests
 
     static string WithoutVideoAd() =>
         "load DressupManagerWOVideoAd modelParts=2 modelPropsSpr=4 panel3PropsSpr=4\nadd SettingPanel SettingsManager\n" +
-        "name rewardBtnsParent coinRewardBtns\nadd Ads ChiefMediationHandler RewardAdsManager AdPopups=2\nset CoinRewards.active false\n" +
-        "set DressupManagerWOVideoAd.rewdCoin null\nset DressupManagerWOVideoAd.modelPartsDummy null,null\n" +
-        "set DressupManagerWOVideoAd.levelMode Dress\nset DressupManagerWOVideoAd.defaultStart true\n" +
-        "set DressupManagerWOVideoAd.isSpriteSetMode true\nset DressupManagerWOVideoAd.isRewardAvailable true\n" +
-        "set DressupManagerWOVideoAd.panel3PropsCount 2\nset DressupManagerWOVideoAd.hitValue 2\nset DressupManagerWOVideoAd.p3Groups 11,2\n" +
-        "set DressupManagerWOVideoAd.propsGaps 10,10\nset DressupManagerWOVideoAd.IndividualPropSize 100,100\n" +
-        "set DressupManagerWOVideoAd.rewardIds 3\nset DressupManagerWOVideoAd.modelPropsSpr hat0,hat1,shirt0,shirt1\n" +
+        "name rewardBtnsParent coinRewardBtns\nadd Ads ChiefMediationHandler RewardAdsManager AdPopups=2\n" + Off("CoinRewards", "doneBtn", "nextBtn") +
+        Set("DressupManagerWOVideoAd", "rewdCoin null", "modelPartsDummy null,null", "levelMode Dress", "defaultStart true",
+            "isSpriteSetMode true", "isRewardAvailable true", "panel3PropsCount 2", "hitValue 2", "p3Groups 11,2", "propsGaps 10,10",
+            "IndividualPropSize 100,100", "rewardIds 3", "modelPropsSpr hat0,hat1,shirt0,shirt1") +
         "add Panel3PropsParent/a RectTransform Image ObjManager myParts=1\nadd Panel3PropsParent/b RectTransform Image ObjManager myParts=1\n" +
-        "set Panel3PropsParent/a.btn Panel3PropsParent/a\nset Panel3PropsParent/b.btn Panel3PropsParent/b\n" +
         "add rewardBtnsParent/lock RectTransform Image ObjManager myParts=1\nadd rewardBtnsParent/lock/icon RectTransform Image\n" +
-        "set rewardBtnsParent/lock.btn rewardBtnsParent/lock\nat modelParts/0 0 5\nat modelParts/1 0 -5\n" +
-        "set doneBtn.active false\nset nextBtn.active false\nwait 0.1\n";
+        Set("Panel3PropsParent/a", "btn Panel3PropsParent/a") + Set("Panel3PropsParent/b", "btn Panel3PropsParent/b") +
+        Set("rewardBtnsParent/lock", "btn rewardBtnsParent/lock") + "at modelParts/0 0 5\nat modelParts/1 0 -5\nwait 0.1\n";
 
     static string Dress(string item, string y) =>
-        Drag("DressupManagerWOVideoAd.BeginDrag", "Panel3PropsParent/" + item, "0", y, "DressupManagerWOVideoAd.OnDrag", "DressupManagerWOVideoAd.EndDrag");
+        Drag("DressupManagerWOVideoAd", "BeginDrag", "Panel3PropsParent/" + item, "0 " + y, "OnDrag", "EndDrag");
 
     [Fact]
     public void DressupPagesDropsSavesUnlocksByVideoAndTheModelShowsItNextTime()
@@ -229,8 +221,8 @@ public class KitchenDressupTests
         Assert.Contains("DressupManagerWOVideoAd.OnComplete fired", output);
         Assert.True(Active("nextBtn"));
 
-        host.Run("load ModelControl modelParts=2\nset ModelControl.levelMode Dress\nset ModelControl.panel3PropsCount 2\n" +
-            "set ModelControl.modelPropsSpr hat0,hat1,shirt0,shirt1\nwait 0.1");
+        host.Run("load ModelControl modelParts=2\n" +
+            Set("ModelControl", "levelMode Dress", "panel3PropsCount 2", "modelPropsSpr hat0,hat1,shirt0,shirt1") + "wait 0.1");
         Assert.Equal("hat1", Sprite("modelParts/0"));
         Assert.Equal("shirt1", Sprite("modelParts/1"));
         Assert.True(Active("manager"));
@@ -239,13 +231,12 @@ public class KitchenDressupTests
 
     static string Manager(string script, string extra) =>
         $"load {script} ModelParts=2 Panel3Btns=4 Panel2PrevNextBtns=2 Panel3PrevNextBtns=2 Panel2BtnSpr=2 ModelPartsSpr=16 RewardButtons=4 AdPopups=2 Panel3Sprs=16\n" +
-        $"add SettingPanel SettingsManager\nadd Ads ChiefMediationHandler VideoAdHandler\nadd \"Reward Particle\" ParticleSystem\n" +
-        $"set {script}.Panel2Breakup 2\nset {script}.SaveSpriteMode true\nset {script}.isRewardAvailable true\nset {script}.RewardLockID 10\n" +
-        $"set {script}.ModelPartsSpr " + string.Join(",", Enumerable.Range(0, 16).Select(i => "m" + i)) + "\n" +
-        "at ModelParts/0 0 5\nat ModelParts/1 0 -5\nset DoneBtn.active false\nset AdPopups/0.active false\nset AdPopups/1.active false\n" + extra + "wait 0.1\n";
+        "add SettingPanel SettingsManager\nadd Ads ChiefMediationHandler VideoAdHandler\nadd \"Reward Particle\" ParticleSystem\n" +
+        Set(script, "Panel2Breakup 2", "SaveSpriteMode true", "isRewardAvailable true", "RewardLockID 10", "ModelPartsSpr " + Names("m", 16)) +
+        "at ModelParts/0 0 5\nat ModelParts/1 0 -5\n" + Off("DoneBtn", "AdPopups/0", "AdPopups/1") + extra + "wait 0.1\n";
 
     static string Put(string script, string item, string y) =>
-        Drag(script + ".BeginDragButton", "Panel3Btns/" + item, "0", y, script + ".OnDrag", script + ".EndDragButton") + "wait 1\n";
+        Drag(script, "BeginDragButton", "Panel3Btns/" + item, "0 " + y, "OnDrag", "EndDragButton") + "wait 1\n";
 
     [Fact]
     public void RewardLockedItemOpensAfterTheVideoOrAtOnceWithUnlockAll()
@@ -299,14 +290,13 @@ public class KitchenDressupTests
     public void SimpleDressupRevealsOnlyADropOnThePartAndSavesIt()
     {
         var host = new Host();
-        host.Run("load SimpleDressup panelProps=3\nadd SettingPanel SettingsManager\nset SimpleDressup.isDefaultStart true\n" +
-            "set SimpleDressup.isSpriteSetMode true\nset SimpleDressup.levelMode Cake\nset SimpleDressup.hitValue 2\n" +
-            "set SimpleDressup.endAnimObj null\nset SimpleDressup.extra null\nset SimpleDressup.partSprs cream0,cream1,cream2\n" +
-            "set panelProps/1.sprite icon1\nat part 0 5\nset doneBtn.active false\nwait 0.1\n" +
-            Drag("SimpleDressup.BeginDrag", "panelProps/1", "0", "-5", "SimpleDressup.Drag", "SimpleDressup.EndDrag"));
+        host.Run("load SimpleDressup panelProps=3\nadd SettingPanel SettingsManager\n" + Set("SimpleDressup", "isDefaultStart true",
+            "isSpriteSetMode true", "levelMode Cake", "hitValue 2", "endAnimObj null", "extra null", "partSprs cream0,cream1,cream2") +
+            "set panelProps/1.sprite icon1\nat part 0 5\n" + Off("doneBtn") + "wait 0.1\n" +
+            Drag("SimpleDressup", "BeginDrag", "panelProps/1", "0 -5", "Drag", "EndDrag"));
         Assert.Null(Sprite("part"));
         Assert.False(Active("doneBtn"));
-        string output = host.Run(Drag("SimpleDressup.BeginDrag", "panelProps/1", "0", "5", "SimpleDressup.Drag", "SimpleDressup.EndDrag") +
+        string output = host.Run(Drag("SimpleDressup", "BeginDrag", "panelProps/1", "0 5", "Drag", "EndDrag") +
             "wait 1.1\ncall SimpleDressup.FromDone\nwait 1");
         Assert.Equal("cream1", Sprite("part"));
         Assert.Equal(1, PlayerPrefs.GetInt("DecorPartsCake"));
@@ -319,11 +309,11 @@ public class KitchenDressupTests
         var host = new Host();
         string text() => Play.Obj("InfoTxt").GetComponent<Text>().text;
         host.Run("load Typewritter\nadd SettingPanel SettingsManager\nadd Lip0 RectTransform Image LipControl\nadd Lip1 RectTransform Image LipControl\n" +
-            "set Lip0.isScriptControl true\nset Lip1.isScriptControl true\nset Lip0.sprs0 a0,a1,a2\nset Lip1.sprs0 b0,b1,b2\n" +
-            "set Popupchange.lips Lip0,Lip1\nset Popupchange.characterOrder 0,1\nset Popupchange.popupSpr girl,boy\n" +
-            "set Typewritter.isConversation true\nset Typewritter.Dialogues \"Hello my friend how are you\",\"I am fine\"\n" +
-            "set continueBtn.active false\nset NextBtn.active false\nadd Eye RectTransform Image EyeBlinkControl\n" +
-            "set Eye.isScriptControl true\nset Eye.sprs0 e0,e1,e2\nwait 0.1\nset Eye.enabled false\nset Eye.enabled true\nwait 1");
+            Set("Lip0", "isScriptControl true", "sprs0 a0,a1,a2") + Set("Lip1", "isScriptControl true", "sprs0 b0,b1,b2") +
+            Set("Popupchange", "lips Lip0,Lip1", "characterOrder 0,1", "popupSpr girl,boy") + Off("continueBtn", "NextBtn") +
+            Set("Typewritter", "isConversation true", "Dialogues \"Hello my friend how are you\",\"I am fine\"") +
+            "add Eye RectTransform Image EyeBlinkControl\n" + Set("Eye", "isScriptControl true", "sprs0 e0,e1,e2") +
+            "wait 0.1\nset Eye.enabled false\nset Eye.enabled true\nwait 1");
         Assert.Equal("Hello my", text());
         Assert.Equal("girl", Sprite("popup"));
         Assert.Equal("a1", Sprite("Lip0"));
@@ -351,7 +341,7 @@ public class KitchenDressupTests
             host = new Host();
             if (grade >= 0) PlayerPrefs.SetInt("Grade", grade);
             host.Run("load Typewritter\nadd Badge RectTransform Image GradeControl myPoses=3\nat myPoses/1 4 4\nat myPoses/2 7 7\n" +
-                "set Badge.LevelMode Grade\nset Badge.mySprs small,middle,big\nset Badge.isVisible true,false,true\nwait 0.1");
+                Set("Badge", "LevelMode Grade", "mySprs small,middle,big", "isVisible true,false,true") + "wait 0.1");
             Assert.Equal(look, Sprite("Badge"));
             Assert.Equal(new Vector3(at, at, 0), Play.Obj("Badge").transform.position);
             Assert.Equal(shown, Active("Badge"));

@@ -107,6 +107,26 @@ public class KitchenDressupTests
     }
 
     [Fact]
+    public void SchoolCanteenServesTheOrderedDishThenNoodlesAndTheNextCustomerComes()
+    {
+        var host = new Host();
+        string serve(string at) => Drag("SchoolCanteen", "beginDrag", "handobj/0", at, "onDrag", "EndDrag");
+        host.Run("load SchoolCanteen customers=2 Cusomerpostion=2 Cutomeroutposition=2 PopUp=2 handobj=4 trayobj=4 dishSprs=3 objSprs=3 " +
+            "FruitSprs=3 NoodleSprs=3 FruitpopupSprs=3\nset SchoolCanteen.CharinShop false,false\nat Cusomerpostion/1 5 0\n" +
+            "at Cutomeroutposition/1 20 0\nwait 1.2\n" + serve("0 -8"));
+        var school = Play.Obj("SchoolCanteen").GetComponent<SchoolCanteen>();
+        Assert.Equal(1, school.RandCust);
+        Assert.False(Active("trayobj/0"));
+
+        host.Run(serve("5 0"));
+        Assert.True(Active("trayobj/0"));
+        Assert.Contains("= 4", host.Run("show SchoolCanteen.dishcount"));
+        host.Run("wait 1.1\n" + serve("5 0") + "wait 2.2");
+        Assert.Equal(new[] { true, false }, school.CharinShop);
+        Assert.Equal(new Vector3(20, 0, 0), Play.Obj("customers/1").transform.position);
+    }
+
+    [Fact]
     public void KitchenTakesIngredientsInOrderRefusesAWrongOneAndServesTheDish()
     {
         CommonManager.IsNoodlesMade = false;

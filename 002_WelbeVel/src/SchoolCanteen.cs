@@ -110,6 +110,9 @@ public class SchoolCanteen : MonoBehaviour
 		} else if (dishcount == 3) {
 			Runobj.SetSprite (FruitSprs [RandomVal], 100, true);
             Runobj.name = RandomVal.ToString ();
+        } else if (dishcount == 4) {
+			Runobj.SetSprite (NoodleSprs [RandomVal], 100, true);
+            Runobj.name = RandomVal.ToString ();
         }
 
         NameVal = int.Parse (Runobj.name);

@@ -168,20 +168,14 @@ public class Host
             object value = f.GetValue(script);
             if (typeof(UnityEventBase).IsAssignableFrom(ft))
             {
-                var ev = (UnityEventBase)(value ?? Activator.CreateInstance(ft));
-                string label = script.gameObject.name + "." + f.Name;
-                ev.AddPersistent(new UnityAction(() => Console.WriteLine(label + " fired")));
-                f.SetValue(script, ev);
+                f.SetValue(script, Wired(value, ft, script.gameObject.name + "." + f.Name));
             }
             else if (ft.IsArray && typeof(UnityEventBase).IsAssignableFrom(ft.GetElementType()))
             {
                 var evs = value is Array a && !counts.ContainsKey(f.Name) ? a : Array.CreateInstance(ft.GetElementType(), counts.GetValueOrDefault(f.Name));
                 for (int i = 0; i < evs.Length; i++)
                 {
-                    var ev = (UnityEventBase)(evs.GetValue(i) ?? Activator.CreateInstance(ft.GetElementType()));
-                    string label = script.gameObject.name + "." + f.Name + "[" + i + "]";
-                    ev.AddPersistent(new UnityAction(() => Console.WriteLine(label + " fired")));
-                    evs.SetValue(ev, i);
+                    evs.SetValue(Wired(evs.GetValue(i), ft.GetElementType(), script.gameObject.name + "." + f.Name + "[" + i + "]"), i);
                 }
                 f.SetValue(script, evs);
             }
@@ -200,6 +194,14 @@ public class Host
                 if (made != null) f.SetValue(script, made);
             }
         }
+    }
+
+    /// <summary>The event (made when missing) with a listener that prints LABEL fired.</summary>
+    static UnityEventBase Wired(object value, Type type, string label)
+    {
+        var ev = (UnityEventBase)(value ?? Activator.CreateInstance(type));
+        ev.AddPersistent(new UnityAction(() => Console.WriteLine(label + " fired")));
+        return ev;
     }
 
     Array MakeArray(Type element, string name, int n, Transform canvas)

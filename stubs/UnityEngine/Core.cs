@@ -533,8 +533,7 @@ namespace UnityEngine
                 cc.transform.parentField = g.transform;
                 g.transform.children.Add(cc.transform);
             }
-            if (g.activeInHierarchy || true)
-                foreach (var b in g.components.OfType<Behaviour>()) held.Add(b);
+            foreach (var b in g.components.OfType<Behaviour>()) held.Add(b);
             return g;
         }
 

@@ -70,9 +70,9 @@ public class PuzzleTests
         Assert.Equal(new Vector3(8, 1, 0), Play.Obj("Dotsname1/3").transform.position);
         Assert.True(Active("CanvasObj"));
         Assert.False(Active("Line"));
-        string paint = host.Run(Drag("DotsConnection", "BeginDrag", "Brushes/1", "20 20", "OnDrag", "EndDrag"));
+        string paint = host.Run("set DotsConnection.setColor 1,0,0 0,0,1\n" + Drag("DotsConnection", "BeginDrag", "Brushes/1", "20 20", "OnDrag", "EndDrag") + "show parts1/0");
         Assert.DoesNotContain("OnComplete fired", paint);
-        Assert.NotEqual(Color.white, Play.Obj("parts1/0").GetComponent<Image>().color);
+        Assert.Contains("color RGBA(0, 0, 1, 1)", paint);
         paint = host.Run(Drag("DotsConnection", "BeginDrag", "Brushes/1", "30 20.5", "OnDrag", "EndDrag"));
         Assert.Contains("DotsConnection.OnComplete fired", paint);
 

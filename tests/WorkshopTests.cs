@@ -383,8 +383,10 @@ public class WorkshopTests
 
 		host.Run("add Fx ParticleSystem Renderer SortingLayerOrder\nwait 0.1");
 		Assert.Equal("Particle", Play.Obj("Fx").GetComponent<Renderer>().sortingLayerName);
-		host.Run("load ArrowAnimate arrowSprs=2\nset ArrowAnimate.isAnimate true\nat moveToObj 10 0\nwait 0.5");
-		Assert.InRange(Pos("Arrow").x, 1f, 9.9f);
+		host.Run("load ArrowAnimate arrowSprs=2\nset ArrowAnimate.isAnimate true\nat moveToObj 10 0\nwait 0.3");
+		Assert.InRange(Pos("Arrow").x, 8f, 10f);
+		host.Run("wait 0.3");
+		Assert.InRange(Pos("Arrow").x, 0f, 2f);
 		Assert.Equal(0f, Pos("Arrow").y);
 
 		host.Run("add Bob Floating\nat Bob 2 3\nwait 0.5");

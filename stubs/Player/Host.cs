@@ -301,10 +301,15 @@ public class Host
             var n = text.Split(',').Select(Num).Concat(new[] { 0f, 0f, 0f }).ToArray();
             return t == typeof(Vector3) ? new Vector3(n[0], n[1], n[2]) : (object)new Vector2(n[0], n[1]);
         }
+        if (t == typeof(Color))
+        {
+            var n = text.Split(',').Select(Num).Concat(new[] { 1f }).ToArray();
+            return new Color(n[0], n[1], n[2], n[3]);
+        }
         if (t.IsPrimitive) return Convert.ChangeType(Num(text), t, Inv);
         if (t.IsArray)
         {
-            var parts = text.Length == 0 ? new string[0] : text.Split(',');
+            var parts = text.Length == 0 ? new string[0] : text.Split(t.GetElementType() == typeof(Color) ? ' ' : ',');
             var arr = Array.CreateInstance(t.GetElementType(), parts.Length);
             for (int i = 0; i < parts.Length; i++) arr.SetValue(Parse(parts[i].Trim(), t.GetElementType()), i);
             return arr;

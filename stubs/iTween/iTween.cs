@@ -1,5 +1,6 @@
 // Replacement for the iTween tweening library, written from how the scripts call it: MoveTo, ScaleTo,
 // RotateTo and ValueTo with iTween.Hash arguments (keys in any case), Stop, Pause, Resume and Count.
+// A move, scale or rotate tween replaces the running one of its kind, unless it is identical to it.
 // Each tween is a component on its object and advances with the frames; onupdate and oncomplete go by
 // SendMessage to their target with the parameter as given.
 using System;
@@ -39,7 +40,12 @@ public class iTween : MonoBehaviour
     {
         args = Lower(args);
         if (kind != Kind.Value)
-            foreach (var old in target.GetComponents<iTween>().Where(t => t.kind == kind)) Destroy(old);
+        {
+            var running = target.GetComponents<iTween>().Where(t => t.kind == kind && !Engine.doomed.Contains(t)).ToList();
+            // An identical tween issued again leaves the running one alone; other arguments replace it.
+            if (running.Any(t => t.args.Count == args.Count && args.Keys.Cast<object>().All(k => t.args.ContainsKey(k) && Equals(t.args[k], args[k])))) return;
+            foreach (var old in running) Destroy(old);
+        }
         var tween = target.AddComponent<iTween>();
         tween.kind = kind;
         tween.args = args;

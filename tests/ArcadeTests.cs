@@ -235,6 +235,14 @@ public class ArcadeTests
         var girl = Play.Obj("Girl");
         Assert.Equal("Canvas", girl.transform.parent.name);
         Assert.Equal(new Vector3(3, 4, 0), girl.transform.position);
+
+        // Exam2: caught with the eyes open (at 9.5 s), then reset: one teacher cycle runs, the shortest
+        // being 6.5 s from wake-up to wake-up.
+        host = new Host();
+        output = host.Run("load Exam2" + Classroom + "set TimeUpPop.active false\ncall Exam2.startLevel\nwait 9.5\ncall Exam2.pointerdowm students/0\nwait 3");
+        Assert.Contains("EYEEEEEE", output);
+        output = host.Run("call Exam2.resetpos\nwait 60");
+        Assert.InRange(output.Split("AlarmTime---->").Length - 1, 1, 1 + 60 / 6.5);
     }
 
     [Fact]

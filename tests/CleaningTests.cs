@@ -160,9 +160,14 @@ public class CleaningTests
     public void OnlyTheVacuumScratches()
     {
         CommonManager.IsErase = false;
-        string output = Play.Run(Scratch + Vacuum("hose-1", -1, -1, -1, 0, 1, 0, 1, 1, -1, 1));
+        var host = new Host();
+        host.Run(Scratch + Vacuum("vac-0", -1, -1, -1, -0.5f));
+        float scratched = Play.Obj("EraseProgress").GetComponent<EraseProgress>().GetProgress();
+        Assert.True(scratched > 0);
+        // After the vacuum's release the hose does not scratch.
+        string output = host.Run(Vacuum("hose-1", -1, 0, 1, 0, 1, 1, -1, 1));
         Assert.Equal(new Vector3(10, 10, 0), Play.Obj("hose-1").transform.position);
-        Assert.Equal(0f, Play.Obj("EraseProgress").GetComponent<EraseProgress>().GetProgress());
+        Assert.Equal(scratched, Play.Obj("EraseProgress").GetComponent<EraseProgress>().GetProgress());
         Assert.True(Active("ScratchCardImg"));
         Assert.DoesNotContain("fired", output);
     }

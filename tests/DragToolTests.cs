@@ -136,6 +136,7 @@ public class DragToolTests
         Assert.Contains("MixToolControl.OnComplete fired", output);
         Assert.Equal(0f, Play.Obj("animFadeObjs/0").GetComponent<UnityEngine.UI.Image>().fillAmount);
         Assert.Equal("finalSpr", spoon.GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Assert.Equal(1f, spoon.GetComponent<CanvasGroup>().alpha);
     }
 
     [Fact]
@@ -145,8 +146,13 @@ public class DragToolTests
         string output = host.Run("load DragToolSetup2 dragObjs=2 endObjs=2 tempArr=2 dragHitObjs=0 dragSprs=0 animators=0 movePoses=2\n" +
             "add SettingPanel SettingsManager\nset DragToolSetup2.defaultStart true\nset DragToolSetup2.isFirstMove true\n" +
             "set DragToolSetup2.isLastMove true\nset DragToolSetup2.isLastHide true\nset DragToolSetup2.hitValue 5\nset DragToolSetup2.myPopup null\n" +
-            "set DragToolSetup2.hand null\nat movePoses/0 -300 0\nat endObjs/0 100 100\nat endObjs/1 200 100\nwait 1.1\n" +
-            Drag("DragToolSetup2", "BeginDrag", "dragObjs/0", 101, 99) + "wait 1.1\n" + Drag("DragToolSetup2", "BeginDrag", "dragObjs/1", 200, 100));
+            "set DragToolSetup2.hand null\nat movePoses/0 -300 0\nat endObjs/0 100 100\nat endObjs/1 200 100\nwait 1.1\n");
+        // The panel has arrived: the first part is shown, the next only once the first is placed.
+        Assert.True(Play.Obj("dragObjs/0").activeSelf);
+        Assert.False(Play.Obj("dragObjs/1").activeSelf);
+        output += host.Run(Drag("DragToolSetup2", "BeginDrag", "dragObjs/0", 101, 99) + "wait 1.1\n");
+        Assert.True(Play.Obj("dragObjs/1").activeSelf);
+        output += host.Run(Drag("DragToolSetup2", "BeginDrag", "dragObjs/1", 200, 100));
         Assert.DoesNotContain("OnComplete fired", output);
         Assert.True(Play.Obj("endObjs/1").activeSelf);
 
@@ -185,21 +191,21 @@ public class DragToolTests
         const string Scene = "load CustomActivity EnableObjs=2 Arrows=2 dust=2 nextBtn=2 Activity=2\nset CustomActivity.ActivityName Bath\n" +
             "set Arrows/0.active false\nset Arrows/1.active false\nwait 0.1\n";
         var host = new Host();
-        CommonManager.AddLevels("Bath", 2);
-        CommonManager.UpdateLevels("Bath", 0);
-        string output = host.Run(Scene + "call CustomActivity.LoadActivity 1");
+        string output = host.Run(Scene + "call CustomActivity.LoadActivity 0");
+        Assert.Contains("CustomActivity.Activity[0] fired", output);
+        // Back at the hub, step 0 shows as done; a second check counts it once.
+        output = host.Run(Scene + "call CustomActivity.ActivityCheck");
         Assert.False(Play.Obj("Arrows/0").activeSelf);
         Assert.False(Play.Obj("dust/0").activeSelf);
         Assert.False(Play.Obj("EnableObjs/0").GetComponent<CanvasGroup>().blocksRaycasts);
         Assert.True(Play.Obj("Arrows/1").activeSelf);
         Assert.True(Play.Obj("EnableObjs/1").GetComponent<CanvasGroup>().blocksRaycasts);
-        Assert.Contains("CustomActivity.Activity[1] fired", output);
         Assert.DoesNotContain("OnActivityEnd fired", output);
 
-        CommonManager.UpdateLevels("Bath", 1);
+        host.Run("call CustomActivity.LoadActivity 1");
         output = host.Run(Scene);
         Assert.False(Play.Obj("Arrows/1").activeSelf);
-        Assert.Contains("CustomActivity.OnActivityEnd fired", output);
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "OnActivityEnd fired"));
     }
 
     [Fact]

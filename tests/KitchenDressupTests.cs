@@ -356,15 +356,17 @@ public class KitchenDressupTests
         Assert.True(Active("NextBtn"));
         Assert.False(Active("continueBtn"));
 
-        foreach (var (grade, look, at, shown) in new[] { (-1, "big", 7f, true), (0, "small", 0f, true), (1, "middle", 4f, false) })
+        foreach (var (grade, look, at, shown, colour) in new[] { (-1, "big", 7f, true, Color.blue), (0, "small", 0f, true, Color.red), (1, "middle", 4f, false, Color.green) })
         {
             host = new Host();
             if (grade >= 0) PlayerPrefs.SetInt("Grade", grade);
-            host.Run("load Typewritter\nadd Badge RectTransform Image GradeControl myPoses=3\nat myPoses/1 4 4\nat myPoses/2 7 7\n" +
-                Set("Badge", "LevelMode Grade", "mySprs small,middle,big", "isVisible true,false,true") + "wait 0.1");
-            Assert.Equal(look, Sprite("Badge"));
-            Assert.Equal(new Vector3(at, at, 0), Play.Obj("Badge").transform.position);
-            Assert.Equal(shown, Active("Badge"));
+            string output = host.Run("load GradeControl myPoses=3\ngive GradeControl RectTransform Image\nat myPoses/1 4 4\nat myPoses/2 7 7\n" +
+                Set("GradeControl", "LevelMode Grade", "mySprs small,middle,big", "isVisible true,false,true", "myClrs 1,0,0 0,1,0 0,0,1") + "wait 0.1");
+            Assert.DoesNotContain("exception", output);
+            Assert.Equal(look, Sprite("GradeControl"));
+            Assert.Equal(new Vector3(at, at, 0), Play.Obj("GradeControl").transform.position);
+            Assert.Equal(shown, Active("GradeControl"));
+            Assert.Equal(colour, Play.Obj("GradeControl").GetComponent<Image>().color);
         }
     }
 }

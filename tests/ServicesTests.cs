@@ -71,9 +71,8 @@ public class ServicesTests
         var host = new Host();
         string output = host.Run("scenes Menu Bedroom Kitchen\nload LoadSceneControl\ngive LoadSceneControl CanvasGroup\n" +
             "give \"Main Camera\" SwitchScene\ncall LoadSceneControl.LoadSceneWithAds Bedroom\nwait 0.1");
-        // One load from the loading screen after the ad (closed and failed both answer), one from
-        // LoadSceneControl itself.
-        Assert.Equal(2, output.Split('\n').Count(l => l == "scene: Bedroom"));
+        // One load, from the loading screen after the ad (closed and failed both answer).
+        Assert.Equal(1, output.Split('\n').Count(l => l == "scene: Bedroom"));
         Assert.Equal("Bedroom", SceneManager.GetActiveScene().name);
         Assert.Null(Play.Obj("LoadSceneControl"));
 
@@ -135,7 +134,7 @@ public class ServicesTests
     public void RewardedVideoUnlocksAndSavesTheClickedItem()
     {
         var host = new Host();
-        string output = host.Run(RewardScene + "call RM.rewardAdClick RM/RewardBtn-1\ncall RA.CloseAndPlayAdVideo\nwait 0.1");
+        string output = host.Run(RewardScene + "call RM.rewardAdClick RM/RewardBtn-1\ncall RA.CloseAndPlayAdVideo");
 
         Assert.Contains("RM.OnComplete fired", output);
         Assert.Equal("010", PlayerPrefs.GetString("DRESS"));
@@ -144,8 +143,12 @@ public class ServicesTests
         Assert.False(Open("rewardObjs/0"));
         Assert.True(Play.Obj("rewardPart").GetComponent<ParticleSystem>().isPlaying);
 
-        // The next video was loaded on close: a second item unlocks too, and only that one.
-        host.Run("call RM.rewardAdClick RM/RewardBtn-2\ncall RA.CloseAndPlayAdVideo\nwait 0.1");
+        // The next video loads a frame after the close: a click before then gets the no-video popup, and its
+        // Watch leaves no listener behind. The next video unlocks once, and only the clicked item.
+        output = host.Run("set AdPopups/1.active false\ncall RM.rewardAdClick RM/RewardBtn-0\ncall RA.CloseAndPlayAdVideo\nwait 0.1\n" +
+            "call RM.rewardAdClick RM/RewardBtn-2\ncall RA.CloseAndPlayAdVideo\nwait 0.1");
+        Assert.True(Play.Obj("AdPopups/1").activeSelf);
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "RM.OnComplete fired"));
         Assert.Equal("011", PlayerPrefs.GetString("DRESS"));
 
         // A later visit hides the saved unlocks' buttons.

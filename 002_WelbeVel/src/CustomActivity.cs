@@ -30,8 +30,9 @@ public class CustomActivity : MonoBehaviour
         }
         // EnableObjs, Arrows, dust and tempAry are indexed together, so each must be at least as
         // long as EnableObjs; dust entries may be null. Finished steps are read from the saved
-        // "1"/"0" string under ActivityName.
+        // "1"/"0" string under ActivityName, which LoadActivity writes.
         tempAry = new bool[EnableObjs.Length].CheckLevels(ActivityName);
+        count = 0;
         for (int i = 0; i < EnableObjs.Length; i++)
         {
             if (!tempAry[i])
@@ -45,8 +46,6 @@ public class CustomActivity : MonoBehaviour
             }
             else
             {
-                // count is never reset, so calling ActivityCheck again adds finished steps on top
-                // of the earlier total.
                 count++;
                 if (!isReclickable)
                 {
@@ -63,8 +62,7 @@ public class CustomActivity : MonoBehaviour
                 }
             }
         }
-        // With 3 Activity entries, OnActivityEnd fires once 3 finished steps have been counted,
-        // possibly across several calls.
+        // With 3 Activity entries, OnActivityEnd fires once 3 finished steps have been counted.
         if (count >= Activity.Length)
         {
             if (OnActivityEnd.GetPersistentEventCount() > 0)
@@ -76,7 +74,11 @@ public class CustomActivity : MonoBehaviour
     {
         if (Activity.Length > 0)
         {
-            // n must be a valid index into Activity; only the non-empty check guards it.
+            // n must be a valid index into Activity; only the non-empty check guards it. Step n is
+            // saved as done, in a string with a place for every step.
+            if (!PlayerPrefs.HasKey(ActivityName))
+                CommonManager.AddLevels(ActivityName, Activity.Length);
+            CommonManager.UpdateLevels(ActivityName, n);
             if (Activity[n].GetPersistentEventCount() > 0)
                 Activity[n].Invoke();
         }

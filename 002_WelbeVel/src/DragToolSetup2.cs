@@ -87,6 +87,7 @@ public class DragToolSetup2 : MonoBehaviour
             gameObject.popUp(0, gameObject.GetScale().x, 1f);
         gameObject.VisibleObj(true);
         isDragStart = true;
+        dragObjs[partsId].SetActive(true);
         // The hint hand is only shown when the first end slot exists, and it points from the
         // current piece to its target.
         if (endObjs.Length > 0 && endObjs[0] != null && hand != null)

@@ -180,7 +180,8 @@ public class Exam2 : MonoBehaviour {
     }
     void CloseEye()
     {
-        if (IsAlarmStart)
+        // While she is caught, resetpos schedules the next wake-up, not this.
+        if (IsAlarmStart && !IsBusted)
         {
             IsAlarmStart = false;
         }

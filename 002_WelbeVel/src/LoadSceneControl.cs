@@ -37,10 +37,8 @@ public class LoadSceneControl : MonoBehaviour
     IEnumerator GotoSceneWithAds(string str)
     {
         yield return new WaitForSeconds(delayTime);
-        // The ad helper is expected on the main camera; LoadScene below then requests the same
-        // scene a second time.
+        // The ad helper is expected on the main camera; it loads the scene behind its loading screen and ad.
         Camera.main.GetComponent < WelbeVel.HouseAds.Api.SwitchScene >().LoadLevelWithLoadingScreenAndAd(str);
-        UnityEngine.SceneManagement.SceneManager.LoadScene(str);
         this.gameObject.setAlpha(1);
         this.gameObject.SetActive(false);
     }

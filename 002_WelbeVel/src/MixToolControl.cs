@@ -342,6 +342,8 @@ public class MixToolControl : MonoBehaviour
         {
             if (finalSpr != null)
             {
+                // The hit hid the tool by alpha; the finished tool shows again, still not draggable.
+                curObj.setAlpha(1);
                 curObj.SetSprite(finalSpr, 100);
             }
         }

@@ -54,9 +54,8 @@ public class RewardAdsManager : MonoBehaviour
     private bool isVideoAvailable;
     public void RewardVideoPlay()
     {
-        // isVideoAvailable is set on load and never cleared here, so after one load the "play"
-        // popup keeps showing even if no ad is currently loaded.
-        if (isVideoAvailable)
+        // Asks the ad object, so the "play" popup shows only while a video is loaded.
+        if (IsAvailable())
         {
             blockScreen.SetActive(true);
             ActivePopup = AdPopups[0];
@@ -81,8 +80,8 @@ public class RewardAdsManager : MonoBehaviour
     public void CloseAndPlayAdVideo()
     {
 
-        // Adds the reward listener each time this is called, so repeated calls make one completed
-        // video run videoEndedSuccessfully several times.
+        // Removed first, so a call that shows no video leaves no second listener behind.
+        OnVideoComplete -= RewardManager.instance.videoEndedSuccessfully;
         OnVideoComplete += RewardManager.instance.videoEndedSuccessfully;
 
         CloseRewardAdPopup();

@@ -35,6 +35,7 @@ public class tempvacum : MonoBehaviour {
 
 	public void EndDrag(){
 		curObj.transform.position = Pos;
+		CommonManager.IsErase = false;
 	}
 
 }

@@ -51,7 +51,6 @@ public class RewardAdsManager : MonoBehaviour
     public GameObject blockScreen;
 
     private GameObject ActivePopup;
-    private bool isVideoAvailable;
     public void RewardVideoPlay()
     {
         // Asks the ad object, so the "play" popup shows only while a video is loaded.
@@ -102,8 +101,7 @@ public class RewardAdsManager : MonoBehaviour
 
     public bool IsAvailable()
     {
-        // Asks the ad object directly instead of using isVideoAvailable, so it reflects whether an
-        // ad is loaded right now.
+        // Asks the ad object directly, so it reflects whether an ad is loaded right now.
         return (ChiefMediationHandler.Instance != null) ? ChiefMediationHandler.Instance.rewardBasedVideo.IsLoaded() : false;
     }
     void RewardedVideoAdResultComplete(object n, System.EventArgs adTag)
@@ -125,7 +123,6 @@ public class RewardAdsManager : MonoBehaviour
     void RewardedVideoAdAvailable(object n, System.EventArgs adTag)
     {
         Debug.Log("RewardAd - RewardedVideoAdAvailable - adTag " + adTag);
-        isVideoAvailable = true;
     }
 
     void RewardedVideoAdFetchFailed(object n, System.EventArgs adTag)

@@ -225,24 +225,56 @@ public class ArcadeTests
         Assert.Equal(0.15f, Play.Obj("LevelBar").transform.localScale.x, 3);
     }
 
-    [Fact]
-    public void PressWithEyesOpenIsCaughtAndResetSeatsHerAgain()
+    // Steps frame by frame until the teacher's eyes open and returns the seconds that took.
+    static float UntilEyesOpen(Host host)
     {
+        float t = 0;
+        for (; Play.Obj("EyeBlink").activeSelf; t += 1f / 30) host.Run("wait 0.03");
+        return t;
+    }
+
+    [Fact]
+    public void PressAsTheEyesOpenIsCaughtAndResetStartsOneTeacherCycle()
+    {
+        // Exam1: the reset comes at once, before the eyes would have closed; one wake-up follows.
         var host = new Host();
-        string output = host.Run("load Exam1" + Classroom + "at GirlPosObj 3 4\ncall Exam1.startLevel\nwait 12\ncall Exam1.pointerdowm students/0\ncall Exam1.resetpos");
+        host.Run("load Exam1" + Classroom + "at GirlPosObj 3 4\ncall Exam1.startLevel");
+        UntilEyesOpen(host);
+        string output = host.Run("call Exam1.pointerdowm students/0\ncall Exam1.resetpos\nwait 2");
         Assert.DoesNotContain("exception", output);
         Assert.True(Play.Obj("BustedPopup").activeSelf);
         var girl = Play.Obj("Girl");
         Assert.Equal("Canvas", girl.transform.parent.name);
         Assert.Equal(new Vector3(3, 4, 0), girl.transform.position);
+        Assert.Equal(1, output.Split("AlarmTime---->").Length - 1);
 
-        // Exam2: caught with the eyes open (at 9.5 s), then reset: one teacher cycle runs, the shortest
-        // being 6.5 s from wake-up to wake-up.
+        // Exam2: the popup stays until its button; after resetpos one teacher cycle runs, the
+        // shortest being 6.5 s from wake-up to wake-up, and a press walks her again.
         host = new Host();
-        output = host.Run("load Exam2" + Classroom + "set TimeUpPop.active false\ncall Exam2.startLevel\nwait 9.5\ncall Exam2.pointerdowm students/0\nwait 3");
+        host.Run("load Exam2" + Classroom + "set TimeUpPop.active false\ncall Exam2.startLevel");
+        UntilEyesOpen(host);
+        output = host.Run("call Exam2.pointerdowm students/0\nwait 2");
         Assert.Contains("EYEEEEEE", output);
-        output = host.Run("call Exam2.resetpos\nwait 60");
+        Assert.True(Play.Obj("BustedPopup").activeSelf);
+        output = host.Run("call Exam2.pointerUp\nset BustedPopup.active false\ncall Exam2.resetpos\ncall Exam2.pointerdowm students/0\nwait 2");
+        Assert.Equal(new Vector3(20, 0, 0), Play.Obj("Girl").transform.position);
+        output += host.Run("call Exam2.pointerUp\nwait 60");
         Assert.InRange(output.Split("AlarmTime---->").Length - 1, 1, 1 + 60 / 6.5);
+    }
+
+    [Fact]
+    public void GirlBackAsTheEyesOpenLeavesOneTeacherCycle()
+    {
+        string start = "load Exam2" + Classroom + "set TimeUpPop.active false\ncall Exam2.startLevel\ncall Exam2.pointerdowm students/0\n";
+        var host = new Host();
+        host.Run(start);
+        float open = UntilEyesOpen(host);
+        // The same game again, let go so that she is walking back as the eyes open.
+        host = new Host();
+        string output = host.Run(start + $"wait {open - 0.3f}\ncall Exam2.pointerUp\nwait 3");
+        Assert.Contains("Last", output);
+        // The first wake-up, then one chain after she is back.
+        Assert.Equal(2, output.Split("AlarmTime---->").Length - 1);
     }
 
     [Fact]

@@ -80,6 +80,7 @@ public class Exam1 : MonoBehaviour
                 print("EYEEEEEE");
                 IsBusted = true;
                 IsAlarmStart = true;
+                CancelInvoke("CloseEye");
                 ShowPopUp();
                 LoadingObj.SetActive(false);
                 Girl.transform.position = pos;

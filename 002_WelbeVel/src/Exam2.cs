@@ -84,6 +84,7 @@ public class Exam2 : MonoBehaviour {
             {
                 print("EYEEEEEE");
                 IsBusted = true;
+                CancelInvoke("CloseEye");
                 Invoke("ShowPopUp", 1);
                 LoadingObj.SetActive(false);
                 Girl.transform.position = pos;
@@ -171,6 +172,7 @@ public class Exam2 : MonoBehaviour {
         {
             // If the girl is still, the eyes close again after 1 to 1.5 s.
             float time = Random.Range(1f, 1.5f);
+            CancelInvoke("CloseEye");
             Invoke("CloseEye", time);
         }
     }
@@ -328,6 +330,7 @@ public class Exam2 : MonoBehaviour {
             if (!EyeBlink.activeSelf)
             { 
             float time = Random.Range(1f, 1.5f);
+            CancelInvoke("CloseEye");
             Invoke("CloseEye", time);
             }
             CancelInvoke("OnCompleteBack");

@@ -23,4 +23,24 @@ public class DragTests
         Assert.Equal("Shelf", apple.transform.parent.name);
         Assert.Equal(new Vector3(2, 3, 0), apple.transform.position);
     }
+
+    [Fact]
+    public void RotateToTurnsToTheEndObjectsRotationInEachForm()
+    {
+        var host = new Host();
+        host.Run("add Wheel\nadd Start\nadd End\nat End 5 7");
+        var wheel = Play.Obj("Wheel");
+        Play.Obj("End").transform.eulerAngles = new Vector3(0, 0, 90);
+        var turns = new System.Action[] {
+            () => wheel.RotateTo(Play.Obj("Start"), Play.Obj("End"), 0.5f),
+            () => wheel.RotateTo(Play.Obj("Start"), Play.Obj("End"), 0.5f, wheel, "Turned"),
+            () => wheel.RotateTo(Play.Obj("Start"), Play.Obj("End"), 0.5f, wheel, "Turned", 1) };
+        foreach (var turn in turns)
+        {
+            turn();
+            host.Run("wait 0.6");
+            Assert.Equal(90f, wheel.transform.eulerAngles.z, 3);
+            Assert.Equal(0f, wheel.transform.eulerAngles.x, 3);
+        }
+    }
 }

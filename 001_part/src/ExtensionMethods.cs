@@ -273,19 +273,19 @@ public static class ExtensionMethods
     public static void RotateTo(this GameObject obj, GameObject startRotation, GameObject endRotation, float time)
     {
         obj.transform.rotation = startRotation.transform.rotation;
-        iTween.RotateTo(obj, iTween.Hash("rotation", new Vector3(endRotation.transform.rotation.x, endRotation.transform.rotation.y, endRotation.transform.rotation.z), "time", time));
+        iTween.RotateTo(obj, iTween.Hash("rotation", endRotation.transform.eulerAngles, "time", time));
     }
 
 	public static void RotateTo(this GameObject obj, GameObject startRotation, GameObject endRotation, float time, GameObject ScriptRef, string onComplete)
 	{
 		obj.transform.rotation = startRotation.transform.rotation;
-		iTween.RotateTo(obj, iTween.Hash("rotation", endRotation.transform.position, "time", time, "onComplete", onComplete, "onCompleteTarget", ScriptRef));
+		iTween.RotateTo(obj, iTween.Hash("rotation", endRotation.transform.eulerAngles, "time", time, "onComplete", onComplete, "onCompleteTarget", ScriptRef));
 	}
 
 	public static void RotateTo(this GameObject obj, GameObject startRotation, GameObject endRotation, float time, GameObject ScriptRef, string onComplete, int paramInt)
 	{
 		obj.transform.rotation = startRotation.transform.rotation;
-		iTween.RotateTo(obj, iTween.Hash("rotation", endRotation.transform.position, "time", time, "onComplete", onComplete, "onCompleteTarget", ScriptRef, "oncompleteparams", paramInt));
+		iTween.RotateTo(obj, iTween.Hash("rotation", endRotation.transform.eulerAngles, "time", time, "onComplete", onComplete, "onCompleteTarget", ScriptRef, "oncompleteparams", paramInt));
 	}
 	// end of Rotation functions
 

@@ -167,6 +167,18 @@ public class ServicesTests
     }
 
     [Fact]
+    public void ALeftScenesPendingWatchGrantsNothingInTheNextScene()
+    {
+        var host = new Host();
+        // A Watch with no video loaded leaves its listener pending when the scene is left.
+        host.Run(RewardScene + "call RM.rewardAdClick RM/RewardBtn-1\ncall RA.CloseAndPlayAdVideo\n" +
+            "call RM.rewardAdClick RM/RewardBtn-0\ncall RA.CloseAndPlayAdVideo");
+        string output = host.Run(RewardScene + "call RM.rewardAdClick RM/RewardBtn-2\ncall RA.CloseAndPlayAdVideo");
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "RM.OnComplete fired"));
+        Assert.Equal("011", PlayerPrefs.GetString("DRESS"));
+    }
+
+    [Fact]
     public void VideoHandlerRewardsOnlyAShownVideoAndRequestsWhenNoneIsReady()
     {
         var host = new Host();
@@ -186,6 +198,15 @@ public class ServicesTests
         VideoAdHandler.Instance.ShowRewardVideo(() => rewards++);
         // One reward per show: the handlers of the first show were removed on its close.
         Assert.Equal(2, rewards);
+
+        // The static handler answers a show with no video loaded with its failure callback.
+        int fails = 0;
+        VideoAdHandlerExample.ShowRewardVideo(() => rewards++, () => fails++);
+        Assert.Equal(1, fails);
+        host.Run("wait 0.1");
+        VideoAdHandlerExample.ShowRewardVideo(() => rewards++, () => fails++);
+        Assert.Equal(3, rewards);
+        Assert.Equal(1, fails);
     }
 
     [Fact]

@@ -32,6 +32,11 @@ public class RewardAdsManager : MonoBehaviour
             ChiefMediationHandler.Instance.rewardBasedVideo.OnAdFailedToLoad += RewardedVideoAdShowFailed;
         }
     }
+    // A destroyed instance lets go of the shared rewarded video object, so only the live one answers it.
+    void OnDestroy()
+    {
+        AdDisable();
+    }
     void AdDisable()
     {
         if (ChiefMediationHandler.Instance != null)

@@ -27,13 +27,18 @@ public class VideoAdHandlerExample : MonoBehaviour
     }
 
     /// <summary>
-    /// The show goes ahead without checking that a video is loaded; only the one-argument overload
-    /// checks first.
+    /// With no video loaded the show fails at once and onFail is called; the one-argument overload
+    /// requests a load instead.
     /// </summary>
     public static void ShowRewardVideo(Action onComplete, Action onFail, Action onStart = null)
     {
         callBack = onComplete;
         failedCallback = onFail;
+        if (IsRewardedVideoAvailable() == false)
+        {
+            OnVideoFailed(null);
+            return;
+        }
         ChiefMediationHandler.Instance.rewardBasedVideo.OnAdRewarded += OnVideoCompleted;
         ChiefMediationHandler.Instance.rewardBasedVideo.OnAdClosed += OnVideoClosed;
 

@@ -155,6 +155,12 @@ public class ServicesTests
         host.Run(RewardScene);
         Assert.False(Play.Obj("RM/RewardBtn-2").activeSelf);
         Assert.True(Play.Obj("RM/RewardBtn-0").activeSelf);
+        // A save from a build with fewer objects gets locked places for the new ones.
+        PlayerPrefs.SetString("DRESS", "1");
+        host.Run(RewardScene);
+        Assert.False(Play.Obj("RM/RewardBtn-0").activeSelf);
+        Assert.True(Play.Obj("RM/RewardBtn-2").activeSelf);
+        PlayerPrefs.SetString("DRESS", "011");
         // Without rewardOnStart an unlock keeps the other saved unlocks.
         host.Run(RewardScene.Replace("set RM.rewardOnStart true\n", "") + "call RM.rewardAdClick RM/RewardBtn-0\ncall RA.CloseAndPlayAdVideo\nwait 0.1");
         Assert.Equal("111", PlayerPrefs.GetString("DRESS"));

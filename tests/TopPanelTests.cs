@@ -149,6 +149,12 @@ public class TopPanelTests
         host.Run(Bows);
         Assert.False(Active("Bows-1-100"));
         Assert.True(Active("Bows-2-900"));
+        // A save from a build with fewer objects gets locked places for the new ones.
+        PlayerPrefs.SetString("Bows", "1");
+        host.Run(Bows);
+        Assert.False(Active("Bows-0-50"));
+        Assert.True(Active("Bows-2-900"));
+        Assert.Equal("100", PlayerPrefs.GetString("Bows"));
 
         // Unlock-all or no-ads-forever: the manager turns itself off and makes no locks.
         foreach (var flag in new[] { "GAME_UNLOCK", "GAME_NOADS_FLOOR" })

@@ -102,11 +102,11 @@ public class RewardCoinManager : MonoBehaviour
             {
                 isAvailable = true;
             }
-            // Seeds an all-zero string of rewardLength characters; an existing shorter string is
-            // kept, and checkReward indexes it per object.
-            if (PlayerPrefs.GetString(rewardName) == string.Empty)
+            // Seeds an all-zero string of rewardLength characters; a shorter saved string, from a
+            // build with fewer objects, gets locked places for the new ones.
+            if (PlayerPrefs.GetString(rewardName).Length < rewardDefault.Length)
             {
-                PlayerPrefs.SetString(rewardName, rewardDefault);
+                PlayerPrefs.SetString(rewardName, PlayerPrefs.GetString(rewardName).PadRight(rewardDefault.Length, '0'));
             }
             RewardBtnD.SetActive(false);
             isCreated = true;
@@ -166,8 +166,8 @@ public class RewardCoinManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Copies the saved string into levelsComplete character by character; it throws if the saved
-    /// string is shorter than rewardObjs.
+    /// Copies the saved string into levelsComplete character by character; Start has made it at
+    /// least as long as rewardObjs.
     /// </summary>
     void checkReward() {
         string curRewardStr = PlayerPrefs.GetString(rewardName);

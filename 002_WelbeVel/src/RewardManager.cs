@@ -90,9 +90,9 @@ public class RewardManager : MonoBehaviour {
         {
             isAvailable = true;
         }
-        if (PlayerPrefs.GetString(rewardName) == string.Empty)
+        if (PlayerPrefs.GetString(rewardName).Length < rewardDefault.Length)
         {
-            PlayerPrefs.SetString(rewardName, rewardDefault);
+            PlayerPrefs.SetString(rewardName, PlayerPrefs.GetString(rewardName).PadRight(rewardDefault.Length, '0'));
         }
         
 
@@ -112,7 +112,7 @@ public class RewardManager : MonoBehaviour {
         }
 		for (int i = 0; i < levelsComplete.Length; i++)
         {
-             // Throws if the saved string has fewer characters than rewardObjs.
+             // Start has padded the saved string to at least one character per reward object.
              levelsComplete[i] = curRewardStr[i].ToString();
 
         }

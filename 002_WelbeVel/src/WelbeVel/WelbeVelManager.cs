@@ -28,7 +28,7 @@ namespace WelbeVel
 			var adNetworkFactory = new AdNetworkFactory();
 			var adHandlerFactory = new AdHandlerFactory();
 			var adNetwork = adNetworkFactory.GetService(Default);
-			var adHandler = adHandlerFactory.GetService(Default, adNetworkFactory);
+			var adHandler = adHandlerFactory.GetService(Default, adNetwork);
 			Advertisement = new WelbeVelAdvertisement(adHandler);
 
 			var localNotificationFactory = new LocalNotificationFactory();

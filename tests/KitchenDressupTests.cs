@@ -307,6 +307,26 @@ public class KitchenDressupTests
     }
 
     [Fact]
+    public void MiddlePagesOfferPrevAndNextAndEachPageStartsAfterTheItemsBeforeIt()
+    {
+        foreach (var script in new[] { "DressupManager", "DressupManagerNew2" })
+        {
+            var host = new Host();
+            host.Run(Manager(script, Set(script, "Panel2BtnSpr p0,p1,p2", "Panel2Breakup 111", "Panel3BreakupSingle 211", "Panel3CountSingle 4")) +
+                $"call {script}.Panel2BtnPrevNext 1");
+            Assert.True(Active("Panel2PrevNextBtns/0") && Active("Panel2PrevNextBtns/1"));
+            host.Run($"call {script}.Panel2BtnPrevNext 1\ncall {script}.Panel2BtnPrevNext 0");
+            Assert.True(Active("Panel2PrevNextBtns/0") && Active("Panel2PrevNextBtns/1"));
+
+            host.Run($"call {script}.Panel2ButtonClick PartBtn-0\ncall {script}.Panel3BtnPrevNext 1");
+            Assert.True(Active("Panel3PrevNextBtns/0") && Active("Panel3PrevNextBtns/1"));
+            host.Run($"call {script}.Panel3BtnPrevNext 1\ncall {script}.Panel3BtnPrevNext 0\n" + Put(script, "2", "5"));
+            Assert.True(Active("Panel3PrevNextBtns/0") && Active("Panel3PrevNextBtns/1"));
+            Assert.Equal("m2", Sprite("ModelParts/0"));
+        }
+    }
+
+    [Fact]
     public void SimpleDressupRevealsOnlyADropOnThePartAndSavesIt()
     {
         var host = new Host();

@@ -359,8 +359,8 @@ public class WorkshopTests
 		CommonToolMake.chartempId = 2;
 		host.Run("load musicDressPopUp CharecterDress=3 charBtns=3 CharBtnsMask=3\nwait 0.1\nset CharecterDress/0.active false\ncall musicDressPopUp.LoadingDressUp 0");
 		CommonToolMake.chartempId = 0;
-		Assert.False(On("CharBtnsMask/2") || On("CharBtnsMask/0"));
-		Assert.True(On("CharBtnsMask/1") && On("CharecterDress/0"));
+		Assert.False(On("CharBtnsMask/1") || On("CharBtnsMask/0"));
+		Assert.True(On("CharBtnsMask/2") && On("CharecterDress/0"));
 		Assert.False(Play.Obj("charBtns/1").GetComponent<CanvasGroup>().blocksRaycasts);
 
 		CommonManager.FinalMuiscScene = true;

@@ -383,10 +383,10 @@ public class DressupManager : MonoBehaviour
             {
                 EnableItems(Panel2Btns[i]);
             }
+            EnableItems(Panel2PrevNextBtns[1]);
             if (Panel2Count == 0)
             {
                 EnableItems(Panel2PrevNextBtns[0], false);
-                EnableItems(Panel2PrevNextBtns[1]);
             }
 
         }
@@ -398,11 +398,11 @@ public class DressupManager : MonoBehaviour
             {
                 EnableItems(Panel2Btns[i]);
             }
-            // Next is turned off only when the last page is reached. Prev is turned on only in
-            // that case too, so on a middle page it keeps whatever state it already had.
+            // Next is turned off only when the last page is reached. Prev is turned on on every
+            // page after the first.
+            EnableItems(Panel2PrevNextBtns[0]);
             if (Panel2Count == Panel2MaxCount - 1)
             {
-                EnableItems(Panel2PrevNextBtns[0]);
                 EnableItems(Panel2PrevNextBtns[1], false);
             }
         }
@@ -477,9 +477,13 @@ public class DressupManager : MonoBehaviour
     void ShowPanel3Buttons()
     {
         // The first button shows index CurPartID * Panel3CountSingle, and each page moves it by
-        // Panel3CountSingle divided by the length of Panel3BreakupSingle, even when a per-part
-        // breakup is in use. With 8 and "44", part 2 page 1 starts at 16 + 4 * 1 = 20.
-        int n = CurPartID * Panel3CountSingle + (Panel3CountSingle / Panel3BreakupSingle.Length) * Panel3Count;
+        // the button counts of the pages before it. With 8 and "44", part 2 page 1 starts at
+        // 16 + 4 = 20.
+        int n = CurPartID * Panel3CountSingle;
+        for (int i = 0; i < Panel3Count; i++)
+        {
+            n += Panel3SlideIndex[i];
+        }
 
         for (int i = 0; i < Panel3SlideIndex[Panel3Count]; i++)
         {

@@ -332,10 +332,10 @@ public class DressupManagerNew2 : MonoBehaviour
             {
                 EnableItems(Panel2Btns[i]);
             }
+            EnableItems(Panel2PrevNextBtns[1]);
             if (Panel2Count == 0)
             {
                 EnableItems(Panel2PrevNextBtns[0], false);
-                EnableItems(Panel2PrevNextBtns[1]);
             }
         }
         else if (n == 1)
@@ -345,9 +345,9 @@ public class DressupManagerNew2 : MonoBehaviour
             {
                 EnableItems(Panel2Btns[i]);
             }
+            EnableItems(Panel2PrevNextBtns[0]);
             if (Panel2Count == Panel2MaxCount - 1)
             {
-                EnableItems(Panel2PrevNextBtns[0]);
                 EnableItems(Panel2PrevNextBtns[1], false);
             }
         }
@@ -401,10 +401,12 @@ public class DressupManagerNew2 : MonoBehaviour
     }
     void ShowPanel3Buttons()
     {
-        // First sprite index of the shown page: each part owns Panel3CountSingle sprites, split
-        // evenly by the digits of Panel3BreakupSingle. With 8 and "44", part 2 page 1 starts at
-        // 2*8 + 8/2*1 = 20.
-        int sp = CurPartID * Panel3CountSingle + (Panel3CountSingle / Panel3BreakupSingle.Length * Panel3Count);
+        // First sprite index of the shown page: each part owns Panel3CountSingle sprites, and each
+        // page starts after the button counts of the pages before it. With 8 and "44", part 2
+        // page 1 starts at 2*8 + 4 = 20.
+        int sp = CurPartID * Panel3CountSingle;
+        for (int i = 0; i < Panel3Count; i++)
+            sp += Panel3SlideIndex[i];
         for (int i = 0; i < Panel3SlideIndex[Panel3Count]; i++)
         {
 
@@ -426,18 +428,18 @@ public class DressupManagerNew2 : MonoBehaviour
         if (n == 0)
         {
             Panel3Count--;
+            EnableItems(Panel3PrevNextBtns[1]);
             if (Panel3Count == 0)
             {
                 EnableItems(Panel3PrevNextBtns[0], false);
-                EnableItems(Panel3PrevNextBtns[1]);
             }
         }
         else if (n == 1)
         {
             Panel3Count++;
+            EnableItems(Panel3PrevNextBtns[0]);
             if (Panel3Count == Panel3MaxCount - 1)
             {
-                EnableItems(Panel3PrevNextBtns[0]);
                 EnableItems(Panel3PrevNextBtns[1], false);
             }
         }

@@ -12,11 +12,10 @@ public class musicDressPopUp : MonoBehaviour
 	public void initLevel()
 	{
 		print(CommonToolMake.chartempId);
-		// Only ids 1 to 3 unlock anything. The mask is indexed by the id itself, but the button by
-		// id - 1.
+		// Only ids 1 to 3 unlock anything. The mask and the button are both indexed by id - 1.
 		if (CommonToolMake.chartempId > 0 && CommonToolMake.chartempId < 4)
 		{
-			this.CharBtnsMask[CommonToolMake.chartempId].SetActive(false);
+			this.CharBtnsMask[CommonToolMake.chartempId - 1].SetActive(false);
 			ExtensionMethods.EnableDrag(this.charBtns[CommonToolMake.chartempId - 1], false);
 		}
 	}

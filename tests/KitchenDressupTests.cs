@@ -231,7 +231,8 @@ public class KitchenDressupTests
         Assert.True(Active("Reward3"));
         Assert.False(Play.Obj("Panel3PropsParent/3").GetComponent<CanvasGroup>().blocksRaycasts);
 
-        host.Run("call DressupManagerWOVideoAd.UnlockReward Reward3\ncall Ads.ShowRewardBasedVideo");
+        string unlock = host.Run("call DressupManagerWOVideoAd.UnlockReward Reward3\ncall DressupManagerWOVideoAd.UnlockReward Reward3\ncall Ads.ShowRewardBasedVideo");
+        Assert.DoesNotContain("exception", unlock);
         Assert.True(Play.Obj("Panel3PropsParent/3").GetComponent<CanvasGroup>().blocksRaycasts);
         Assert.False(Active("Reward-1"));
         Assert.Equal(1, PlayerPrefs.GetInt("Dress0"));
@@ -247,6 +248,35 @@ public class KitchenDressupTests
         Assert.Equal("shirt1", Sprite("modelParts/1"));
         Assert.True(Active("manager"));
         Assert.False(Active("popup"));
+    }
+
+    static Color Tint(string path) => Play.Obj(path).GetComponent<Image>().color;
+
+    [Fact]
+    public void DressupWithoutDummiesShowsTheFirstLookAndTintsAColourPartOnDrop()
+    {
+        var host = new Host();
+        host.Run(WithoutVideoAd().Replace("modelPartsDummy null,null", "isSpriteGetMode true").Replace("wait 0.1\n",
+            Set("DressupManagerWOVideoAd", "colorPartIds 0", "modelPropsClrs 1,0,0 0,1,0 0,0,1 1,1,1") + "wait 0.1\n"));
+        Assert.Equal(Color.red, Tint("modelParts/0"));
+        Assert.Equal("shirt0", Sprite("modelParts/1"));
+        Assert.True(Active("panel2"));
+
+        host.Run("call DressupManagerWOVideoAd.ShowPanel3Props 0\ncall DressupManagerWOVideoAd.ShowPanel3Props -1\n" + Dress("1", "5"));
+        Assert.Equal(Color.green, Tint("modelParts/0"));
+    }
+
+    [Fact]
+    public void DressupFillEndsOnTheDroppedPartWhenAnotherPartOpensAtOnce()
+    {
+        var host = new Host();
+        string output = host.Run(WithoutVideoAd().Replace("set DressupManagerWOVideoAd.modelPartsDummy null,null",
+            "add dummy0 RectTransform Image\nset DressupManagerWOVideoAd.modelPartsDummy dummy0,null") +
+            "call DressupManagerWOVideoAd.ShowPanel3Props 0\n" + Dress("0", "5") + "call DressupManagerWOVideoAd.ShowPanel3Props 1\nwait 1");
+        Assert.DoesNotContain("exception", output);
+        Assert.Equal(1f, Play.Obj("modelParts/0").GetComponent<Image>().fillAmount);
+        Assert.False(Active("dummy0"));
+        Assert.Equal("hat0", Sprite("dummy0"));
     }
 
     static string Manager(string script, string extra) =>

@@ -113,6 +113,7 @@ public class DressupManagerWOVideoAd : MonoBehaviour
     private int p3ContentPropsCount;
     private int curP3GID = 0;
     private int curPartID = 0;
+    private int fillPartID = 0;
     private int curItemCount;
     private int rewardBtnCount = 0;
     private int charId;
@@ -318,8 +319,9 @@ public class DressupManagerWOVideoAd : MonoBehaviour
     public void UnlockReward(GameObject obj) {
 
         curRewardBtn = obj;
-        // The handler is added on each request and removed in VideoAdComplete. A second request
-        // before completion would subscribe it twice.
+        // The handler is added on each request and removed in VideoAdComplete. Removing it first
+        // keeps a second request before completion from subscribing it twice.
+        RewardAdsManager.Instance.OnVideoComplete -= VideoAdComplete;
         RewardAdsManager.Instance.OnVideoComplete += VideoAdComplete;
         RewardAdsManager.Instance.RewardVideoPlay();        
         
@@ -877,6 +879,7 @@ public class DressupManagerWOVideoAd : MonoBehaviour
                         {
                             if(modelPartsDummy[curPartID] != null)//dummybtn presnt for that modelbtn
                             {
+                                fillPartID = curPartID;
                                 modelParts[curPartID].FillValue(0f);
                                 modelPartsDummy[curPartID].SetActive(true);
                                 
@@ -904,10 +907,12 @@ public class DressupManagerWOVideoAd : MonoBehaviour
                             }
                         }
 
-                        // Colour parts keep their sprite and only the tint changes (set above).
-                        // Other parts swap their sprite.
+                        // Colour parts keep their sprite and only the tint changes. Other parts
+                        // swap their sprite.
                         if(!isColorPart)
                             modelParts[curPartID].SetSprite(modelPropsSpr[ID], 100f, true);
+                        else
+                            modelParts[curPartID].SetColor(modelPropsClrs[ID]);
 
 
                         rewardParticle.gameObject.SetActive(false);
@@ -947,19 +952,19 @@ public class DressupManagerWOVideoAd : MonoBehaviour
 
     void FillUpdate(float val)
     {
-        modelParts[curPartID].FillValue(val);
+        modelParts[fillPartID].FillValue(val);
     }
 
     void HideDummy()
     {
-        modelPartsDummy[curPartID].SetSprite(modelParts[curPartID].GetSprite(), 100f, false);
-        modelPartsDummy[curPartID].SetActive(false);
+        modelPartsDummy[fillPartID].SetSprite(modelParts[fillPartID].GetSprite(), 100f, false);
+        modelPartsDummy[fillPartID].SetActive(false);
     }
 
     void HideDummyColor()
     {
-        modelPartsDummy[curPartID].SetColor(modelParts[curPartID].GetColor());
-        modelPartsDummy[curPartID].SetActive(false);
+        modelPartsDummy[fillPartID].SetColor(modelParts[fillPartID].GetColor());
+        modelPartsDummy[fillPartID].SetActive(false);
     }
 
     void PlayReveal(GameObject obj)
@@ -1100,13 +1105,14 @@ public class DressupManagerWOVideoAd : MonoBehaviour
             {
                 // Without a saved choice, part i shows the first item of its block, which is
                 // i*panel3PropsCount.
-                modelPartsDummy[i].SetColor(modelPropsClrs[PlayerPrefs.GetInt("DecorParts"+levelMode+i, i*panel3PropsCount)]);
+                if(modelPartsDummy.Length > 0 && modelPartsDummy[i] != null)
+                    modelPartsDummy[i].SetColor(modelPropsClrs[PlayerPrefs.GetInt("DecorParts"+levelMode+i, i*panel3PropsCount)]);
                 modelParts[i].SetColor(modelPropsClrs[PlayerPrefs.GetInt("DecorParts"+levelMode+i, i*panel3PropsCount)]);
             }
                 
             else
             {
-                if( modelPartsDummy[i] != null)
+                if(modelPartsDummy.Length > 0 && modelPartsDummy[i] != null)
                 {
                     modelPartsDummy[i].SetSprite(modelPropsSpr[PlayerPrefs.GetInt("DecorParts"+levelMode+i, i*panel3PropsCount)], 100f, false);
                 }

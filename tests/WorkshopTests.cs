@@ -65,6 +65,22 @@ public class WorkshopTests
 		Assert.Equal(2, CommonManager.musicleve);
 	}
 
+	[Fact]
+	public void GuitarWoodClickAndACopyDroppedPartAreTakenOnce()
+	{
+		var host = new Host();
+		host.Run("load GuitarMake movepos=2 Animations=11 tool=12 line=11 outerline=11 lineAnims=15 drilAnim=15 AnimTime=11 DrillTime=16 drilAnim1=16 woodsprs=1 AllParticles=1\n" + Snd +
+			"set GuitarMake.isDefaultStart true\nat movepos/0 -10 0\nwait 1.2\n" + D("GuitarMake", "tool/0", 0, "beginDrag") + "wait 0.1\n" + D("GuitarMake", "tool/1", 0, "beginDrag") +
+			"wait 0.1\ncall GuitarMake.WoodClk");
+		Assert.True(On("tool/3"));
+		Assert.False(Play.Obj("wood").GetComponent<CanvasGroup>().blocksRaycasts);
+
+		host.Run("load GuitarToolTwo Tools=11 Anim=11 Poss=2 Dots=11 panel=11 AnimTime=11\n" + Snd + "set GuitarToolTwo.isDefaultStart true\nname Tools/3 Screw\nwait 1.1\n" +
+			string.Concat(Enumerable.Range(0, 3).Select(i => D("GuitarToolTwo", "Tools/" + i, 0) + "wait 0.1\n")) + D("GuitarToolTwo", "Tools/Screw", 0));
+		Assert.True(On("Anim/3"));
+		Assert.False(Play.Obj("Tools/Screw").GetComponent<CanvasGroup>().blocksRaycasts);
+	}
+
 	static string Drop(string tool, float wait) => D("DrumsTools", "Tools/" + tool, 0, end: "EnaDrag") + $"wait {wait}\n";
 
 	static string Stick(float wait) => D("DrumsTools", "sticks/0", 0, "BeginDragItem", "onDragItem", "FinalEndDrag") + $"wait {wait}\n";
@@ -309,6 +325,21 @@ public class WorkshopTests
 		host.Run(D("gearpopup", "DragObj/0", 0));
 		Assert.True(On("Donebtn") && On("gearobj"));
 		Assert.False(On("endObj/0"));
+	}
+
+	[Fact]
+	public void ScrewDriverOnTheSecondGroupTurnsEachOfItsScrews()
+	{
+		var host = new Host();
+		string Driver(string end) => D("ScrewSetup", "screwDriver", 0, "BeginDragObj", "DragObj", end) + "wait 2.1\n";
+		string output = host.Run("load ScrewSetup group0EndObjs=1 group1EndObjs=2 screwAnimObjs=2 Steps=2 dragObjs=1\n" + Snd +
+			"set ScrewSetup.hitValue 2\nat group1EndObjs/1 10 0\nwait 0.1\ncall ScrewSetup.EnableScewDriver\n" + Driver("EndDragDriver"));
+		Assert.Contains("ScrewSetup.Steps[1] fired", output);
+		output = host.Run("call ScrewSetup.EnableScewDriver\n" + Driver("EndDragDriver1"));
+		Assert.DoesNotContain("Steps[1] fired", output);
+		Assert.True(On("screwDriver"));
+		output = host.Run("at screwDriverHit 10 0\n" + Driver("EndDragDriver1"));
+		Assert.Contains("ScrewSetup.Steps[1] fired", output);
 	}
 
 	[Fact]

@@ -128,6 +128,7 @@ public class GuitarMake : MonoBehaviour {
 	public void  WoodClk(){
 		Arrow.SetActive (false);
 		ExtensionMethods.SetSprite (wood, woodsprs [click], 100, true);
+		ExtensionMethods.EnableDrag (wood, false);
 		Firstpart = true;
 		nextTool ();
 		}

@@ -110,6 +110,7 @@ public class GuitarToolTwo : MonoBehaviour
 				}
 				IsScrew=false;
 				runobj.SetActive(false);
+				Tools[curId].EnableDrag(false);
 				Dots[curId].SetActive(true);
 				Anim[curId].SetActive(true);
 				Invoke("AnimEnd",AnimTime[curId]);

@@ -500,6 +500,8 @@ public class ScrewSetup : MonoBehaviour {
 			isGroup7ObjPlaced.BoolControl (false);
 			isGroup8ObjPlaced.BoolControl (false);
 			isGroup9ObjPlaced.BoolControl (false);
+			isGroupPlaced.BoolControl (false);
+			Array.Clear (groupObjCount, 0, groupObjCount.Length);
 			EndLevelActivity ();
 		}
 	}
@@ -599,6 +601,7 @@ public class ScrewSetup : MonoBehaviour {
 		screwAnimObjs[curI].SetActive(false);
 		if(count>=group0EndObjs.Length)
 		{
+			count = 0;
 			Steps [1].Invoke ();
 		}
 		else
@@ -610,10 +613,10 @@ public class ScrewSetup : MonoBehaviour {
 	{
 		SettingsManager.Instance.StopSounds();
 		screwAnimObjs[curI].SetActive(false);
-		// count is shared with group 0, so this threshold includes any group 0 screws already
-		// counted.
+		// count is shared with group 0; each finished screw step starts it again from 0.
 		if(count>=group1EndObjs.Length)
 		{
+			count = 0;
 			Steps [1].Invoke ();
 		}
 		else

@@ -104,6 +104,7 @@ public class SprakerKeyStep : MonoBehaviour
                     // The delay comes from AnimTime for this screw, so AnimTime needs one entry
                     // for every Model index.
                     Invoke(nameof(AnimEnd), AnimTime[i]);
+                    break;
                 }
             }
             curobj.transform.position = Pos;
@@ -171,6 +172,7 @@ public class SprakerKeyStep : MonoBehaviour
                     curId++;
                     selectTool();
                 }
+                break;
             }
         }
         Runobj.SetActive(false);

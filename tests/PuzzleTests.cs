@@ -219,6 +219,19 @@ public class PuzzleTests
         output = host.Run(Path("6 0", "4 0", "4 -2", "4 -4"));
         Assert.Equal(4, Lines());
         Assert.Contains("BuddyConnect.onComplete fired", output);
+
+        // The next level starts with every tile free: its first line is taken.
+        host.Run("call BuddyConnect.nextLevel\nwait 0.1\n" + Path("8 -4", "8 -6", "8 -8", "8 -10"));
+        Assert.Equal(1, Lines());
+    }
+
+    [Fact]
+    public void BuddyRestartFreesTheTilesOfTheJoinedLines()
+    {
+        var host = new Host();
+        host.Run(Buddy() + Path("8 -4", "8 -6", "8 -8", "8 -10") + "call BuddyConnect.restartLevel\nwait 0.1\n" + Path("8 -4", "8 -6", "8 -8", "8 -10"));
+        Assert.Equal(1, Lines());
+        Assert.False(Play.Obj("CHAR-0-18").GetComponent<CircleCollider2D>().enabled);
     }
 
     [Fact]

@@ -125,6 +125,7 @@ public class BuddyConnect : MonoBehaviour
         for (int i = 0; i < isFinished.Length; i++)
         {
             isFinished[i] = false;
+            isCrossed[i] = false;
         }
         for (int i = 0; i < avoidIntersect.Length; i++)
         {
@@ -305,14 +306,13 @@ public class BuddyConnect : MonoBehaviour
                 if (hit.collider.name.Split('-')[0] == "CHAR")
                 {
                     int getVal = int.Parse(hit.collider.name.Split('-')[1]);
-                    if (!checkConnection(getVal))
+                    // Releasing on the starting character itself joins nothing.
+                    if (!checkConnection(getVal) || hit.collider.gameObject == curCharObj)
                     {
                         resetLine();
                         return;
                     }
 
-                    // Releasing on the starting character itself also passes checkConnection, so
-                    // prevCharObj and curCharObj can be one object.
                     prevCharObj = curCharObj;
                     curCharObj = hit.collider.gameObject;
                     finishLine(int.Parse(hit.collider.name.Split('-')[2]));
@@ -533,6 +533,7 @@ public class BuddyConnect : MonoBehaviour
         for (int i = 0; i < isFinished.Length; i++)
         {
             isFinished[i] = false;
+            isCrossed[i] = false;
         }
         for (int i = 0; i < avoidIntersect.Length; i++)
         {

@@ -38,6 +38,15 @@ public class TicTacToeTests
     }
 
     [Fact]
+    public void ANewGameAfterAnXRoundPlaysTheChosenO()
+    {
+        var host = new Host();
+        host.Run(Board + "call ticTactoe.playGame XandO/1\nwait 1\ncall ticTactoe.StartGame\ncall ticTactoe.SelectO\ncall ticTactoe.playGame XandO/0\nwait 1");
+        Assert.Equal("1", Play.Obj("XandO/0").GetComponent<Image>().sprite.name);
+        Assert.Equal("0", Play.Obj("XandO/4").GetComponent<Image>().sprite.name);
+    }
+
+    [Fact]
     public void ComputerLineCostsALife()
     {
         // The player leaves the centre row open and the computer completes it.

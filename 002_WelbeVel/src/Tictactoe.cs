@@ -31,6 +31,7 @@ public class ticTactoe : MonoBehaviour {
 		StartGame ();
 	}
 	public void StartGame(){
+		compMove = false;
 		for(int i = 0;i<isPlaced.Length;i++){	
 			isPlaced[i] = false;
 		}
@@ -46,6 +47,7 @@ public class ticTactoe : MonoBehaviour {
 	public void Restart(){
 		// Restart skips the X/O popup, so the side chosen earlier stays in force.
 		Isplayer = true;
+		compMove = false;
 		count = 0;
 		for(int i = 0;i<isPlaced.Length;i++){	
 			isPlaced[i] = false;
@@ -87,6 +89,7 @@ public class ticTactoe : MonoBehaviour {
 
 	public void SelectX(){
 		IsXselected = true;
+		IsOselected = false;
 		PopupBox.popUp (1f, 0f, 1f);
 		Isplayer = true;
 		for (int i = 0; i < XandO.Length; i++) {
@@ -96,6 +99,7 @@ public class ticTactoe : MonoBehaviour {
 
 	public void SelectO(){
 		IsOselected = true;
+		IsXselected = false;
 		PopupBox.popUp (1f, 0f, 1f);
 		Isplayer = true;
 		for (int i = 0; i < XandO.Length; i++) {

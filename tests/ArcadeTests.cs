@@ -211,6 +211,18 @@ public class ArcadeTests
     }
 
     [Fact]
+    public void ReleaseAtABackRowDeskWalksHerHomeFacingFront()
+    {
+        var host = new Host();
+        host.Run("load ExamDummy students=4 movepos=2 moveGirlSprs=3\nadd students/3/0\nadd students/3/1\nadd students/3/2\nat students/3/1 10 0\n" +
+            "at students/3/2 20 0\nat GirlPosObj 3 4\nwait 1.2\ncall ExamDummy.startupLevel\n" +
+            "call ExamDummy.pointerdowm students/3\nwait 2\ncall ExamDummy.pointerUp\nwait 3");
+        var girl = Play.Obj("Girl").transform;
+        Assert.Equal(new Vector3(3, 4, 0), girl.position);
+        Assert.Equal(new Vector3(1.35f, 1.35f, 1), girl.localScale);
+    }
+
+    [Fact]
     public void HoldingFillsTheBarUntilTheTeacherWakesAndCatchesHer()
     {
         var host = new Host();

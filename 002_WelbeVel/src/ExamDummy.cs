@@ -96,7 +96,7 @@ public class ExamDummy : MonoBehaviour
     /// </summary>
     public void pointerUp()
     {
-        if (levelEnd == false)
+        if (levelEnd == false || IsLeveBar == true)
         {
             if (isMove == true && IsLeveBar == false)
             {
@@ -281,6 +281,7 @@ public class ExamDummy : MonoBehaviour
         {
             isClick = false;
             ExtensionMethods.SetSprite(Girl, GirlSprs1, 100, true);
+            ExtensionMethods.SetScale(Girl, 1.35f, 1.35f, 1f);
             count = 0;
             Girl.transform.SetParent(MoveParent.transform);
             Girl.transform.SetSiblingIndex(MoveIndex);

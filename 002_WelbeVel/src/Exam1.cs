@@ -159,7 +159,7 @@ public class Exam1 : MonoBehaviour
             if (LoadingObj != null)
             {
 
-                if (iTween.Count(Bar) == 0)
+                if (iTween.Count(Bar) > 0)
                 {
                     iTween.Stop(Bar);
 

@@ -74,9 +74,9 @@ public class GalaxyShooter : MonoBehaviour
 
     void spawnAstroids()
     {
-        // Range with int arguments excludes the maximum, so the last asteroid prefab is never
+        // Range with int arguments excludes the maximum, so Length lets every asteroid prefab be
         // chosen.
-        GameObject newAstroids = Instantiate(astroidsPrefab[UnityEngine.Random.Range(0, astroidsPrefab.Length - 1)]);
+        GameObject newAstroids = Instantiate(astroidsPrefab[UnityEngine.Random.Range(0, astroidsPrefab.Length)]);
         newAstroids.transform.SetParent(galaxy.transform);
         // Spawns 5 units past the right bound at a random height so objects enter from off screen.
         newAstroids.transform.position = new Vector3(rightBound + 5f, UnityEngine.Random.Range(bottomBound, topBound), 0f);

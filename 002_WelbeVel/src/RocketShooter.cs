@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 public class RocketShooter : MonoBehaviour
@@ -23,14 +24,15 @@ public class RocketShooter : MonoBehaviour
 		laser.GetComponent<laser_beam>().isActive = true;
 		this.curObj = laser;
 		laser.GetComponent<AudioSource>().Play();
-		// The collider becomes a trigger 0.5 s after firing. Only the latest laser is tracked in
-		// curObj.
-		base.Invoke("ActivateWeapon", 0.5f);
+		// The collider becomes a trigger 0.5 s after firing. Each laser runs its own wait, which
+		// ends with it if it is destroyed first.
+		laser.GetComponent<laser_beam>().StartCoroutine(this.ActivateWeapon(laser));
 	}
 
-	private void ActivateWeapon()
+	private IEnumerator ActivateWeapon(GameObject laser)
 	{
-		this.curObj.GetComponent<CapsuleCollider2D>().isTrigger = true;
+		yield return new WaitForSeconds(0.5f);
+		laser.GetComponent<CapsuleCollider2D>().isTrigger = true;
 	}
 
 	private void OnTriggerEnter2D(Collider2D obj)

@@ -299,7 +299,7 @@ public class ExamDummy : MonoBehaviour
             LevelBar.transform.localScale = new Vector3(BarScaleVal, 1f, 1f);
             if (BarScaleVal >= 0.98f)
             {
-                // Setting these flags keeps later input and Update from moving Girl or reopening
+                // Setting these flags keeps later presses and Update from moving Girl or reopening
                 // the loader.
                 levelEnd = true;
                 IsLeveBar = true;

@@ -26,7 +26,7 @@ public class CleaningTests
             "show dragCountText\n" + Drag("CleaningManager", "DragObjects-0-1", 4.5f, 0));
 
         // The wrong spot sends item 2 back; the right one takes it, though no end object is shown for it.
-        Assert.Contains("dragCountText: active, pos (0, 0, 0), text \"2/15\"", output);
+        Assert.Contains("dragCountText: active, pos (0, 0, 0), text \"2/3\"", output);
         Assert.Contains("Drag End Item Not Set", output);
         Assert.DoesNotContain("exception", output);
         Assert.Contains("CleaningManager.onCompleteDragItem fired", output);
@@ -40,6 +40,22 @@ public class CleaningTests
         output = host.Run(Repeat("call CleaningManager.onDrag", 50) + "call CleaningManager.EndClean\n" +
             "call CleaningManager.BeginClean CleanObjects/1\nmouse move -3 3\n" + Repeat("call CleaningManager.onDrag", 100));
         Assert.False(Active("CleanObjects/0") || Active("CleanObjects/1"));
+        Assert.Equal(0f, Play.Obj("sprayWater/0").GetComponent<CanvasGroup>().alpha, 3);
+        Assert.Contains("CleaningManager.onCompleteCleaning fired", output);
+    }
+
+    [Fact]
+    public void LevelWithoutPopupOrParticleCleansAnOrderThatSkipsAnObject()
+    {
+        var host = new Host();
+        string output = host.Run(Cleaning + "set CleaningManager.popup null\nset CleaningManager.cleaningOrder 1\n" +
+            "set CleaningManager.CleanParticle CleanParticle/0,null\n" + Drag("CleaningManager", "DragObjects-0-0", 5, 0) +
+            Drag("CleaningManager", "DragObjects-0-1", 5, 0) + Drag("CleaningManager", "DragObjects-1-2", -5, 0));
+        Assert.Contains("CleaningManager.onCompleteDragItem fired", output);
+        Assert.True(Active("CleanObjects/1") && !Active("CleanObjects/0"));
+
+        output += host.Run("call CleaningManager.BeginClean CleanObjects/1\nmouse move -3 3\n" + Repeat("call CleaningManager.onDrag", 100));
+        Assert.DoesNotContain("exception", output);
         Assert.Equal(0f, Play.Obj("sprayWater/0").GetComponent<CanvasGroup>().alpha, 3);
         Assert.Contains("CleaningManager.onCompleteCleaning fired", output);
     }

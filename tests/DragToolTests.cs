@@ -246,4 +246,23 @@ public class DragToolTests
         Assert.True(Play.Obj("DragEndObects/1").activeSelf);
         Assert.Contains("allInjuryscript2.OnComplete fired", output);
     }
+
+    [Fact]
+    public void LabInjuryItemShowsAgainAfterEachDropAndIsCarriedOnTheNextDrag()
+    {
+        var host = new Host();
+        host.Run("load allInjuryscript2 DragEndObects=2\nadd SettingPanel SettingsManager\nset allInjuryscript2.HitValue 5\n" +
+            "set allInjuryscript2.levelname Lab\nset DragEndObects/0.position 100,100,100\nwait 0.1\n");
+        // No drag sprite: RunObj is carried with its own look.
+        Play.Obj("allInjuryscript2").GetComponent<allInjuryscript2>().Dragspr = null;
+        host.Run(Drag("allInjuryscript2", "BeginDrag", "DragObj", 150, 300, "OnDrag"));
+        Assert.Equal(1f, Play.Obj("DragObj").GetComponent<CanvasGroup>().alpha);
+
+        host.Run("call allInjuryscript2.BeginDrag DragObj\nmouse move 102 100\ncall allInjuryscript2.OnDrag");
+        Assert.True(Play.Obj("RunObj").activeSelf);
+        Assert.Equal(0f, Play.Obj("DragObj").GetComponent<CanvasGroup>().alpha);
+        host.Run("call allInjuryscript2.EndDrag");
+        Assert.True(Play.Obj("DragEndObects/0").activeSelf);
+        Assert.Equal(1f, Play.Obj("DragObj").GetComponent<CanvasGroup>().alpha);
+    }
 }

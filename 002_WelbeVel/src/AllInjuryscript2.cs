@@ -53,6 +53,7 @@ public class allInjuryscript2 : MonoBehaviour
         Hand.SetActive(false);
         CurObj = obj;
         Pos = CurObj.transform.position;
+        RunObj.SetActive(true);
         if (Dragspr != null)
         {
             RunObj.SetPosition(CurObj);
@@ -89,5 +90,9 @@ public class allInjuryscript2 : MonoBehaviour
             }
         }
         RunObj.SetActive(false);
+        if (levelname == "Lab")
+        {
+            CurObj.setAlpha(1);
+        }
     }
 }

@@ -277,9 +277,9 @@ public class CleaningManager : MonoBehaviour
 					}
 
 					dragCount++;
-					// The total shown is fixed at 15, while completion below compares against
-					// DragObjects.Length.
-					dragCountText.text = dragCount+"/15";
+					// The total shown is DragObjects.Length, the count completion below compares
+					// against.
+					dragCountText.text = dragCount+"/"+DragObjects.Length;
 
 					SettingsManager.Instance.PlayAtOnce1(1);
 					break;
@@ -309,7 +309,10 @@ public class CleaningManager : MonoBehaviour
 		// Completion relies on each drag object matching once, since it is hidden on success.
 		if (DragObjects.Length > 0 && dragCount >= DragObjects.Length)
 		{
-			popup.popUp(1, 0, 2);
+			if(popup!=null)
+			{
+				popup.popUp(1, 0, 2);
+			}
 			ErrorThrow("DRAG AND DROP FINISHED");
 
 			if(onCompleteDragItem.GetPersistentEventCount()>0)
@@ -350,9 +353,8 @@ public class CleaningManager : MonoBehaviour
 				// only.
 				tempArr2[i] = int.Parse(cleaningOrder[i].ToString());
 			}
-			// rub is sized by the order length but indexed by object index, so every index in the
-			// order must be below its length.
-			rub=new bool[tempArr2.Length];
+			// rub is indexed by object index, so it holds one flag per clean object.
+			rub=new bool[CleanObjects.Length];
 
 			curID = tempArr2[curBtn];
 		}
@@ -487,7 +489,7 @@ void EnableBtn()
 						dist = curCleanHit.getDistance(dust1[i]);
 						if (dist < 1.5f)
 						{
-							if(CleanParticle[curID]!=null)
+							if(CleanParticle.Length >0 && CleanParticle[curID]!=null)
 							{
 								CleanParticle[curID].Emit(1);
 							}
@@ -524,7 +526,10 @@ void EnableBtn()
 
 						if (dist < 1.5f)
 						{
-							CleanParticle[curID].Emit(1);
+							if(CleanParticle.Length >0 && CleanParticle[curID]!=null)
+							{
+								CleanParticle[curID].Emit(1);
+							}
 
 							sprayWater[i].setAlpha(sprayWater[i].getAlpha() - 0.01f);
 							scaleVal = sprayWater.getAlpha() / sprayWater.Length;
@@ -549,7 +554,10 @@ void EnableBtn()
 						{
 
 							
-							CleanParticle[curID].Emit(1);
+							if(CleanParticle.Length >0 && CleanParticle[curID]!=null)
+							{
+								CleanParticle[curID].Emit(1);
+							}
 							dirtyMud[i].setAlpha(dirtyMud[i].getAlpha() - 0.01f);
 							scaleVal = dirtyMud.getAlpha() / dirtyMud.Length;
 							scaleVal = 1 - scaleVal;
@@ -570,7 +578,10 @@ void EnableBtn()
 						dist = curCleanHit.getDistance(drops[i]);
 						if (dist < 3f)
 						{
-							CleanParticle[curID].Emit(1);
+							if(CleanParticle.Length >0 && CleanParticle[curID]!=null)
+							{
+								CleanParticle[curID].Emit(1);
+							}
 							// Drops fade at half rate but are reached from 3 units away.
 							drops[i].setAlpha(drops[i].getAlpha() - 0.005f);
 							scaleVal = drops.getAlpha() / drops.Length;
@@ -623,9 +634,9 @@ void EnableBtn()
 	  // 0.99 rather than 1 so float steps of 0.01 still end the task.
 	  if (scaleVal >= 0.99f)
 		{
-			dust1.Active(false);
 			if (curID == 0)// For mud hand in shower
 			{
+				dust1.Active(false);
 				showerMode += 1;
 			}
 

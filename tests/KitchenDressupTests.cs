@@ -396,6 +396,11 @@ public class KitchenDressupTests
         Assert.True(Active("continueBtn"));
         Assert.Contains("e2", blinks);
         Assert.False(Play.Obj("Eye").GetComponent<Image>().enabled);
+        // A disabled blinker blinks no more.
+        host.Run("set Eye.enabled false");
+        bool blinked = false;
+        for (int i = 0; i < 40; i++) blinked |= host.Run("wait 0.1\nshow Eye").Contains("e1");
+        Assert.False(blinked);
 
         host.Run("call Typewritter.StartTyping\nwait 0.15");
         Assert.Equal("b1", Sprite("Lip1"));

@@ -112,8 +112,7 @@ public class EyeBlinkControl : MonoBehaviour
 	{
 		if (isScriptControl)
 		{
-			// CancelInvoke does not stop coroutines; the loop ends only when Unity stops it as the
-			// object is disabled.
+			// CancelInvoke does not stop coroutines; OnDisable stops the loop, so only one runs.
 			CancelInvoke("StartEyeBlink");
 			StartCoroutine(StartEyeBlink(Random.Range(2f, 3f)));
 		}
@@ -125,6 +124,7 @@ public class EyeBlinkControl : MonoBehaviour
 		{
 			myImg.enabled = false;
 			CancelInvoke("StartEyeBlink");
+			StopAllCoroutines();
 		}
 	}
 }

@@ -223,5 +223,8 @@ public class ServicesTests
         Assert.False(Play.Obj("moreGamesPanel").activeSelf);
         host.Run("call More.OnPointerClick");
         Assert.True(Play.Obj("moreGamesPanel").activeSelf);
+        // A scene without the manager: the click opens nothing and throws nothing.
+        string output = host.Run("load MoreButtonClick\nwait 0.1\ncall MoreButtonClick.OnPointerClick");
+        Assert.DoesNotContain("Exception", output);
     }
 }

@@ -447,5 +447,8 @@ public class WorkshopTests
 		Assert.Equal(new Vector3(1, 4, 0), Pos("MoveObjectSwipe"));
 		host.Run("mouse down 6 7\nmouse move 8 9\nmouse up 8 9\nmouse move 3 2");
 		Assert.Equal(new Vector3(1, 9, 0), Pos("MoveObjectSwipe"));
+		// Locked in y alone, it keeps its start height.
+		host.Run("load MoveObjectSwipe\nset MoveObjectSwipe.lockY true\nat MoveObjectSwipe 1 4\nwait 0.4\nmouse down 6 7\nmouse move 8 9\nmouse up 8 9");
+		Assert.Equal(new Vector3(8, 4, 0), Pos("MoveObjectSwipe"));
 	}
 }

@@ -15,7 +15,9 @@ public class MoreButtonClick : EventTrigger
 	
     public override void OnPointerClick(PointerEventData data)
 	{
-        // moreManager stays null when no MoreGamesManager object exists in the scene.
-        moreManager.Show();
+        // moreManager stays null when no MoreGamesManager object exists in the scene; the click
+        // then opens nothing.
+        if (moreManager != null)
+            moreManager.Show();
 	}
 }

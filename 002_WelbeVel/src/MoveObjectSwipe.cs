@@ -10,10 +10,10 @@ public class MoveObjectSwipe : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        if(lockX)
+        if(lockX || lockY)
         {
             // The start position is read after 0.3 s so other setup can place the object first;
-            // without lockX the starts stay 0.
+            // without a lock the starts stay 0.
             Invoke("getX", 0.3f);
         }
     }

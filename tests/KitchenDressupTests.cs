@@ -83,6 +83,18 @@ public class KitchenDressupTests
     }
 
     [Fact]
+    public void ADishGivenToALeavingCustomerIsNotCountedAsAnotherServedCustomer()
+    {
+        FreshCanteenState();
+        var host = new Host();
+        host.Run(Canteen() + "wait 5\n" + Food("Shelf/item-0", "5 0") + Food("Shelf/item-6", "0 0") + PlateTo("plate-6", "5 0"));
+        Assert.Equal("1/10", Play.Obj("CustomerCheckTxt").GetComponent<Text>().text);
+
+        host.Run(Food("Shelf/item-0", "5 0") + Food("Shelf/item-0", "-5 0") + Food("Shelf/item-6", "0 0") + PlateTo("plate-6", "-5 0"));
+        Assert.Equal("2/10", Play.Obj("CustomerCheckTxt").GetComponent<Text>().text);
+    }
+
+    [Fact]
     public void NoodlesMadeInTheKitchenReachTheWaitingCustomerAfterTheSceneChange()
     {
         FreshCanteenState();
@@ -104,6 +116,23 @@ public class KitchenDressupTests
         string output = host.Run(PlateTo("plate-16", "-5 0"));
         Assert.Contains("noodlesCheck", output);
         Assert.Equal("1/10", Play.Obj("CustomerCheckTxt").GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void ACustomerWhoComesAfterTheReturnGetsAnOrderBesideTheRestoredOne()
+    {
+        FreshCanteenState();
+        CommonManager.CharQId = new int[2];
+        CommonManager.charPopUpID = new int[2];
+        var host = new Host();
+        host.Run(Canteen() + "seed 36\nwait 4\n" + Food("Shelf/item-0", "-5 0"));
+        Assert.Equal(new[] { true, false }, Play.Obj("CharacterQueue").GetComponent<CharacterQueue>().CharacterOnScreen);
+
+        host.Run(Canteen() + "wait 4");
+        var cq = Play.Obj("CharacterQueue").GetComponent<CharacterQueue>();
+        Assert.Equal(new[] { 99, 8 }, cq.Order1);
+        Assert.True(Active("Pop1") && cq.Order2[1] >= 4);
+        Assert.Equal("item" + cq.Order2[1], Sprite("Pop1/img1"));
     }
 
     [Fact]
@@ -143,7 +172,9 @@ public class KitchenDressupTests
         Assert.False(Active("BowlItems/2"));
         Assert.Equal(0, Play.Obj("MixingManager").GetComponent<MixingManager>().askID);
 
-        string output = host.Run(string.Concat(Enumerable.Range(0, 7).Select(i => item(i) + "wait 1.1\n")));
+        host.Run(item(0) + item(0) + "wait 1.1\n");
+        Assert.Equal(1, Play.Obj("MixingManager").GetComponent<MixingManager>().askID);
+        string output = host.Run(string.Concat(Enumerable.Range(1, 6).Select(i => item(i) + "wait 1.1\n")));
         Assert.Contains("MixingManager.OnComplete fired", output);
         Assert.Equal("n2", Sprite("BowlNoodles"));
         host.Run("call MixingManager.ActiveBool\ncall MixingManager.OnStoveButton\n" +

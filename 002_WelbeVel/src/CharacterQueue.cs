@@ -78,7 +78,8 @@ public class CharacterQueue : MonoBehaviour {
 					Order2[i] = 99;
 				}
 			}
-			// Frozen popups keep ShowPopup from overwriting the restored orders.
+			// Frozen popups keep ShowPopup from overwriting the restored orders until a customer
+			// enters a free slot or leaves.
 			IsFreezePopUp = true;
 			preSetCharecter();
 		}
@@ -157,6 +158,8 @@ public class CharacterQueue : MonoBehaviour {
 		CommonManager.charOnScreen[rand] = true;
 		CommonManager.CharQId[rand] = rand;
 		CommonManager.charSprID[rand] = n;
+		// A new customer takes a free slot, so no restored order is there to keep.
+		IsFreezePopUp = false;
 		StartCoroutine(ShowPopup(2f, rand));
 	}
 	void CustomerExit(int n) {
@@ -168,6 +171,8 @@ public class CharacterQueue : MonoBehaviour {
 				CommonManager.popup1Tick[i] = 0;
 			}
 		} else {
+			Order2[0] = 0;
+			Order2[1] = 0;
 			for(int i = 0; i < PopupTick2.Length; i++) {
 				PopupTick2[i].SetActive(false);
 				CommonManager.popup2Tick[i] = 0;

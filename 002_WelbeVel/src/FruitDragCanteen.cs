@@ -362,8 +362,9 @@ public class FruitDragCanteen : MonoBehaviour
     void WrngDish()
     {
         // Order1[1] and Order2[1] appear to hold the ids the two waiting characters asked for.
-        // With || this branch is taken unless both orders equal the id.
-        if (charQ.Order1[1] != CurDragId || charQ.Order2[1] != CurDragId)
+        // The dish is wrong only when neither ordered it; cake and fried rice are order ids 4 and 5.
+        int id = (CurDragId == 2 || CurDragId == 3) ? CurDragId + 2 : CurDragId;
+        if (charQ.Order1[1] != id && charQ.Order2[1] != id)
         {
             // tempcheckDist is the distance to the last character checked. A near-miss of under 2
             // units shows the hand pointing to the dustbin.
@@ -398,7 +399,7 @@ public class FruitDragCanteen : MonoBehaviour
     }
     void WrngJuice()
     {
-        if (charQ.Order1[1] != finalId || charQ.Order2[1] != finalId)
+        if (charQ.Order1[1] != finalId && charQ.Order2[1] != finalId)
         {
             if (tempcheckDist < 2)
             {
@@ -429,7 +430,7 @@ public class FruitDragCanteen : MonoBehaviour
 
     void WrngNoodels()
     {
-        if (charQ.Order1[1] != FinalNoodleID || charQ.Order2[1] != FinalNoodleID)
+        if (charQ.Order1[1] != FinalNoodleID && charQ.Order2[1] != FinalNoodleID)
         {
             if (tempcheckDist < 2)
             {

@@ -161,10 +161,10 @@ public class MixingManager : MonoBehaviour
         print(askID + "-" + curDragID);
         // Distance 3 is in world units; a drop that is too far or out of order only snaps the
         // object back.
-        if ((dist < 3) && (askID == curDragID))
+        if ((dist < 3) && (askID == curDragID) && (askID == curCount))
         {
             // curCount advances before the animation delay, so a second drop of the same item
-            // during the delay no longer matches askID.
+            // during the delay no longer matches curCount.
             curCount++;
             SettingsManager.Instance.DropSnd();
             curObj.EnableDrag(false);

@@ -125,14 +125,11 @@ public static class ExtensionMethods
 	public static float getDistance(this GameObject obj, GameObject targetObj){
 
 		// Only x and y are compared, so depth differences do not count toward the distance.
-		float dist = Vector2.Distance((Vector2)obj.transform.position, (Vector2)targetObj.transform.position);
-		return dist;
+		return Vector2.Distance(obj.transform.position, targetObj.transform.position);
 	}
 
 	public static float getAlpha(this GameObject obj){
-		float TotalAngleVal = 0;
-		TotalAngleVal = obj.GetComponent<CanvasGroup>().alpha;
-		return TotalAngleVal;
+		return obj.GetComponent<CanvasGroup>().alpha;
 	}
 
 	/// <summary>
@@ -251,13 +248,7 @@ public static class ExtensionMethods
         // The target uses z = 0 rather than the start object's z. For example, a start of (1,2,5)
         // with addX 3 and addY −1 moves the object toward (4,1,0).
         obj.transform.position = startPosObj.transform.position;
-        float X = 0;
-        float Y = 0;
-        float Z = 0;
-
-        X = obj.transform.position.x + addX;
-        Y = obj.transform.position.y + addY;
-        Vector3 pos = new Vector3(X, Y, Z);
+        Vector3 pos = new Vector3(obj.transform.position.x + addX, obj.transform.position.y + addY, 0);
 
 		iTween.MoveTo(obj, iTween.Hash("position", pos, "easeType", iTween.EaseType.linear, "time", time));
     }
@@ -322,21 +313,21 @@ public static class ExtensionMethods
 
 	public static int[] GenerateRandArray(this int[] ary, int maxN = 0)
     {
-        int iTemp = 0, RandN = 0;
+        int size = 0, RandN = 0;
         if(maxN == 0)
-            iTemp = ary.Length;
+            size = ary.Length;
         else
-            iTemp = maxN;
-        List<int> count = new List<int>();
-        for (int m = 0; m < iTemp; m++)
-            count.Add(m);
+            size = maxN;
+        List<int> pool = new List<int>();
+        for (int m = 0; m < size; m++)
+            pool.Add(m);
         
-        for (int n = 0; n < iTemp; n++)
+        for (int n = 0; n < size; n++)
         {
             // Each pick is removed from the pool, so no number repeats.
-            RandN = UnityEngine.Random.Range(0, count.Count);
-            ary[n] = count[RandN];
-            count.RemoveAt(RandN);
+            RandN = UnityEngine.Random.Range(0, pool.Count);
+            ary[n] = pool[RandN];
+            pool.RemoveAt(RandN);
         }
         return ary;
     }
@@ -447,14 +438,14 @@ public static class ExtensionMethods
 
     public static Vector3 GetScale(this GameObject[] obj)
     {
-        Vector3 tempPos = Vector3.zero;
+        Vector3 total = Vector3.zero;
         for (int i = 0; i < obj.Length; i++)
         {
             // This is a component-wise sum of the local scales. For example, two objects at scale
             // 1 give (2,2,2).
-            tempPos = new Vector3(tempPos.x + obj[i].transform.localScale.x, tempPos.y + obj[i].transform.localScale.y, tempPos.z + obj[i].transform.localScale.z);
+            total = new Vector3(total.x + obj[i].transform.localScale.x, total.y + obj[i].transform.localScale.y, total.z + obj[i].transform.localScale.z);
         }
-        return tempPos;
+        return total;
     }
 
     public static void SetScale(this GameObject obj, float scaleValue)
@@ -678,11 +669,10 @@ public static class ExtensionMethods
     /// </summary>
     public static bool[] CheckLevels(this bool[] obj, string levelName)
     {
-        string tempAry = string.Empty;
-        tempAry = PlayerPrefs.GetString(levelName);
-        for (int i = 0; i < tempAry.Length; i++)
+        string saved = PlayerPrefs.GetString(levelName);
+        for (int i = 0; i < saved.Length; i++)
         {
-            if (tempAry[i] == '0')
+            if (saved[i] == '0')
                 obj[i] = false;
             else
                 obj[i] = true;
@@ -692,12 +682,10 @@ public static class ExtensionMethods
 
     public static bool NameCheck(this GameObject obj)
     {
-        string theValue = obj.name;
-
         int number;
         // True only when the whole name parses as an integer. For example, "12" passes, but "12-1"
         // does not.
-        if (Int32.TryParse(theValue, out number))
+        if (Int32.TryParse(obj.name, out number))
         {
             return true;
         }
@@ -734,8 +722,8 @@ public static class ExtensionMethods
 		// The particle object is found by name on every call, so an object named "Reward Particle"
 		// must be active in the scene.
 		GameObject tempObj = GameObject.Find("Reward Particle"); // Ref
-		ParticleSystem tempOutline = GameObject.Find("Reward Particle").GetComponent<ParticleSystem>(); // Ref
+		ParticleSystem rewardParticle = GameObject.Find("Reward Particle").GetComponent<ParticleSystem>(); // Ref
 		tempObj.SetPosition(obj);
-        tempOutline.Play();
+        rewardParticle.Play();
 	}
 }

@@ -8,25 +8,25 @@ public class ModelControl : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		this.GetModelSprites();
-		if (this.popup != null)
+		GetModelSprites();
+		if (popup != null)
 		{
-			if (this.manager != null)
+			if (manager != null)
 			{
-				if (PlayerPrefs.GetInt(this.levelMode + "Fin", 0) == 0)
+				if (PlayerPrefs.GetInt(levelMode + "Fin", 0) == 0)
 				{
-					this.popup.SetActive(true);
-					this.manager.SetActive(false);
+					popup.SetActive(true);
+					manager.SetActive(false);
 				}
 				else
 				{
-					this.popup.SetActive(false);
-					this.manager.SetActive(true);
+					popup.SetActive(false);
+					manager.SetActive(true);
 				}
 			}
 			else
 			{
-				this.popup.SetActive(true);
+				popup.SetActive(true);
 			}
 		}
 	}
@@ -39,9 +39,9 @@ public class ModelControl : MonoBehaviour
 	{
 		// Each part takes the sprite index saved for it. When nothing is saved, part i uses index
 		// i * panel3PropsCount, e.g. part 2 with a count of 4 uses sprite 8.
-		for (int i = 0; i < this.modelParts.Length; i++)
+		for (int i = 0; i < modelParts.Length; i++)
 		{
-			global::ExtensionMethods.SetSprite(this.modelParts[i], this.modelPropsSpr[PlayerPrefs.GetInt("DecorParts" + this.levelMode + i, i * this.panel3PropsCount)], 100f, true);
+			modelParts[i].SetSprite(modelPropsSpr[PlayerPrefs.GetInt("DecorParts" + levelMode + i, i * panel3PropsCount)], 100f, true);
 		}
 	}
 

@@ -6,11 +6,11 @@ public class Popupchange : MonoBehaviour
 	{
 		// Each call advances to the next character in characterOrder. Calls after the last one do
 		// nothing.
-		if (this.charcount < this.characterOrder.Length)
+		if (charcount < characterOrder.Length)
 		{
-			this.type.lipCtrl = this.lips[this.characterOrder[this.charcount]];
-			ExtensionMethods.SetSprite(this.popup, this.popupSpr[this.characterOrder[this.charcount]], 100f, true);
-			this.charcount++;
+			type.lipCtrl = lips[characterOrder[charcount]];
+			popup.SetSprite(popupSpr[characterOrder[charcount]], 100f, true);
+			charcount++;
 		}
 	}
 

@@ -11,13 +11,13 @@ public class RatMainInjury : MonoBehaviour
 
 	void Start ()
 	{
-		ExtensionMethods.SetPositionAndVisible(Arrow, Bugs[0],true);
+		Arrow.SetPositionAndVisible(Bugs[0],true);
 	}
 
 	
 	public void BugsClk (GameObject obj)
 	{
-		ExtensionMethods.EnableDrag (obj, false);
+		obj.EnableDrag (false);
 		obj.SetActive (false);
 		val++;
 		// Heatballs appear once the click count reaches the number of bugs; repeated clicks on one

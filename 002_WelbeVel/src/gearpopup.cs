@@ -22,26 +22,26 @@ public class gearpopup : MonoBehaviour {
 	public float hitValue;
 	void Start () 
 	{
-		ExtensionMethods.arrowhandAnim (Hand, DragObj [0], shade, 1f);
+		Hand.arrowhandAnim (DragObj [0], shade, 1f);
 
 	}
 	public void BeginDrag(GameObject obj)
 	{
-		ExtensionMethods.HideHand (Hand);
+		Hand.HideHand ();
 		curobj = obj;
 		pos = curobj.transform.position;
-		val = int.Parse (curobj.name.ToString ());
+		val = int.Parse (curobj.name);
 	}
 	public void onDrag()
 	{
-		ExtensionMethods.getMousePosition (curobj);
+		curobj.getMousePosition ();
 	}
 	public void EndDrag()
 	{
 		// In "Gear" mode each piece must reach its own slot; in other modes every piece drops on
 		// shade and its name is shifted down by one.
 		if (levelname == "Gear") {
-			float d1 = ExtensionMethods.getDistance (curobj, endObj [val]);
+			float d1 = curobj.getDistance (endObj [val]);
 			if (d1 < hitValue) {
 				curobj.SetActive (false);
 				count++;
@@ -50,14 +50,14 @@ public class gearpopup : MonoBehaviour {
 				if (count == endObj.Length) {
 					if(levelname=="Gear"){
 						shade.SetActive(false);
-						ExtensionMethods.Active (endObj, false);
+						endObj.Active (false);
 						gearobj.SetActive(true);
 					}
 					Donebtn.SetActive (true);
 				}
 			}
 		} else {
-			float d1 = ExtensionMethods.getDistance (curobj, shade);
+			float d1 = curobj.getDistance (shade);
 			if (d1 < hitValue) {
 				curobj.SetActive (false);
 				count++;
@@ -65,7 +65,7 @@ public class gearpopup : MonoBehaviour {
 				if (count == endObj.Length) {
 					if(levelname=="Gear"){
 						shade.SetActive(false);
-						ExtensionMethods.Active (endObj, false);
+						endObj.Active (false);
 						gearobj.SetActive(true);
 					}
 					Donebtn.SetActive (true);

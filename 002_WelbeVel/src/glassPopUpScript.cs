@@ -14,15 +14,15 @@ public class glassPopUpScript : MonoBehaviour {
 	/// oncomplete fires right away and does not wait for the panel to finish moving.
 	/// </summary>
 	void InitLevel(){
-		ExtensionMethods.popUp (glasspanel, 0f, 1f, 1f);
-		ExtensionMethods.moveTo (sidePanel, startPos, EndPos, 1.5f);
+		glasspanel.popUp (0f, 1f, 1f);
+		sidePanel.moveTo (startPos, EndPos, 1.5f);
 			oncomplete.Invoke ();
 	}
 	public void finished(){
 		arrow.SetActive (false);
-		ExtensionMethods.popUp (glasspanel, 1f, 0f, 1f);
-		ExtensionMethods.SetSprite (bus, busspr, 100, true);
-		ExtensionMethods.moveTo (sidePanel, sidePanel, startPos, 1.5f);
+		glasspanel.popUp (1f, 0f, 1f);
+		bus.SetSprite (busspr, 100, true);
+		sidePanel.moveTo (sidePanel, startPos, 1.5f);
 		fixedbtn.SetActive (false);
 		oncomplete2.Invoke ();
 	}

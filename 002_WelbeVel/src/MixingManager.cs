@@ -93,13 +93,13 @@ public class MixingManager : MonoBehaviour
         }
         ShowNextItem();
     }
-    int k;
+    int noodleId;
     public void PlateNoodles(GameObject obj)
     {
         // The chosen noodle's object name must parse as an index into NoodleSprs and
-        // FinalDishSprs; k is reused later for the bowl, pan, plate and the saved result.
-        k = int.Parse(obj.name);
-        plateNoodles.SetSprite(NoodleSprs[k], 100);
+        // FinalDishSprs; noodleId is reused later for the bowl, pan, plate and the saved result.
+        noodleId = int.Parse(obj.name);
+        plateNoodles.SetSprite(NoodleSprs[noodleId], 100);
         PanelNoodles.SetActive(false);
     }
 
@@ -146,7 +146,7 @@ public class MixingManager : MonoBehaviour
         }
         if (curDragID == 1)
         {
-            AnimNoodles.SetSprite(NoodleSprs[k], 100);
+            AnimNoodles.SetSprite(NoodleSprs[noodleId], 100);
         }
         curObj.transform.SetAsLastSibling();
         Pos = curObj.GetPosition();
@@ -182,7 +182,7 @@ public class MixingManager : MonoBehaviour
             BowlItems[n].SetActive(true);
             if (n == 1)
             {
-                BowlNoodles.SetSprite(NoodleSprs[k], 100);
+                BowlNoodles.SetSprite(NoodleSprs[noodleId], 100);
             }
             // Index 6 stays fully shown without a fade because it is the object later dragged to
             // the plate.
@@ -367,7 +367,7 @@ public class MixingManager : MonoBehaviour
             BowlItems[6].EnableDrag(true);
 
             frypart.SetActive(false);
-            FinalDish.SetSprite(FinalDishSprs[k], 100);
+            FinalDish.SetSprite(FinalDishSprs[noodleId], 100);
             FinalDish.SetActive(true);
         }
     }
@@ -403,7 +403,7 @@ public class MixingManager : MonoBehaviour
             SettingsManager.Instance.DropSnd();
             curObj.SetActive(false);
 
-            plateImg.SetSprite(FinalDishSprs[k], 100);
+            plateImg.SetSprite(FinalDishSprs[noodleId], 100);
             LevelEnd();
         }
         // Runs even after a successful drop, so the hidden dish is always returned to BowlTop at
@@ -427,6 +427,6 @@ public class MixingManager : MonoBehaviour
         // index was chosen.
         CommonManager.IsJuiceMade = false;
         CommonManager.IsNoodlesMade = true;
-        CommonManager.FinalNoodlesID = k;
+        CommonManager.FinalNoodlesID = noodleId;
     }
 }

@@ -118,11 +118,11 @@ public class minigm1 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Replaces random letters with "_"; picks may repeat, so fewer blanks than Temp can appear.
+	/// Replaces random letters with "_"; picks may repeat, so fewer blanks than blankCount can appear.
 	/// </summary>
 	string WordSlicer(string str)
 	{
-		int Temp = 0;
+		int blankCount = 0;
 
 		string[] strArry = new string[str.Length];
 
@@ -133,21 +133,21 @@ public class minigm1 : MonoBehaviour
 
 		if (str.Length < 2) 
 		{
-			Temp = 1;
+			blankCount = 1;
 
 		}
 		else
 		{
 			// The upper bound is exclusive: for "CAR" this is Range(2, 1), and for "BALL" Range(2,
 			// 2) returns 2.
-			Temp = Random.Range (2, str.Length-2);
+			blankCount = Random.Range (2, str.Length-2);
 		}
-		print (Temp);
-		while (Temp > 0) 
+		print (blankCount);
+		while (blankCount > 0) 
 		{
 			int ran = Random.Range (0, str.Length);
 			strArry [ran] = "_";
-			Temp--;
+			blankCount--;
 		}
 
 		str = string.Empty;

@@ -35,7 +35,7 @@ public class Minigm5 : MonoBehaviour
 	public GameObject[] Rticks5;
 
 
-	int[] tempArr;
+	int[] found;
 
 	void Start ()
 	{
@@ -100,7 +100,7 @@ public class Minigm5 : MonoBehaviour
 		}
 
 
-		tempArr = new int[bticks.Length];
+		found = new int[bticks.Length];
 	}
 
 	
@@ -116,7 +116,7 @@ public class Minigm5 : MonoBehaviour
 			Rticks [id].setAlpha (1f);
 			bticks [id].setAlpha (1f);
 			
-			tempArr [id] = 1;
+			found [id] = 1;
 			obj.GetComponent<Image> ().enabled = true;
 		}
 
@@ -130,7 +130,7 @@ public class Minigm5 : MonoBehaviour
 		{
 			// The counter text is only rewritten while counting found items, so with none found it
 			// keeps "0 / n".
-			if (tempArr [i] == 1) 
+			if (found [i] == 1) 
 			{
 				val++;
 				if (CountTxt != null) 

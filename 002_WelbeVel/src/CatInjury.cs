@@ -12,12 +12,12 @@ public class CatInjury : MonoBehaviour {
 	public Sprite hookSprs, hookSprs0;
 	public Text PrintTxt;
 	private Vector3 rodpos, pos;
-	private float val, Temp;
+	private float val, rodStartY;
 	private Sprite tempsprs;
 	public int count;
 	void Start() {
-		Temp = Rod.transform.position.y;
-		print("pos----->" + Temp);
+		rodStartY = Rod.transform.position.y;
+		print("pos----->" + rodStartY);
 		RodParent = Rod.transform.parent.gameObject;
 		Rod.moveToLoop(PathArr[0], PathArr[1], 3);
 	}
@@ -53,7 +53,7 @@ public class CatInjury : MonoBehaviour {
 		}
 	}
 	void StartAnim() {
-		Rod.transform.position = new Vector3(Rod.transform.position.x, Temp, 0);
+		Rod.transform.position = new Vector3(Rod.transform.position.x, rodStartY, 0);
 		IsButtonClik = false;
 	}
 	void AnimEnd() {

@@ -74,11 +74,11 @@ public class allInjuryscript2 : MonoBehaviour
     {
         for (int i = 0; i < DragEndObects.Length; i++)
         {
-            float getfloat = Vector3.Distance(RunObj.transform.position, DragEndObects[i].transform.position);
-            print(getfloat);
+            float dist = Vector3.Distance(RunObj.transform.position, DragEndObects[i].transform.position);
+            print(dist);
             // A target counts only while it is hidden, and break stops one drop from filling more
             // than one target.
-            if (getfloat < HitValue && !DragEndObects[i].activeSelf)
+            if (dist < HitValue && !DragEndObects[i].activeSelf)
             {
                 RunObj.SetActive(false);
                 DragEndObects[i].SetActive(true);

@@ -14,7 +14,7 @@ public class BallHit : MonoBehaviour {
 	public Sprite DragSprs;
 	private Sprite tempsprs;
 	private Vector3 pos;
-	private int tempcnt;
+	private int popCount;
 	void Start() {
 		Hand.arrowhandAnim(gameObject, Balls[0], 1);
 	}
@@ -45,7 +45,7 @@ public class BallHit : MonoBehaviour {
 				Balls[i].SetActive(false);
 				ballPart[i].Play();
 				SettingsManager.Instance.RevealSnd();
-				tempcnt++;
+				popCount++;
 				levelcheck();
 			}
 		}
@@ -56,7 +56,7 @@ public class BallHit : MonoBehaviour {
 	}
 	public void levelcheck() {
 		// Counts pops, not distinct balls, so the total must reach Balls.Length.
-		if(tempcnt >= Balls.Length) {
+		if(popCount >= Balls.Length) {
 			curobj.SetActive(false);
 			Throat.SetActive(false);
 			OnComplete.Invoke();

@@ -26,7 +26,7 @@ public class BasketBallThrow : MonoBehaviour
     private List<GameObject> trajectoryPoints;
     Vector3 ballPos;
     int BallCount;
-    int tempcnt;
+    int missCount;
     // Use this for initialization
     void Start()
     {
@@ -47,7 +47,7 @@ public class BasketBallThrow : MonoBehaviour
         for (int i = 0; i < numOfTrajectoryPoints; i++)
         {
             // Points start hidden and are shown only while aiming.
-            GameObject trajectoryPoint = Instantiate(TrajectoryPointPrefeb) as GameObject;
+            GameObject trajectoryPoint = Instantiate(TrajectoryPointPrefeb);
             trajectoryPoint.GetComponent<Renderer>().enabled = false;
             // Every reset creates a new set, so removePoints must run before the next resetBall or
             // the old points are left in the scene.
@@ -104,7 +104,7 @@ public class BasketBallThrow : MonoBehaviour
         {
             // The aim vector points from the ball toward the cursor, scaled by power, so dragging
             // farther gives a stronger throw.
-            Vector3 direction = (Vector3)GetForceFrom(ball.transform.position, Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 100)));
+            Vector3 direction = GetForceFrom(ball.transform.position, Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 100)));
             
             float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
             transform.eulerAngles = new Vector3(0, 0, angle);
@@ -199,8 +199,8 @@ public class BasketBallThrow : MonoBehaviour
         if (isBallThrown && IsHit)
         {
             IsHit=false;
-            tempcnt++;
-            if (tempcnt < 3)
+            missCount++;
+            if (missCount < 3)
             {
                 TopPanelTailor.instance.RemoveLife(1);
             }

@@ -113,7 +113,7 @@ public class BuddyConnect : MonoBehaviour
         Invoke("LevelSteup", 0.3f);
         Tiles = new GameObject[7, 7];
         RunStartPos = RunObj.transform.position;
-        for (int i = 0; i < 40; i++)
+        for (int i = 0; i < randList.Length; i++)
         {
             randList[i] = i;
         }
@@ -136,16 +136,16 @@ public class BuddyConnect : MonoBehaviour
         connectCount = 0;
         // Each pair uses the first and last index of its letter, so a layout string needs exactly
         // two of each of Y, R, B and G or the pair lands on one tile.
-        string selectionAry = selectOrder();
+        string layout = selectOrder();
         int[] tagPosAry = new int[8];
-        tagPosAry[0] = selectionAry.IndexOf("Y");
-        tagPosAry[1] = selectionAry.LastIndexOf("Y");
-        tagPosAry[2] = selectionAry.IndexOf("R");
-        tagPosAry[3] = selectionAry.LastIndexOf("R");
-        tagPosAry[4] = selectionAry.IndexOf("B");
-        tagPosAry[5] = selectionAry.LastIndexOf("B");
-        tagPosAry[6] = selectionAry.IndexOf("G");
-        tagPosAry[7] = selectionAry.LastIndexOf("G");
+        tagPosAry[0] = layout.IndexOf("Y");
+        tagPosAry[1] = layout.LastIndexOf("Y");
+        tagPosAry[2] = layout.IndexOf("R");
+        tagPosAry[3] = layout.LastIndexOf("R");
+        tagPosAry[4] = layout.IndexOf("B");
+        tagPosAry[5] = layout.LastIndexOf("B");
+        tagPosAry[6] = layout.IndexOf("G");
+        tagPosAry[7] = layout.LastIndexOf("G");
         // The first four children under CharParent are kept; only characters added after them are
         // removed.
         if (CharParent.Length() > 4)
@@ -171,17 +171,17 @@ public class BuddyConnect : MonoBehaviour
             // CharPosList is never cleared, so it grows by BoxPositions.Length on every setup.
             CharPosList.Add(i);
         }
-        int TmpRowsAndColumnsVal = 0;
+        int tileIndex = 0;
         // Maps BoxPositions row-major onto the grid: tile 15 is row 2, column 1. BoxPositions
         // needs at least 49 entries.
         for (int i = 0; i < 7; i++)
         {
             for (int j = 0; j < 7; j++)
             {
-                Tiles[i, j] = BoxPositions[TmpRowsAndColumnsVal];
-                RowsAndColumns[TmpRowsAndColumnsVal] = i + "-" + j;
-                RowsAndColumnVal[i, j] = TmpRowsAndColumnsVal;
-                TmpRowsAndColumnsVal++;
+                Tiles[i, j] = BoxPositions[tileIndex];
+                RowsAndColumns[tileIndex] = i + "-" + j;
+                RowsAndColumnVal[i, j] = tileIndex;
+                tileIndex++;
             }
         }
         Vector3 newPos = bound.bounds[4].transform.position;
@@ -195,11 +195,11 @@ public class BuddyConnect : MonoBehaviour
         {
             for (int c = 0; c < 2; c++)
             {
-                int rand = tagPosAry[charPlayId];
-                MainPlayers[charPlayId] = createCharacter(charID, BoxPositions[rand].transform.position, rand, charPlayId);
-                BoxPositions[rand].SetActive(false);
-                isCrossed[rand] = true;
-                avoidIntersect[charPlayId] = rand;
+                int tile = tagPosAry[charPlayId];
+                MainPlayers[charPlayId] = createCharacter(charID, BoxPositions[tile].transform.position, tile, charPlayId);
+                BoxPositions[tile].SetActive(false);
+                isCrossed[tile] = true;
+                avoidIntersect[charPlayId] = tile;
                 charPlayId++;
             }
             charID++;
@@ -273,9 +273,9 @@ public class BuddyConnect : MonoBehaviour
                 var pos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 pos.z = LineTrail.transform.position.z;
                 RunObj.transform.position = pos;
-                var Renderer = LineTrail.GetComponent<LineRenderer>();
-                Renderer.numCapVertices = 5;
-                Renderer.numCornerVertices = 10;
+                var lineRenderer = LineTrail.GetComponent<LineRenderer>();
+                lineRenderer.numCapVertices = 5;
+                lineRenderer.numCornerVertices = 10;
                 RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
                 if (hit.collider != null)
                 {
@@ -339,11 +339,11 @@ public class BuddyConnect : MonoBehaviour
         {
             if (checkMaxTile(id))
             {
-                var Renderer = LineTrail.GetComponent<LineRenderer>();
-                Renderer.positionCount++;
-                Renderer.SetPosition(Renderer.positionCount - 1, LastTile.transform.position);
-                Renderer.positionCount++;
-                Renderer.SetPosition(Renderer.positionCount - 1, BoxPositions[id].transform.position);
+                var lineRenderer = LineTrail.GetComponent<LineRenderer>();
+                lineRenderer.positionCount++;
+                lineRenderer.SetPosition(lineRenderer.positionCount - 1, LastTile.transform.position);
+                lineRenderer.positionCount++;
+                lineRenderer.SetPosition(lineRenderer.positionCount - 1, BoxPositions[id].transform.position);
                 LastTile = BoxPositions[id];
                 lastPlace = id;
                 isCrossed[id] = true;
@@ -362,11 +362,11 @@ public class BuddyConnect : MonoBehaviour
                 // each pair has one required route.
                 if (VerifyPath())
                 {
-                    var Renderer = LineTrail.GetComponent<LineRenderer>();
-                    Renderer.positionCount++;
-                    Renderer.SetPosition(Renderer.positionCount - 1, LastTile.transform.position);
-                    Renderer.positionCount++;
-                    Renderer.SetPosition(Renderer.positionCount - 1, BoxPositions[id].transform.position);
+                    var lineRenderer = LineTrail.GetComponent<LineRenderer>();
+                    lineRenderer.positionCount++;
+                    lineRenderer.SetPosition(lineRenderer.positionCount - 1, LastTile.transform.position);
+                    lineRenderer.positionCount++;
+                    lineRenderer.SetPosition(lineRenderer.positionCount - 1, BoxPositions[id].transform.position);
                     LastTile = BoxPositions[id];
                     lastPlace = id;
                     isCrossed[id] = true;
@@ -448,14 +448,14 @@ public class BuddyConnect : MonoBehaviour
     /// </summary>
     bool checkDiagonal(int id)
     {
-        int from_Ran = int.Parse(RowsAndColumns[lastPlace].Split('-')[0]);
-        int to_Ran = int.Parse(RowsAndColumns[id].Split('-')[0]);
+        int from_Row = int.Parse(RowsAndColumns[lastPlace].Split('-')[0]);
+        int to_Row = int.Parse(RowsAndColumns[id].Split('-')[0]);
 
         int from_Col = int.Parse(RowsAndColumns[lastPlace].Split('-')[1]);
         int to_Col = int.Parse(RowsAndColumns[id].Split('-')[1]);
 
-        print("Row: " + from_Ran + " - " + to_Ran + " Column: " + from_Col + " - " + to_Col);
-        if (from_Ran != to_Ran && from_Col != to_Col)
+        print("Row: " + from_Row + " - " + to_Row + " Column: " + from_Col + " - " + to_Col);
+        if (from_Row != to_Row && from_Col != to_Col)
         {
             return false;
         }
@@ -464,12 +464,12 @@ public class BuddyConnect : MonoBehaviour
 
     bool checkIntersections(int id)
     {
-        int from_Ran = int.Parse(RowsAndColumns[lastPlace].Split('-')[0]);
-        int to_Ran = int.Parse(RowsAndColumns[id].Split('-')[0]);
+        int from_Row = int.Parse(RowsAndColumns[lastPlace].Split('-')[0]);
+        int to_Row = int.Parse(RowsAndColumns[id].Split('-')[0]);
         int from_Col = int.Parse(RowsAndColumns[lastPlace].Split('-')[1]);
         int to_Col = int.Parse(RowsAndColumns[id].Split('-')[1]);
         int checkVal = 0;
-        for (int i = Mathf.Min(from_Ran, to_Ran); i <= Mathf.Min(from_Ran, to_Ran); i++)
+        for (int i = Mathf.Min(from_Row, to_Row); i <= Mathf.Min(from_Row, to_Row); i++)
         {
             if (isCrossed[i])
             {
@@ -490,12 +490,12 @@ public class BuddyConnect : MonoBehaviour
     /// </summary>
     bool checkMaxTile(int id)
     {
-        int from_Ran = int.Parse(RowsAndColumns[lastPlace].Split('-')[0]);
-        int to_Ran = int.Parse(RowsAndColumns[id].Split('-')[0]);
+        int from_Row = int.Parse(RowsAndColumns[lastPlace].Split('-')[0]);
+        int to_Row = int.Parse(RowsAndColumns[id].Split('-')[0]);
 
         int from_Col = int.Parse(RowsAndColumns[lastPlace].Split('-')[1]);
         int to_Col = int.Parse(RowsAndColumns[id].Split('-')[1]);
-        if (to_Ran == from_Ran + 1 || to_Ran == from_Ran - 1)
+        if (to_Row == from_Row + 1 || to_Row == from_Row - 1)
         {
             return true;
         }
@@ -541,7 +541,7 @@ public class BuddyConnect : MonoBehaviour
         }
         RunObj.transform.position = RunStartPos;
         LineDrawStarted = false;
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < MainPlayers.Length; i++)
         {
             MainPlayers[i].GetComponent<CircleCollider2D>().enabled = true;
         }

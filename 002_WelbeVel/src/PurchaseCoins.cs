@@ -7,7 +7,7 @@ public class PurchaseCoins : MonoBehaviour
 {
 	private void Start()
 	{
-		print("n length--jjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjj-->" + this.buyBtns.Length);
+		print("n length--jjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjjj-->" + buyBtns.Length);
 		// The static Instance is set in Start, so it is null for anything that reads it in Awake.
 		PurchaseCoins.Instance = this;
 		this.purchase = base.gameObject.GetComponent<Purchaser>();
@@ -173,41 +173,41 @@ public class PurchaseCoins : MonoBehaviour
 	public void ClaimCoins(GameObject obj)
 	{
 		print("Chumma oru print");
-		this.parentObj = new GameObject("Parent");
-		this.parentObj.transform.SetParent(this.outerParent.transform);
-		ExtensionMethods.SetScale(this.parentObj, 1f);
-		ExtensionMethods.SetPosition(this.parentObj, Vector3.zero);
+		parentObj = new GameObject("Parent");
+		parentObj.transform.SetParent(outerParent.transform);
+		parentObj.SetScale(1f);
+		parentObj.SetPosition(Vector3.zero);
 		// The upper bound is re-rolled on every iteration, so the coin count varies, though it
 		// stays between 10 and 14.
 		for (int i = 0; i < UnityEngine.Random.Range(10, 15); i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.CoinPrefab);
-			gameObject.transform.SetParent(this.parentObj.transform);
-			Vector3 position = ExtensionMethods.GetPosition(obj);
+			GameObject coin = Instantiate(CoinPrefab);
+			coin.transform.SetParent(parentObj.transform);
+			Vector3 position = obj.GetPosition();
 			position.x += UnityEngine.Random.Range(-0.5f, 0.5f);
 			position.y += UnityEngine.Random.Range(-0.2f, 0.2f);
-			ExtensionMethods.SetPosition(gameObject, position);
-			float n = UnityEngine.Random.Range(0.3f, 0.6f);
-			ExtensionMethods.SetScale(gameObject, n);
-			gameObject.SetActive(true);
-			gameObject.name = "Coins";
-			float num = UnityEngine.Random.Range(0.3f, 1f);
+			coin.SetPosition(position);
+			float scale = UnityEngine.Random.Range(0.3f, 0.6f);
+			coin.SetScale(scale);
+			coin.SetActive(true);
+			coin.name = "Coins";
+			float flightTime = UnityEngine.Random.Range(0.3f, 1f);
 			// Coins fly to the prefab's position over 0.3 to 1 s, while shrinking back to the
 			// prefab's scale.
-			ExtensionMethods.moveTo(gameObject, gameObject, this.CoinPrefab, num);
-			ExtensionMethods.scaleTo(gameObject, this.CoinPrefab.transform.localScale.x, this.CoinPrefab.transform.localScale.y, 0.4f, num);
+			coin.moveTo(coin, CoinPrefab, flightTime);
+			coin.scaleTo(CoinPrefab.transform.localScale.x, CoinPrefab.transform.localScale.y, 0.4f, flightTime);
 		}
 		TopPanelTailor.instance.checkCoinsCount();
 		// Destroying the parent after 1 s removes all the coins, right after the longest 1 s
 		// flight.
-		base.Invoke("DestroyParent", 1f);
+		Invoke("DestroyParent", 1f);
 	}
 
 	private void DestroyParent()
 	{
 		// parentObj holds only the latest batch, so an overlapping claim replaces the reference
 		// before the earlier Invoke runs.
-		UnityEngine.Object.Destroy(this.parentObj.gameObject);
+		Destroy(parentObj.gameObject);
 	}
 
 	public void Claim20CoinsOnVideo()

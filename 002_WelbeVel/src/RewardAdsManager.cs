@@ -109,9 +109,9 @@ public class RewardAdsManager : MonoBehaviour
         // Asks the ad object directly, so it reflects whether an ad is loaded right now.
         return (ChiefMediationHandler.Instance != null) ? ChiefMediationHandler.Instance.rewardBasedVideo.IsLoaded() : false;
     }
-    void RewardedVideoAdResultComplete(object n, System.EventArgs adTag)
+    void RewardedVideoAdResultComplete(object sender, System.EventArgs args)
     {
-        Debug.Log("RewardAd - RewardedVideoAdResultComplete - adTag " + adTag);
+        Debug.Log("RewardAd - RewardedVideoAdResultComplete - adTag " + args);
 
         if (OnVideoComplete != null)
         {
@@ -120,23 +120,23 @@ public class RewardAdsManager : MonoBehaviour
         }
     }
 
-    void RewardedVideoAdResultIncomplete(object n, System.EventArgs adTag)
+    void RewardedVideoAdResultIncomplete(object sender, System.EventArgs args)
     {
-        Debug.Log("RewardAd - RewardedVideoAdResultIncomplete - adTag " + adTag);
+        Debug.Log("RewardAd - RewardedVideoAdResultIncomplete - adTag " + args);
     }
 
-    void RewardedVideoAdAvailable(object n, System.EventArgs adTag)
+    void RewardedVideoAdAvailable(object sender, System.EventArgs args)
     {
-        Debug.Log("RewardAd - RewardedVideoAdAvailable - adTag " + adTag);
+        Debug.Log("RewardAd - RewardedVideoAdAvailable - adTag " + args);
     }
 
-    void RewardedVideoAdFetchFailed(object n, System.EventArgs adTag)
+    void RewardedVideoAdFetchFailed(object sender, System.EventArgs args)
     {
-        Debug.Log("RewardAd - RewardedVideoAdFetchFailed - adTag " + adTag);
+        Debug.Log("RewardAd - RewardedVideoAdFetchFailed - adTag " + args);
     }
 
-    void RewardedVideoAdShowFailed(object n, System.EventArgs adTag)
+    void RewardedVideoAdShowFailed(object sender, System.EventArgs args)
     {
-        Debug.Log("RewardAd - RewardedVideoAdShowFailed - adTag " + adTag);
+        Debug.Log("RewardAd - RewardedVideoAdShowFailed - adTag " + args);
     }
 }

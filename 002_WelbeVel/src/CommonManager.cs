@@ -378,8 +378,8 @@ public static Animator EyeControl(Animator ac,string stateName)
        
         }
         // Half of the space left over is used to centre the block vertically from parentStartY.
-        float r_41Space = (panel3.GetComponent<RectTransform>().rect.height - 77 - (btnHeight + (btnSpace * (Btns.Length - 1)))) / 2;       
-        resize.transform.localPosition = new Vector3(0, parentStartY - r_41Space, 0);
+        float halfSpareSpace = (panel3.GetComponent<RectTransform>().rect.height - 77 - (btnHeight + (btnSpace * (Btns.Length - 1)))) / 2;       
+        resize.transform.localPosition = new Vector3(0, parentStartY - halfSpareSpace, 0);
     
     }
 }

@@ -24,7 +24,7 @@ public class SceneActivity : MonoBehaviour
 	private int stepCount;
 	private int childIndex;
 	private float dist;
-	private Vector3 Pos;
+	private Vector3 startPos;
 	private Sprite mySpr;
 	private Transform tempParent;
 	private GameObject curObj;
@@ -61,7 +61,7 @@ public class SceneActivity : MonoBehaviour
 	{
 		curObj = obj;
 		curHitObj = obj;
-		Pos = curObj.transform.position;
+		startPos = curObj.transform.position;
 		hand.HideHand ();
 		curObj.SetRotation (0f, 0f, 0f);
 		if (dragParent != null) {
@@ -85,7 +85,7 @@ public class SceneActivity : MonoBehaviour
 			curObj.transform.SetParent (tempParent);
 			curObj.transform.SetSiblingIndex (childIndex);
 		}
-		curObj.transform.position = Pos;
+		curObj.transform.position = startPos;
 		curObj.SetRotation (0f, 0f, 0f);
 	}
 	public void setSounds (int n)

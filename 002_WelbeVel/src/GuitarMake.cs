@@ -28,15 +28,15 @@ public class GuitarMake : MonoBehaviour {
 	public ParticleSystem[] AllParticles;
 	void Start () 
 	{
-		ExtensionMethods.EnableDrag (wood, false);
+		wood.EnableDrag (false);
 		if (isDefaultStart) {
-			ExtensionMethods.moveTo (wood, movepos [0], movepos [1], 1f, gameObject, "nextTool");
+			wood.moveTo (movepos [0], movepos [1], 1f, gameObject, "nextTool");
 		} 
 	}
 	void nextTool(){
 		tool [Startint].SetActive (true); 
-		ExtensionMethods.popUp (tool [Startint], 0f, 1f, 1f);
-		ExtensionMethods.arrowhandAnim (Hand,tool[Startint], wood, 1f);
+		tool [Startint].popUp (0f, 1f, 1f);
+		Hand.arrowhandAnim (tool[Startint], wood, 1f);
 	}
 
 
@@ -45,24 +45,24 @@ public class GuitarMake : MonoBehaviour {
 	}
 	public void beginDrag(GameObject obj)
 	{
-		ExtensionMethods.HideHand (Hand);
+		Hand.HideHand ();
 		curObj = obj;
 		pos = curObj.transform.position;
 	}
 	public void onDrag()
 	{
-		ExtensionMethods.getMousePosition (curObj);
+		curObj.getMousePosition ();
 		if (curObj.name == "Spray") {
-			float d = ExtensionMethods.getDistance (curObj, wood);
+			float d = curObj.getDistance (wood);
 			Loader.SetActive (true);
 			if (d < 3f) {
-				scaleVal=ExtensionMethods.getAlpha (Wood1); 
-				ExtensionMethods.setAlpha (Wood1, ExtensionMethods.getAlpha (Wood1) + 0.001f);
+				scaleVal=Wood1.getAlpha (); 
+				Wood1.setAlpha (Wood1.getAlpha () + 0.001f);
 				AllParticles [0].Emit (3);
 				Bar.transform.localScale = new Vector3 (scaleVal, 1f, 1f);
 			}
 			// Exact equality works only if the alpha clamps to exactly 1 after the 0.001 steps.
-			if (ExtensionMethods.getAlpha (Wood1) == 1) {
+			if (Wood1.getAlpha () == 1) {
 				Loader.SetActive (false);
 				curObj.SetActive (false);
 				NextBtn.SetActive (true);
@@ -72,7 +72,7 @@ public class GuitarMake : MonoBehaviour {
 		}
 	public void EndDrag()
 	{
-		float d = ExtensionMethods.getDistance (curObj, wood);
+		float d = curObj.getDistance (wood);
 		if (d < 5f) {
 			if (!Firstpart) {
 				// Tools 1 and 9 drill and the other tools draw, which decides the sound played.
@@ -120,15 +120,15 @@ public class GuitarMake : MonoBehaviour {
 			// Index 2 is never used as a tool here; it is skipped because line 2 was already shown
 			// in the drill step.
 			Startint = 3;
-			ExtensionMethods.SetPositionAndVisible (Arrow, wood, true);
-			ExtensionMethods.EnableDrag (wood, true);
+			Arrow.SetPositionAndVisible (wood, true);
+			wood.EnableDrag (true);
 	
 		}
 	}
 	public void  WoodClk(){
 		Arrow.SetActive (false);
-		ExtensionMethods.SetSprite (wood, woodsprs [click], 100, true);
-		ExtensionMethods.EnableDrag (wood, false);
+		wood.SetSprite (woodsprs [click], 100, true);
+		wood.EnableDrag (false);
 		Firstpart = true;
 		nextTool ();
 		}

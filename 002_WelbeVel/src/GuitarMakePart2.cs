@@ -26,32 +26,32 @@ public class GuitarMakePart2 : MonoBehaviour {
 	public ParticleSystem[] ParticleSet;
 	void Start () {
 		if (isDefaulStart) {
-			ExtensionMethods.EnableDrag (wood, false);
+			wood.EnableDrag (false);
 			startTool ();
 		}
 	}
 	void startTool(){
 
-		ExtensionMethods.moveTo (wood, movepos [0], movepos [1], .5f, gameObject, "nextTool");
+		wood.moveTo (movepos [0], movepos [1], .5f, gameObject, "nextTool");
 	}
 	void nextTool()
 	{
-		ExtensionMethods.arrowhandAnim (Hand, tool[curId], wood, 1f);
+		Hand.arrowhandAnim (tool[curId], wood, 1f);
 		tool [curId].SetActive (true); 
-		ExtensionMethods.popUp (tool [curId], 0f, 1f, 1f);
+		tool [curId].popUp (0f, 1f, 1f);
 	}
 	public void BeginDrag(GameObject obj)
 	{
-		ExtensionMethods.HideHand (Hand);
+		Hand.HideHand ();
 		curObj = obj;
 		pos = curObj.transform.position;
 
 	}
 	public void onDrag()
 	{
-		ExtensionMethods.getMousePosition (curObj);
+		curObj.getMousePosition ();
 		if (curObj.name == "5"||curObj.name == "6") {
-			dist = ExtensionMethods.getDistance (curObj, Woods [curId]);
+			dist = curObj.getDistance (Woods [curId]);
 			if (dist < 3f) {
 				if (curObj.name == "5") {
 					ParticleSet [0].Emit (3);
@@ -59,11 +59,11 @@ public class GuitarMakePart2 : MonoBehaviour {
 					ParticleSet [1].Emit (3);
 				}
 				// +0.005 alpha per drag event, so about 196 events take it from 0 to 0.98.
-				ExtensionMethods.setAlpha (Woods [curId], ExtensionMethods.getAlpha (Woods [curId]) + 0.005f);
+				Woods [curId].setAlpha (Woods [curId].getAlpha () + 0.005f);
 				loader.SetActive (true);
-				scaleval = ExtensionMethods.getAlpha (Woods [curId]);
+				scaleval = Woods [curId].getAlpha ();
 				Bar.transform.localScale = new Vector3 (scaleval, 1f, 1f); 
-				if (ExtensionMethods.getAlpha (Woods [curId]) >= 0.98f) {
+				if (Woods [curId].getAlpha () >= 0.98f) {
 					
 					curObj.SetActive (false);
 					curId++;
@@ -83,12 +83,12 @@ public class GuitarMakePart2 : MonoBehaviour {
 	void prograssbarcheck(){
 		if (scaleval >= 0.98f) {
 			loader.SetActive (false);
-			ExtensionMethods.SetScale (Bar, 0f, 1f, 1f);
+			Bar.SetScale (0f, 1f, 1f);
 		}
 	}
 	public void EndDrag()
 	{
-		dist = ExtensionMethods.getDistance (curObj, wood);
+		dist = curObj.getDistance (wood);
 		if (dist < hitValue) {
 			if(curId==0||curId==2){
 				SettingsManager.Instance.DropSnd();
@@ -122,8 +122,8 @@ public class GuitarMakePart2 : MonoBehaviour {
 		SettingsManager.Instance.StopSounds();
 		// After tool 1, play waits for the wood click, and woodclk advances curId.
 		if (curId == 1) {
-			ExtensionMethods.SetPositionAndVisible (Arrow, wood, true);
-			ExtensionMethods.EnableDrag (wood, true);
+			Arrow.SetPositionAndVisible (wood, true);
+			wood.EnableDrag (true);
 		} else {
 			curId++;
 			nextTool ();
@@ -131,8 +131,8 @@ public class GuitarMakePart2 : MonoBehaviour {
 	}
 	public void woodclk(){
 		outerLine[curId].SetActive (false);
-		ExtensionMethods.SetSprite (wood, woodSprs, 100, true);
-		ExtensionMethods.EnableDrag (wood, false);
+		wood.SetSprite (woodSprs, 100, true);
+		wood.EnableDrag (false);
 		curId++;
 		nextTool ();
 	}

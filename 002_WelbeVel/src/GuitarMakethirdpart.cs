@@ -22,37 +22,37 @@ public class GuitarMakethirdpart : MonoBehaviour {
 	public ParticleSystem[] ParticleInUse;
 	void Start () {
 		if (isDefaltstart) {
-			ExtensionMethods.moveTo (Woods [curId], movepos [0], movepos [1], 1f, gameObject, "NextTool");
+			Woods [curId].moveTo (movepos [0], movepos [1], 1f, gameObject, "NextTool");
 		}
 	}
 	void NextTool(){
 		SettingsManager.Instance.StopSounds();
 		tool [curId].SetActive (true);
-		ExtensionMethods.popUp (tool [curId], 0f, 1f, 1f);
-		ExtensionMethods.arrowhandAnim (Hand, tool [curId], Woods [curId], 1f);
+		tool [curId].popUp (0f, 1f, 1f);
+		Hand.arrowhandAnim (tool [curId], Woods [curId], 1f);
 	}
 	public void BeginDrag(GameObject obj)
 	{
-		ExtensionMethods.HideHand (Hand);
+		Hand.HideHand ();
 		curObj = obj;
 		pos = curObj.transform.position;
 
 	}
 	public void onDrag()
 	{
-		ExtensionMethods.getMousePosition (curObj);
+		curObj.getMousePosition ();
 		if (curObj.name == "3") {
-			float d = ExtensionMethods.getDistance (curObj, Woods [curId]);
+			float d = curObj.getDistance (Woods [curId]);
 			if (d < 1f) {
-				ExtensionMethods.setAlpha (Woods [1], ExtensionMethods.getAlpha (Woods [1]) - 0.005f);
-				ExtensionMethods.setAlpha (Woods [2], ExtensionMethods.getAlpha (Woods [2]) + 0.005f);
+				Woods [1].setAlpha (Woods [1].getAlpha () - 0.005f);
+				Woods [2].setAlpha (Woods [2].getAlpha () + 0.005f);
 				ParticleInUse [0].Emit (3);
 				loader.SetActive (true);
-				scaleval = ExtensionMethods.getAlpha (Woods [2]);
+				scaleval = Woods [2].getAlpha ();
 				Bar.transform.localScale = new Vector3 (scaleval, 1f, 1f);
 			}
 			// Exact equality works only if the alpha clamps to exactly 1.
-			if (ExtensionMethods.getAlpha (Woods [2]) == 1) {
+			if (Woods [2].getAlpha () == 1) {
 				loader.SetActive (false);
 				curObj.SetActive (false);
 				NextBtn.SetActive (true);
@@ -61,7 +61,7 @@ public class GuitarMakethirdpart : MonoBehaviour {
 		}
 	}
 	public void endDrag(){
-		float d = ExtensionMethods.getDistance (curObj, Woods [curId]);
+		float d = curObj.getDistance (Woods [curId]);
 		// curId < 2 keeps the rubbing tool from starting a drop animation.
 		if (d < 3f && curId < 2) {
 			if (curId == 0) {

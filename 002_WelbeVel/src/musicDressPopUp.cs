@@ -6,7 +6,7 @@ public class musicDressPopUp : MonoBehaviour
 	private void Start()
 	{
 		print("commonID------------------------>>>>>" + CommonToolMake.chartempId);
-		this.initLevel();
+		initLevel();
 	}
 
 	public void initLevel()
@@ -15,8 +15,8 @@ public class musicDressPopUp : MonoBehaviour
 		// Only ids 1 to 3 unlock anything. The mask and the button are both indexed by id - 1.
 		if (CommonToolMake.chartempId > 0 && CommonToolMake.chartempId < 4)
 		{
-			this.CharBtnsMask[CommonToolMake.chartempId - 1].SetActive(false);
-			ExtensionMethods.EnableDrag(this.charBtns[CommonToolMake.chartempId - 1], false);
+			CharBtnsMask[CommonToolMake.chartempId - 1].SetActive(false);
+			charBtns[CommonToolMake.chartempId - 1].EnableDrag(false);
 		}
 	}
 
@@ -26,9 +26,9 @@ public class musicDressPopUp : MonoBehaviour
 		// CharecterDress.
 		if (a == 0 || a == 1 || a == 2)
 		{
-			this.CharBtnsMask[a].SetActive(false);
+			CharBtnsMask[a].SetActive(false);
 		}
-		this.CharecterDress[a].SetActive(true);
+		CharecterDress[a].SetActive(true);
 	}
 
 	public GameObject DressPopUp;

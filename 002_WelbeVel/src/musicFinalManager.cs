@@ -8,13 +8,13 @@ public class musicFinalManager : MonoBehaviour
 		// state with its popup.
 		if (!CommonManager.FinalMuiscScene)
 		{
-			ExtensionMethods.Active(this.musicPanel, true);
+			musicPanel.Active(true);
 		}
 		else
 		{
-			ExtensionMethods.Active(this.musicPanel, false);
-			ExtensionMethods.Active(this.dragEndObjs, true);
-			this.popupManager.SetActive(true);
+			musicPanel.Active(false);
+			dragEndObjs.Active(true);
+			popupManager.SetActive(true);
 		}
 	}
 

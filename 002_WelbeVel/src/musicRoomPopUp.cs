@@ -9,34 +9,34 @@ public class musicRoomPopUp : MonoBehaviour
 		// place.
 		if (CommonManager.musicleve == 1)
 		{
-			this.maskMenuItems[0].SetActive(false);
+			maskMenuItems[0].SetActive(false);
 		}
 		else if (CommonManager.musicleve == 2)
 		{
-			this.maskMenuItems[0].SetActive(false);
-			this.maskMenuItems[1].SetActive(false);
+			maskMenuItems[0].SetActive(false);
+			maskMenuItems[1].SetActive(false);
 		}
 		else if (CommonManager.musicleve == 3)
 		{
-			this.maskMenuItems[0].SetActive(false);
-			this.maskMenuItems[1].SetActive(false);
-			this.maskMenuItems[2].SetActive(false);
+			maskMenuItems[0].SetActive(false);
+			maskMenuItems[1].SetActive(false);
+			maskMenuItems[2].SetActive(false);
 		}
 		// The panel is hidden first so that InitLevel can reactivate it and pop it up from scale
 		// 0.
-		this.MenuPanel.SetActive(false);
-		this.InitLevel();
+		MenuPanel.SetActive(false);
+		InitLevel();
 	}
 
 	private void InitLevel()
 	{
-		this.MenuPanel.SetActive(true);
-		global::ExtensionMethods.popUp(this.MenuPanel, 0f, 1f, 1f);
+		MenuPanel.SetActive(true);
+		MenuPanel.popUp(0f, 1f, 1f);
 	}
 
 	public void SelectPopUP(int a)
 	{
-		SceneManager.LoadScene(this.MenuLevels[a]);
+		SceneManager.LoadScene(MenuLevels[a]);
 	}
 
 	public GameObject MenuPanel;

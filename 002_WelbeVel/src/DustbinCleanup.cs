@@ -119,8 +119,8 @@ public class DustbinCleanup : MonoBehaviour
 
         for (int i = 0; i < transform.childCount; i++)
         {
-            string _GetName = transform.GetChild(i).gameObject.name;
-            if (_GetName == "Dustbin")
+            string childName = transform.GetChild(i).gameObject.name;
+            if (childName == "Dustbin")
             {
                 tempCount++;
             }
@@ -132,17 +132,17 @@ public class DustbinCleanup : MonoBehaviour
         int n = 0;
         for (int i = 0; i < transform.childCount; i++)
         {
-            string _GetName = transform.GetChild(i).gameObject.name;
-            if (_GetName == "Dustbin")
+            string childName = transform.GetChild(i).gameObject.name;
+            if (childName == "Dustbin")
             {
                 DragHit[n] = transform.GetChild(i).gameObject;
                 n++;
             }
-            if (_GetName == "DustBinOutPos")
+            if (childName == "DustBinOutPos")
             {
                 dustbinMovePoses[0] = transform.GetChild(i).gameObject;
             }
-            if (_GetName == "DustBinInPos")
+            if (childName == "DustBinInPos")
             {
                 dustbinMovePoses[1] = transform.GetChild(i).gameObject;
             }
@@ -152,8 +152,8 @@ public class DustbinCleanup : MonoBehaviour
         // as set in the Inspector.
         for (int i = 0; i < DragHit[0].Length(); i++)
         {
-            string _GetName = DragHit[0].transform.GetChild(i).gameObject.name;
-            if (_GetName == "Lid")
+            string childName = DragHit[0].transform.GetChild(i).gameObject.name;
+            if (childName == "Lid")
             {
                 DustbinLid = DragHit[0].transform.GetChild(i).gameObject;
             }
@@ -331,11 +331,11 @@ public class DustbinCleanup : MonoBehaviour
                 curObj.getMousePosition();
                 if (CanLidAnimMode)
                 {
-                    var getDistance = curObj.getDistance(DragHit[0]);
-                    print(getDistance);
+                    var dist = curObj.getDistance(DragHit[0]);
+                    print(dist);
                     // 3 units is the lid-open radius; the same value is used as the drop radius in
                     // EndDragItems.
-                    if (getDistance < 3f)
+                    if (dist < 3f)
                     {
                         DustbinLid.RotateToZ(DustbinLid, -40, 1);
                     }
@@ -356,11 +356,11 @@ public class DustbinCleanup : MonoBehaviour
             {
                 for (int i = 0; i < DragHit.Length; i++)
                 {
-                    float _Dist = curObj.getDistance(DragHit[i]);
+                    float dist = curObj.getDistance(DragHit[i]);
 
                     // A drop counts only when close enough and the bin index equals the item's
                     // step, so each step's items go to their own bin.
-                    if (_Dist < 3f && curDragID == int.Parse(DragHit[i].name))
+                    if (dist < 3f && curDragID == int.Parse(DragHit[i].name))
                     {
                         if (CanLidAnimMode)
                         {
@@ -460,7 +460,7 @@ public class DustbinCleanup : MonoBehaviour
                 // Inspector.
                 if (onCompleteDrag.GetPersistentEventCount() > 0)
                 {
-                    ExtensionMethods.EnableDrag(gameObject, false);
+                    gameObject.EnableDrag(false);
                     if (isLastHide)
                     {
                         // Deactivating happens before Invoke, so listeners run with this object

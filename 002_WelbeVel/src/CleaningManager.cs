@@ -35,7 +35,7 @@ public class CleaningManager : MonoBehaviour
 	public string cleaningOrder;
 	// cleaning variables
 	int curID,curItem,dragCount,curDragID,curBtn,curEndID;
-	int[] tempArr,tempArr2;
+	int[] groupSizes,cleanOrderIds;
 	
 	int curStep,prevStep;
 
@@ -76,13 +76,13 @@ public class CleaningManager : MonoBehaviour
 
 		//Temp Array of Dragitem seperator
 
-		tempArr = new int[DragHit.Length];
-		for (int i = 0; i < tempArr.Length; i++)
+		groupSizes = new int[DragHit.Length];
+		for (int i = 0; i < groupSizes.Length; i++)
 		{
 			// Each character of each separator string is parsed as the count of drag objects in
 			// one group; one entry is read per DragHit, so dragItemsSeperator needs at least
 			// DragHit.Length entries.
-			tempArr[i] = int.Parse(dragItemsSeperator[i].ToString());
+			groupSizes[i] = int.Parse(dragItemsSeperator[i].ToString());
 		}
 
 
@@ -97,13 +97,13 @@ public class CleaningManager : MonoBehaviour
 				prevStep = 0;
 				for (int j = 0; j < curStep; j++)
 				{
-					prevStep+=tempArr[j];
+					prevStep+=groupSizes[j];
 				}
 			}
 			
 			// Names become "DragObjects-group-index"; beginDragItems splits on '-' to read the
 			// group and the end object index back.
-			if(i<tempArr[curStep]+prevStep)
+			if(i<groupSizes[curStep]+prevStep)
 			{
 				DragObjects[i].name = "DragObjects-"+curStep+"-"+i;
 			}
@@ -225,9 +225,9 @@ public class CleaningManager : MonoBehaviour
 		if(DragObjects.Length>0)
 		{
 			curObj = obj;
-			string[] text = obj.name.Split ('-');
-			curDragID = int.Parse(text[1]);
-			curEndID = int.Parse(text[2]);
+			string[] nameParts = obj.name.Split ('-');
+			curDragID = int.Parse(nameParts[1]);
+			curEndID = int.Parse(nameParts[2]);
 			Pos = curObj.GetPosition();
 		}
 		else
@@ -345,18 +345,18 @@ public class CleaningManager : MonoBehaviour
 		// Pass the order string to the int[]
 		if(cleaningOrder.Length>0)
 		{
-			tempArr2 = new int[cleaningOrder.Length];
+			cleanOrderIds = new int[cleaningOrder.Length];
 			
 			for (int i = 0; i < cleaningOrder.Length; i++)
 			{
 				// Each character is one clean object index, so the order supports indexes 0-9
 				// only.
-				tempArr2[i] = int.Parse(cleaningOrder[i].ToString());
+				cleanOrderIds[i] = int.Parse(cleaningOrder[i].ToString());
 			}
 			// rub is indexed by object index, so it holds one flag per clean object.
 			rub=new bool[CleanObjects.Length];
 
-			curID = tempArr2[curBtn];
+			curID = cleanOrderIds[curBtn];
 		}
 		
 			if(isIconClean)
@@ -374,7 +374,7 @@ public class CleaningManager : MonoBehaviour
 			{	
 				// Without icons the first object is enabled at once; curBtn always points at the
 				// next entry to unlock.
-				EnableObj(tempArr2[curBtn]);
+				EnableObj(cleanOrderIds[curBtn]);
 				curBtn++;
 			}
 		
@@ -384,7 +384,7 @@ void EnableBtn()
 {	
 	// Only the button for the next entry in the order stays draggable, keeping the tools in
 	// sequence.
-	int p = tempArr2[curBtn];
+	int p = cleanOrderIds[curBtn];
 	for (int i = 0; i < cleanIconBtn.Length; i++)
 	{
 		cleanIconBtn[i].EnableDrag(false);
@@ -681,9 +681,9 @@ void EnableBtn()
 			}	
 			else
 			{
-				print(tempArr2[curBtn]);
+				print(cleanOrderIds[curBtn]);
 				
-				EnableObj(tempArr2[curBtn]);
+				EnableObj(cleanOrderIds[curBtn]);
 				curBtn+=1;
 			}
 		}

@@ -37,7 +37,7 @@ public class CharacterQueue : MonoBehaviour {
 	[Header("On Finished Call")]
 	public UnityEvent OnFinished;
 	void Start() {
-		CustomerCheckTxt.text = (CurCustomer + "/" + MaxCustomer).ToString();
+		CustomerCheckTxt.text = CurCustomer + "/" + MaxCustomer;
 		if(DefaultStart) {
 			InitLevel();
 		}
@@ -179,7 +179,7 @@ public class CharacterQueue : MonoBehaviour {
 			}
 		}
 		print("a------------------->" + n);
-		CustomerCheckTxt.text = (CurCustomer + "/" + MaxCustomer).ToString();
+		CustomerCheckTxt.text = CurCustomer + "/" + MaxCustomer;
 		Characters[n].moveTo(CharacterInPos[n], CharacterOutPos[n], 2);
 		IsFreezePopUp = false;
 		if(CurCustomer >= MaxCustomer) {
@@ -196,7 +196,7 @@ public class CharacterQueue : MonoBehaviour {
 	}
 	int ChooseRandCustomer() {
 		// After four customers the shuffle is regenerated.
-		if(charCount == 4) {
+		if(charCount == charList.Length) {
 			charCount = 0;
 			charList.GenerateRandArray(CharacterSpr.Length);
 		}
@@ -266,7 +266,7 @@ public class CharacterQueue : MonoBehaviour {
 	}
 
 	public bool CheckOrder(int CharacterID, int OrderID) {
-		bool checkerID = false;
+		bool orderMatched = false;
 		if(CharacterID == 0) {
 			for(int i = 0; i < Order1.Length; i++) {
 				// Marks the first matching unserved slot; a duplicate item ticks only one slot per
@@ -279,21 +279,21 @@ public class CharacterQueue : MonoBehaviour {
 						CommonManager.popup1Tick[i] = 55;
 					}
 					print("i------------------------>" + i);
-					checkerID = true;
+					orderMatched = true;
 					break;
 				} else {
 					print("gotHim");
 				}
 			}
-			int tlist = 0;
+			int servedCount = 0;
 			for(int i = 0; i < Order1.Length; i++) {
 				if(Order1[i] == 99) {
-					tlist++;
+					servedCount++;
 				}
 			}
-			print("a------------------->" + tlist);
+			print("a------------------->" + servedCount);
 			// Both slots served counts the customer as done before they leave.
-			if(tlist >= MaxOrder) {
+			if(servedCount >= MaxOrder) {
 				CurCustomer++;
 				if(PopupTick1[0].activeSelf && PopupTick1[1].activeSelf) {
 					CharacterOnScreen[0] = false;
@@ -301,7 +301,7 @@ public class CharacterQueue : MonoBehaviour {
 					CustomerExit(CharacterID);
 				}
 			}
-			print("a------------------->" + tlist);
+			print("a------------------->" + servedCount);
 		} else {
 			for(int i = 0; i < Order2.Length; i++) {
 				if(Order2[i] == OrderID) {
@@ -310,17 +310,17 @@ public class CharacterQueue : MonoBehaviour {
 					if(PopupTick2[i].activeSelf) {
 						CommonManager.popup2Tick[i] = 55;
 					}
-					checkerID = true;
+					orderMatched = true;
 					break;
 				}
 			}
-			int tlist = 0;
+			int servedCount = 0;
 			for(int i = 0; i < Order2.Length; i++) {
 				if(Order2[i] == 99) {
-					tlist++;
+					servedCount++;
 				}
 			}
-			if(tlist >= MaxOrder) {
+			if(servedCount >= MaxOrder) {
 				CurCustomer++;
 				if(PopupTick2[0].activeSelf && PopupTick2[1].activeSelf) {
 					CharacterOnScreen[1] = false;
@@ -329,7 +329,7 @@ public class CharacterQueue : MonoBehaviour {
 				}
 			}
 		}
-		if(checkerID) {
+		if(orderMatched) {
 			return true;
 		}
 		return false;

@@ -478,7 +478,7 @@ public class FruitDragCanteen : MonoBehaviour
         // Juice is checked with finalId, not with the plate's name id 15.
         if (CurDragId == 15) // For Juice
         {
-            bool temp = false;
+            bool orderMatched = false;
             
             for (int i = 0; i < Charecters.Length; i++)
             {
@@ -488,11 +488,11 @@ public class FruitDragCanteen : MonoBehaviour
                 {
                     print("curdragId" + finalId);
                     print("juice_hello");
-                    temp = charQ.CheckOrder(i, finalId);
+                    orderMatched = charQ.CheckOrder(i, finalId);
                     break;
                 }
             }
-            if (temp) // juice
+            if (orderMatched) // juice
             {
                 print("juiceCheck");
                 print("got_you");
@@ -514,7 +514,7 @@ public class FruitDragCanteen : MonoBehaviour
 
         if (CurDragId == 16)
         {
-            bool temp = false;
+            bool orderMatched = false;
 
             for (int i = 0; i < Charecters.Length; i++)
             {
@@ -524,11 +524,11 @@ public class FruitDragCanteen : MonoBehaviour
                 {
                     print("curdragId" + FinalNoodleID);
                     print("Noodles_hello");
-                    temp = charQ.CheckOrder(i, FinalNoodleID);
+                    orderMatched = charQ.CheckOrder(i, FinalNoodleID);
                     break;
                 }
             }
-            if (temp) // noodles
+            if (orderMatched) // noodles
             {
                 print("noodlesCheck");
                 print("got_you");
@@ -551,7 +551,7 @@ public class FruitDragCanteen : MonoBehaviour
         // Cake (2) and fried rice (3) are checked as order ids 4 and 5 by adding 2.
         if (CurDragId == 2 || CurDragId == 3)
         {
-            bool temp = false;
+            bool orderMatched = false;
             for (int i = 0; i < Charecters.Length; i++)
             {
                 float dist = curplateObj.getDistance(Charecters[i]);
@@ -560,11 +560,11 @@ public class FruitDragCanteen : MonoBehaviour
                 {
                     print("curdragId" + CurDragId);
                     print("cake");
-                    temp = charQ.CheckOrder(i, CurDragId + 2);
+                    orderMatched = charQ.CheckOrder(i, CurDragId + 2);
                     break;
                 }
             }
-            if (temp) // cake right
+            if (orderMatched) // cake right
             {
                 print("got_you");
                 FoodOnPlate = false;
@@ -585,7 +585,7 @@ public class FruitDragCanteen : MonoBehaviour
         // For fruits the plate id is the order id itself.
         if (CurDragId == 6 || CurDragId == 7 || CurDragId == 8 || CurDragId == 9 || CurDragId == 10 || CurDragId == 11 || CurDragId == 12)
         {
-            bool temp = false;
+            bool orderMatched = false;
             for (int i = 0; i < Charecters.Length; i++)
             {
                 float dist = curplateObj.getDistance(Charecters[i]);
@@ -595,11 +595,11 @@ public class FruitDragCanteen : MonoBehaviour
                     print("curdragId" + CurDragId);
                     print("hello");
 
-                    temp = charQ.CheckOrder(i, CurDragId);
+                    orderMatched = charQ.CheckOrder(i, CurDragId);
                     break;
                 }
             }
-            if (temp) // fruits
+            if (orderMatched) // fruits
             {
                 print("got_you");
                 FoodOnPlate = false;

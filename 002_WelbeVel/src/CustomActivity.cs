@@ -4,7 +4,7 @@ using UnityEngine.Events;
 
 /// <summary>
 /// Chains the UnityEvents in Activity and fires OnActivityEnd once enough steps are marked done in
-/// tempAry.
+/// stepDone.
 /// </summary>
 public class CustomActivity : MonoBehaviour
 {
@@ -14,7 +14,7 @@ public class CustomActivity : MonoBehaviour
     public bool isReclickable;
     public UnityEvent OnActivityEnd;
     private int count;
-    private bool[] tempAry;
+    private bool[] stepDone;
 
     void Start()
     {
@@ -28,14 +28,14 @@ public class CustomActivity : MonoBehaviour
         else if (ActivityName == "Music")
         {
         }
-        // EnableObjs, Arrows, dust and tempAry are indexed together, so each must be at least as
+        // EnableObjs, Arrows, dust and stepDone are indexed together, so each must be at least as
         // long as EnableObjs; dust entries may be null. Finished steps are read from the saved
         // "1"/"0" string under ActivityName, which LoadActivity writes.
-        tempAry = new bool[EnableObjs.Length].CheckLevels(ActivityName);
+        stepDone = new bool[EnableObjs.Length].CheckLevels(ActivityName);
         count = 0;
         for (int i = 0; i < EnableObjs.Length; i++)
         {
-            if (!tempAry[i])
+            if (!stepDone[i])
             {
                 EnableObjs[i].EnableDrag(true);
                 Arrows[i].SetActive(true);

@@ -13,11 +13,11 @@ public class scratchCardSingle : MonoBehaviour
 
     void Start () 
     {
-        Erase.OnProgress += dummy;
+        Erase.OnProgress += OnEraseProgress;
         Loader.SetActive(true);
     }
 
-    void dummy(float val)
+    void OnEraseProgress(float val)
     {
         print(val);
         // The bar is pushed 0.2 ahead, so the card finishes at 80% erased.

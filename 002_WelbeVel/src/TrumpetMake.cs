@@ -110,11 +110,11 @@ public class TrumpetMake : MonoBehaviour
     }
 
     void NextHole() {
-        int num1 = Holes.Length;
-        print(num1);
+        int holeCount = Holes.Length;
+        print(holeCount);
         // When HoleIdd reaches Holes.Length, every hole has been shown and the step finishes after
         // AnimTime; Holes[0] is never shown by this loop.
-        if (num1 == HoleIdd) {
+        if (holeCount == HoleIdd) {
             Invoke(nameof(AnimEnd), AnimTime[curId]);
             return;
         }

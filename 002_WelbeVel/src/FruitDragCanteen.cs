@@ -39,7 +39,7 @@ public class FruitDragCanteen : MonoBehaviour
 
     Vector3 Pos;
     Vector3 Pos2;
-    float tempcheckDist;
+    float lastCharacterDist;
 
     void OnEnable()
     {
@@ -366,9 +366,9 @@ public class FruitDragCanteen : MonoBehaviour
         int id = (CurDragId == 2 || CurDragId == 3) ? CurDragId + 2 : CurDragId;
         if (charQ.Order1[1] != id && charQ.Order2[1] != id)
         {
-            // tempcheckDist is the distance to the last character checked. A near-miss of under 2
+            // lastCharacterDist is the distance to the last character checked. A near-miss of under 2
             // units shows the hand pointing to the dustbin.
-            if(tempcheckDist < 2)
+            if(lastCharacterDist < 2)
             {
                 hand.arrowhandAnim(TemplatePos, Dustbin, 1);
             }
@@ -401,7 +401,7 @@ public class FruitDragCanteen : MonoBehaviour
     {
         if (charQ.Order1[1] != finalId && charQ.Order2[1] != finalId)
         {
-            if (tempcheckDist < 2)
+            if (lastCharacterDist < 2)
             {
                 hand.arrowhandAnim(TemplatePos, Dustbin, 1);
             }
@@ -432,7 +432,7 @@ public class FruitDragCanteen : MonoBehaviour
     {
         if (charQ.Order1[1] != FinalNoodleID && charQ.Order2[1] != FinalNoodleID)
         {
-            if (tempcheckDist < 2)
+            if (lastCharacterDist < 2)
             {
                 hand.arrowhandAnim( TemplatePos, Dustbin, 1);
             }
@@ -483,7 +483,7 @@ public class FruitDragCanteen : MonoBehaviour
             for (int i = 0; i < Charecters.Length; i++)
             {
                 float dist = curplateObj.getDistance(Charecters[i]);
-                tempcheckDist = dist;
+                lastCharacterDist = dist;
                 if (dist < 2)
                 {
                     print("curdragId" + finalId);
@@ -519,7 +519,7 @@ public class FruitDragCanteen : MonoBehaviour
             for (int i = 0; i < Charecters.Length; i++)
             {
                 float dist = curplateObj.getDistance(Charecters[i]);
-                tempcheckDist = dist;
+                lastCharacterDist = dist;
                 if (dist < 2)
                 {
                     print("curdragId" + FinalNoodleID);
@@ -555,7 +555,7 @@ public class FruitDragCanteen : MonoBehaviour
             for (int i = 0; i < Charecters.Length; i++)
             {
                 float dist = curplateObj.getDistance(Charecters[i]);
-                tempcheckDist = dist;
+                lastCharacterDist = dist;
                 if (dist < 2)
                 {
                     print("curdragId" + CurDragId);
@@ -589,7 +589,7 @@ public class FruitDragCanteen : MonoBehaviour
             for (int i = 0; i < Charecters.Length; i++)
             {
                 float dist = curplateObj.getDistance(Charecters[i]);
-                tempcheckDist = dist;
+                lastCharacterDist = dist;
                 if (dist < 2)
                 {
                     print("curdragId" + CurDragId);

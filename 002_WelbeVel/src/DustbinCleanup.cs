@@ -115,19 +115,19 @@ public class DustbinCleanup : MonoBehaviour
             DragEndObjects[i] = DragEndObjectParent.transform.GetChild(i).gameObject;
         }
 
-        int tempCount = 0;
+        int binCount = 0;
 
         for (int i = 0; i < transform.childCount; i++)
         {
             string childName = transform.GetChild(i).gameObject.name;
             if (childName == "Dustbin")
             {
-                tempCount++;
+                binCount++;
             }
         }
         // Only direct children named exactly "Dustbin" become drop targets, in child order; at
         // least one is required because DragHit[0] is used below.
-        DragHit = new GameObject[tempCount];
+        DragHit = new GameObject[binCount];
         dustbinMovePoses = new GameObject[2];
         int n = 0;
         for (int i = 0; i < transform.childCount; i++)

@@ -39,7 +39,7 @@ public class FruitDragCanteen : MonoBehaviour
 
     Vector3 Pos;
     Vector3 Pos2;
-    float tempcheckDist;
+    float lastCharacterDist;
 
     void OnEnable()
     {
@@ -366,9 +366,9 @@ public class FruitDragCanteen : MonoBehaviour
         int id = (CurDragId == 2 || CurDragId == 3) ? CurDragId + 2 : CurDragId;
         if (charQ.Order1[1] != id && charQ.Order2[1] != id)
         {
-            // tempcheckDist is the distance to the last character checked. A near-miss of under 2
+            // lastCharacterDist is the distance to the last character checked. A near-miss of under 2
             // units shows the hand pointing to the dustbin.
-            if(tempcheckDist < 2)
+            if(lastCharacterDist < 2)
             {
                 hand.arrowhandAnim(TemplatePos, Dustbin, 1);
             }
@@ -401,7 +401,7 @@ public class FruitDragCanteen : MonoBehaviour
     {
         if (charQ.Order1[1] != finalId && charQ.Order2[1] != finalId)
         {
-            if (tempcheckDist < 2)
+            if (lastCharacterDist < 2)
             {
                 hand.arrowhandAnim(TemplatePos, Dustbin, 1);
             }
@@ -432,7 +432,7 @@ public class FruitDragCanteen : MonoBehaviour
     {
         if (charQ.Order1[1] != FinalNoodleID && charQ.Order2[1] != FinalNoodleID)
         {
-            if (tempcheckDist < 2)
+            if (lastCharacterDist < 2)
             {
                 hand.arrowhandAnim( TemplatePos, Dustbin, 1);
             }
@@ -478,21 +478,21 @@ public class FruitDragCanteen : MonoBehaviour
         // Juice is checked with finalId, not with the plate's name id 15.
         if (CurDragId == 15) // For Juice
         {
-            bool temp = false;
+            bool orderMatched = false;
             
             for (int i = 0; i < Charecters.Length; i++)
             {
                 float dist = curplateObj.getDistance(Charecters[i]);
-                tempcheckDist = dist;
+                lastCharacterDist = dist;
                 if (dist < 2)
                 {
                     print("curdragId" + finalId);
                     print("juice_hello");
-                    temp = charQ.CheckOrder(i, finalId);
+                    orderMatched = charQ.CheckOrder(i, finalId);
                     break;
                 }
             }
-            if (temp) // juice
+            if (orderMatched) // juice
             {
                 print("juiceCheck");
                 print("got_you");
@@ -514,21 +514,21 @@ public class FruitDragCanteen : MonoBehaviour
 
         if (CurDragId == 16)
         {
-            bool temp = false;
+            bool orderMatched = false;
 
             for (int i = 0; i < Charecters.Length; i++)
             {
                 float dist = curplateObj.getDistance(Charecters[i]);
-                tempcheckDist = dist;
+                lastCharacterDist = dist;
                 if (dist < 2)
                 {
                     print("curdragId" + FinalNoodleID);
                     print("Noodles_hello");
-                    temp = charQ.CheckOrder(i, FinalNoodleID);
+                    orderMatched = charQ.CheckOrder(i, FinalNoodleID);
                     break;
                 }
             }
-            if (temp) // noodles
+            if (orderMatched) // noodles
             {
                 print("noodlesCheck");
                 print("got_you");
@@ -551,20 +551,20 @@ public class FruitDragCanteen : MonoBehaviour
         // Cake (2) and fried rice (3) are checked as order ids 4 and 5 by adding 2.
         if (CurDragId == 2 || CurDragId == 3)
         {
-            bool temp = false;
+            bool orderMatched = false;
             for (int i = 0; i < Charecters.Length; i++)
             {
                 float dist = curplateObj.getDistance(Charecters[i]);
-                tempcheckDist = dist;
+                lastCharacterDist = dist;
                 if (dist < 2)
                 {
                     print("curdragId" + CurDragId);
                     print("cake");
-                    temp = charQ.CheckOrder(i, CurDragId + 2);
+                    orderMatched = charQ.CheckOrder(i, CurDragId + 2);
                     break;
                 }
             }
-            if (temp) // cake right
+            if (orderMatched) // cake right
             {
                 print("got_you");
                 FoodOnPlate = false;
@@ -585,21 +585,21 @@ public class FruitDragCanteen : MonoBehaviour
         // For fruits the plate id is the order id itself.
         if (CurDragId == 6 || CurDragId == 7 || CurDragId == 8 || CurDragId == 9 || CurDragId == 10 || CurDragId == 11 || CurDragId == 12)
         {
-            bool temp = false;
+            bool orderMatched = false;
             for (int i = 0; i < Charecters.Length; i++)
             {
                 float dist = curplateObj.getDistance(Charecters[i]);
-                tempcheckDist = dist;
+                lastCharacterDist = dist;
                 if (dist < 2)
                 {
                     print("curdragId" + CurDragId);
                     print("hello");
 
-                    temp = charQ.CheckOrder(i, CurDragId);
+                    orderMatched = charQ.CheckOrder(i, CurDragId);
                     break;
                 }
             }
-            if (temp) // fruits
+            if (orderMatched) // fruits
             {
                 print("got_you");
                 FoodOnPlate = false;

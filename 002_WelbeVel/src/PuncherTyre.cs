@@ -5,22 +5,22 @@ public class PuncherTyre : MonoBehaviour
 {
 	private void Start()
 	{
-		this.startTool();
+		startTool();
 	}
 
 	private void startTool()
 	{
-		ExtensionMethods.EnableDrag(this.Tyre, true);
-		ExtensionMethods.SetPositionAndVisible(this.Arrow, this.Tyre, true);
+		Tyre.EnableDrag(true);
+		Arrow.SetPositionAndVisible(Tyre, true);
 	}
 
 	public void tyreclk()
 	{
-		ExtensionMethods.EnableDrag(this.Tyre, false);
+		Tyre.EnableDrag(false);
 		// The tyre is made invisible rather than deactivated, so it stays in the hierarchy while
 		// DragObj takes over.
-		ExtensionMethods.setAlpha(this.Tyre, 0f);
-		this.DragObj.SetActive(true);
+		Tyre.setAlpha(0f);
+		DragObj.SetActive(true);
 	}
 
 	private void Update()

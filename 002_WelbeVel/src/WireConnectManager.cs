@@ -66,13 +66,13 @@ public class WireConnectManager : MonoBehaviour {
 
     public void dropWirePoints()
     {
-        int randID  = WireID * 2;
+        int firstEndID  = WireID * 2;
 
-        print(randID);
+        print(firstEndID);
 
         // For wire 2 this compares points 4 and 5; the ends count as joined when they are less
         // than 1 unit apart.
-        dist = dragWire[randID].getDistance(dragWire[randID + 1]);
+        dist = dragWire[firstEndID].getDistance(dragWire[firstEndID + 1]);
         print(dist);
 
         if (dist < 1f)

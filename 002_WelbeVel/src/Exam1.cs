@@ -402,9 +402,7 @@ public class Exam1 : MonoBehaviour
                 Invoke("timer", 0.5f);
             }
         }
-        string timerval;
-        timerval = min + ":" + sec;
-        timeDispTxt.text = timerval;
+        timeDispTxt.text = min + ":" + sec;
         sec--;
         // Only one of the two Invoke calls fires per tick, because min is 0 in the other branch.
         if (min > 0)

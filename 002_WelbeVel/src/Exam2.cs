@@ -69,7 +69,7 @@ public class Exam2 : MonoBehaviour {
            TempObj.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y + 30, 100));
            
             // Student objects must be named with a whole number, or int.Parse throws.
-            val = int.Parse(((obj.name)).ToString());
+            val = int.Parse(obj.name);
             // Paths 2, 3, 5 and 6 step faster, 0.3 to 0.5 s per step, than the others at 0.5 to
             // 0.8 s.
             if (val == 3 || val == 6 || val == 2 || val == 5)

@@ -43,12 +43,12 @@ public class ExamDummy : MonoBehaviour
         EyeBlink.SetActive(false);
         // The popup springs from movepos[0] to movepos[1], and iTween then calls Exitpopup on this
         // object.
-        ExtensionMethods.moveToEffect(Entrypopup, movepos[0], movepos[1], iTween.EaseType.spring, 1f, this.gameObject, "Exitpopup");
+        Entrypopup.moveToEffect(movepos[0], movepos[1], iTween.EaseType.spring, 1f, this.gameObject, "Exitpopup");
     }
     void Exitpopup()
     {
         okBtn.SetActive(true);
-        ExtensionMethods.EnableDrag(Entrypopup, true);
+        Entrypopup.EnableDrag(true);
     }
     public void startupLevel()
     {
@@ -74,8 +74,8 @@ public class ExamDummy : MonoBehaviour
                 // The pressed object's name must be a plain integer that indexes students; any
                 // other name throws here.
                 val = int.Parse(obj.name.ToString());
-                ExtensionMethods.SetSprite(Girl, GirlSprs, 100, true);
-                ExtensionMethods.SetScale(Girl, 1f, 1f, 1f);
+                Girl.SetSprite(GirlSprs, 100, true);
+                Girl.SetScale(1f, 1f, 1f);
                 isMove = true;
                 print(Curobj.transform.childCount);
 
@@ -116,8 +116,8 @@ public class ExamDummy : MonoBehaviour
                 print("-------------------------Call pointer up Else-------");
                 CancelInvoke("Loadervisible");
                 Girl.transform.position = GirlPos;
-                ExtensionMethods.SetSprite(Girl, GirlSprs1, 100, true);
-                ExtensionMethods.SetScale(Girl, 1.35f, 1.35f, 1f);
+                Girl.SetSprite(GirlSprs1, 100, true);
+                Girl.SetScale(1.35f, 1.35f, 1f);
                 iTween.Stop(Girl);
                 Girl.transform.SetParent(Repos.transform);
             }
@@ -134,7 +134,7 @@ public class ExamDummy : MonoBehaviour
                 // whatever sprite was set before it.
                 if (count < Curobj.transform.childCount - 1)
                 {
-                    ExtensionMethods.SetSprite(Girl, moveGirlSprs[count], 100, true);
+                    Girl.SetSprite(moveGirlSprs[count], 100, true);
 
                 }
                 if (LoadingObj.activeSelf == true)
@@ -153,7 +153,7 @@ public class ExamDummy : MonoBehaviour
                     else
                     {
                         scaleVal = 0f;
-                        ExtensionMethods.SetScale(Bar, 0f, 1f, 1f);
+                        Bar.SetScale(0f, 1f, 1f);
                         Bar.transform.localScale = new Vector3(0f, 1f, 1f);
                         LoadingObj.SetActive(false);
                         // While the press is held, the loader comes back one second after a full
@@ -176,14 +176,14 @@ public class ExamDummy : MonoBehaviour
 
     void girlBack()
     {
-        ExtensionMethods.SetScale(Girl, -1f, 1f, 1f);
+        Girl.SetScale(-1f, 1f, 1f);
         // Walks back to waypoint count, one step at a time; OnCompleteBack decrements count and
         // chains the next step.
-        ExtensionMethods.moveTo(Girl, Girl, students[val].transform.GetChild(count).gameObject, .5f, this.gameObject, "OnCompleteBack");
+        Girl.moveTo(Girl, students[val].transform.GetChild(count).gameObject, .5f, this.gameObject, "OnCompleteBack");
     }
     void GirlMove()
     {
-        ExtensionMethods.moveTo(Girl, Girl, students[val].transform.GetChild(count + 1).gameObject, .5f, this.gameObject, "OnComplete");
+        Girl.moveTo(Girl, students[val].transform.GetChild(count + 1).gameObject, .5f, this.gameObject, "OnComplete");
     }
 
 
@@ -221,7 +221,7 @@ public class ExamDummy : MonoBehaviour
         {
             print("-------------------Else----------------------");
             Bar.transform.localScale = new Vector3(0f, 1f, 1f);
-            ExtensionMethods.SetPositionAndVisible(LoadingObj, TempObj, true);
+            LoadingObj.SetPositionAndVisible(TempObj, true);
 
 
 
@@ -243,7 +243,7 @@ public class ExamDummy : MonoBehaviour
             }
             else
             {
-                ExtensionMethods.SetScale(Girl, 1.35f, 1.35f, 1f);
+                Girl.SetScale(1.35f, 1.35f, 1f);
                 if (count == -1)
                 {
                     Girl.transform.SetParent(MoveParent.transform);
@@ -265,14 +265,14 @@ public class ExamDummy : MonoBehaviour
             else
             if (count == 0)
             {
-                ExtensionMethods.SetScale(Girl, 1.35f, 1.35f, 1f);
+                Girl.SetScale(1.35f, 1.35f, 1f);
                 Girl.transform.SetParent(Repos.transform);
             }
 
         }
         if (count >= 0)
         {
-            ExtensionMethods.SetSprite(Girl, moveGirlSprs[count], 100, true);
+            Girl.SetSprite(moveGirlSprs[count], 100, true);
             girlBack();
         }
 
@@ -280,8 +280,8 @@ public class ExamDummy : MonoBehaviour
         if (count == -1)
         {
             isClick = false;
-            ExtensionMethods.SetSprite(Girl, GirlSprs1, 100, true);
-            ExtensionMethods.SetScale(Girl, 1.35f, 1.35f, 1f);
+            Girl.SetSprite(GirlSprs1, 100, true);
+            Girl.SetScale(1.35f, 1.35f, 1f);
             count = 0;
             Girl.transform.SetParent(MoveParent.transform);
             Girl.transform.SetSiblingIndex(MoveIndex);
@@ -309,7 +309,7 @@ public class ExamDummy : MonoBehaviour
                 iTween.Stop(LevelBar);
                 iTween.Stop(Bar);
                 LoadingObj.SetActive(false);
-                ExtensionMethods.EnableDrag(students, false);
+                students.EnableDrag(false);
                 OnCompleteLevel.Invoke();
                 TopPanelTailor.instance.addCoins(10);
             }

@@ -5,40 +5,40 @@ public class PanelSetup : MonoBehaviour
 {
 	private void Start()
 	{
-		this.ChangeSpr();
-		this.onNameChange();
-		ExtensionMethods.Active(this.endObjs, false);
+		ChangeSpr();
+		onNameChange();
+		endObjs.Active(false);
 		// Dragging on the panel root stays off. Drag input is gated by isDragStart, which ShowTool
 		// sets.
-		ExtensionMethods.EnableDrag(base.gameObject, false);
-		if (this.defaultStart)
+		gameObject.EnableDrag(false);
+		if (defaultStart)
 		{
-			if (this.isFirstMove)
+			if (isFirstMove)
 			{
 				// Slides from movePoses[0] to movePoses[1], then calls StartTool by name, so
 				// StartTool must keep that name.
-				ExtensionMethods.moveTo(base.gameObject, this.movePoses[0], this.movePoses[1], 1f, base.gameObject, "StartTool");
+				gameObject.moveTo(movePoses[0], movePoses[1], 1f, gameObject, "StartTool");
 			}
 			else
 			{
-				this.StartTool();
+				StartTool();
 			}
 		}
 	}
 
 	private void onNameChange()
 	{
-		for (int i = 0; i < this.dragObjs.Length; i++)
+		for (int i = 0; i < dragObjs.Length; i++)
 		{
 			// Drag objects are renamed to their index, because BeginDrag parses the name back into
 			// curId.
-			this.dragObjs[i].name = i.ToString();
+			dragObjs[i].name = i.ToString();
 		}
 	}
 
 	private void ChangeSpr()
 	{
-		if (this.isRuntimeSprChange)
+		if (isRuntimeSprChange)
 		{
 		}
 	}
@@ -49,86 +49,86 @@ public class PanelSetup : MonoBehaviour
 
 	public void StartTool()
 	{
-		if (this.myPopup != null)
+		if (myPopup != null)
 		{
-			this.myPopup.SetActive(true);
+			myPopup.SetActive(true);
 		}
 		else
 		{
-			this.ShowTool();
+			ShowTool();
 		}
 	}
 
 	private void ShowTool()
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		// The pop-up animation is skipped when the panel already moved in.
-		if (this.ispopUp && !this.isFirstMove)
+		if (ispopUp && !isFirstMove)
 		{
-			ExtensionMethods.popUp(base.gameObject, 0f, ExtensionMethods.GetScale(base.gameObject).x, 1f);
+			gameObject.popUp(0f, gameObject.GetScale().x, 1f);
 		}
-		ExtensionMethods.VisibleObj(base.gameObject, true);
-		this.isDragStart = true;
-		if (this.endObjs.Length > 0 && this.endObjs[0] != null && this.hand != null)
+		gameObject.VisibleObj(true);
+		isDragStart = true;
+		if (endObjs.Length > 0 && endObjs[0] != null && hand != null)
 		{
-			ExtensionMethods.arrowhandAnim(this.hand, this.dragObjs[0], this.endObjs[0], 1f);
+			hand.arrowhandAnim(dragObjs[0], endObjs[0], 1f);
 		}
 	}
 
 	public void BeginDrag(GameObject obj)
 	{
-		if (this.isDragStart)
+		if (isDragStart)
 		{
-			if (this.hand != null)
+			if (hand != null)
 			{
-				ExtensionMethods.HideHand(this.hand);
+				hand.HideHand();
 			}
-			this.curObj = obj;
+			curObj = obj;
 			// The parsed index must be valid in endObjs and tempArr, and in dragHitObjs, dragSprs
 			// and animators when those are non-empty.
-			this.curId = int.Parse(obj.name);
-			this.Pos = this.curObj.transform.position;
+			curId = int.Parse(obj.name);
+			Pos = curObj.transform.position;
 			// An optional separate hit object is used for the distance test. Otherwise the dragged
 			// object itself is measured.
-			if (this.dragHitObjs.Length > 0)
+			if (dragHitObjs.Length > 0)
 			{
-				if (this.dragHitObjs[this.curId] != null)
+				if (dragHitObjs[curId] != null)
 				{
-					this.curHitObj = this.dragHitObjs[this.curId];
+					curHitObj = dragHitObjs[curId];
 				}
 				else
 				{
-					this.curHitObj = this.curObj;
+					curHitObj = curObj;
 				}
 			}
 			else
 			{
-				this.curHitObj = this.curObj;
+				curHitObj = curObj;
 			}
-			ExtensionMethods.SetRotation(this.curObj, 0f, 0f, this.startRotateZ);
-			if (this.dragSprs.Length > 0 && this.dragSprs[this.curId] != null)
+			curObj.SetRotation(0f, 0f, startRotateZ);
+			if (dragSprs.Length > 0 && dragSprs[curId] != null)
 			{
-				this.mySpr = ExtensionMethods.GetSprite(this.curObj);
-				ExtensionMethods.SetSprite(this.curObj, this.dragSprs[this.curId], 100f, true);
+				mySpr = curObj.GetSprite();
+				curObj.SetSprite(dragSprs[curId], 100f, true);
 			}
-			if (this.animators.Length > 0 && this.animators[this.curId] != null)
+			if (animators.Length > 0 && animators[curId] != null)
 			{
-				ExtensionMethods.EnableAnimation(this.animators[this.curId], true);
+				animators[curId].EnableAnimation(true);
 			}
-			if (this.dragParent != null)
+			if (dragParent != null)
 			{
-				this.childIndex = this.curObj.transform.GetSiblingIndex();
-				this.tempParent = this.curObj.transform.parent;
-				this.curObj.transform.SetParent(this.dragParent);
+				childIndex = curObj.transform.GetSiblingIndex();
+				tempParent = curObj.transform.parent;
+				curObj.transform.SetParent(dragParent);
 			}
-			this.endObjs[this.curId].SetActive(true);
+			endObjs[curId].SetActive(true);
 			// The target is shown half-faded while dragging. EndDrag adds the 0.5 back on both
 			// paths.
-			ExtensionMethods.setAlpha(this.endObjs[this.curId], ExtensionMethods.getAlpha(this.endObjs[this.curId]) - 0.5f);
-			this.curObj.transform.SetAsLastSibling();
+			endObjs[curId].setAlpha(endObjs[curId].getAlpha() - 0.5f);
+			curObj.transform.SetAsLastSibling();
 			// Reparented to outerparent, which puts it above the other items while it is dragged.
-			this.curObj.transform.SetParent(this.outerparent.transform);
-			this.SetLowAlpha();
+			curObj.transform.SetParent(outerparent.transform);
+			SetLowAlpha();
 		}
 	}
 
@@ -138,106 +138,106 @@ public class PanelSetup : MonoBehaviour
 
 	public void onDrag()
 	{
-		if (this.isDragStart)
+		if (isDragStart)
 		{
-			ExtensionMethods.getMousePosition(this.curObj);
+			curObj.getMousePosition();
 		}
 	}
 
 	public void EndDrag()
 	{
-		if (this.isDragStart)
+		if (isDragStart)
 		{
-			this.dist = ExtensionMethods.getDistance(this.curHitObj, this.endObjs[this.curId]);
+			dist = curHitObj.getDistance(endObjs[curId]);
 			// A drop closer than hitValue counts as placed. Otherwise the item goes back and its
 			// original sprite returns.
-			if (this.dist < this.hitValue)
+			if (dist < hitValue)
 			{
-				this.tempArr[this.curId].SetActive(false);
-				this.curObj.SetActive(false);
-				this.endObjs[this.curId].SetActive(true);
-				ExtensionMethods.setAlpha(this.endObjs[this.curId], ExtensionMethods.getAlpha(this.endObjs[this.curId]) + 0.5f);
-				this.CommonStep();
-				this.PlayReveal(this.endObjs[this.curId]);
+				tempArr[curId].SetActive(false);
+				curObj.SetActive(false);
+				endObjs[curId].SetActive(true);
+				endObjs[curId].setAlpha(endObjs[curId].getAlpha() + 0.5f);
+				CommonStep();
+				PlayReveal(endObjs[curId]);
 			}
 			else
 			{
-				this.curObj.transform.position = this.Pos;
-				if (this.dragSprs.Length > 0 && this.dragSprs[this.curId] != null)
+				curObj.transform.position = Pos;
+				if (dragSprs.Length > 0 && dragSprs[curId] != null)
 				{
-					ExtensionMethods.SetSprite(this.curObj, this.mySpr, 100f, true);
+					curObj.SetSprite(mySpr, 100f, true);
 				}
-				this.endObjs[this.curId].SetActive(false);
-				ExtensionMethods.setAlpha(this.endObjs[this.curId], ExtensionMethods.getAlpha(this.endObjs[this.curId]) + 0.5f);
+				endObjs[curId].SetActive(false);
+				endObjs[curId].setAlpha(endObjs[curId].getAlpha() + 0.5f);
 			}
-			if (this.animators.Length > 0 && this.animators[this.curId] != null)
+			if (animators.Length > 0 && animators[curId] != null)
 			{
-				ExtensionMethods.EnableAnimation(this.animators[this.curId], false);
+				animators[curId].EnableAnimation(false);
 			}
 			// The position is reset on both paths, so a placed item also returns home, but it
 			// stays hidden.
-			this.curObj.transform.position = this.Pos;
-			if (this.dragParent != null)
+			curObj.transform.position = Pos;
+			if (dragParent != null)
 			{
-				this.curObj.transform.SetParent(this.tempParent);
-				this.curObj.transform.SetSiblingIndex(this.childIndex);
+				curObj.transform.SetParent(tempParent);
+				curObj.transform.SetSiblingIndex(childIndex);
 			}
-			ExtensionMethods.SetRotation(this.curObj, 0f, 0f, 0f);
+			curObj.SetRotation(0f, 0f, 0f);
 		}
 	}
 
 	private void PlayReveal(GameObject obj)
 	{
 		SettingsManager.Instance.RevealSnd();
-		if (this.rewP != null)
+		if (rewP != null)
 		{
-			ExtensionMethods.SetPosition(this.rewP.gameObject, obj);
-			this.rewP.Play();
+			rewP.gameObject.SetPosition(obj);
+			rewP.Play();
 		}
 	}
 
 	private void CommonStep()
 	{
 		SettingsManager.Instance.DropSnd();
-		this.count++;
+		count++;
 		// Completion comes once the count of successful drops reaches endObjs.Length.
-		if (this.count >= this.endObjs.Length)
+		if (count >= endObjs.Length)
 		{
-			if (this.isLastHide)
+			if (isLastHide)
 			{
-				base.gameObject.SetActive(false);
+				gameObject.SetActive(false);
 			}
-			if (this.isLastMove)
+			if (isLastMove)
 			{
 				// The panel moves back to its start position before OnComplete runs.
-				ExtensionMethods.moveTo(base.gameObject, this.movePoses[1], this.movePoses[0], 1f, base.gameObject, "DoInvoke");
+				gameObject.moveTo(movePoses[1], movePoses[0], 1f, gameObject, "DoInvoke");
 			}
 			else
 			{
-				this.DoInvoke();
+				DoInvoke();
 			}
 		}
 	}
 
 	private void DoInvoke()
 	{
-		this.OnComplete.Invoke();
+		OnComplete.Invoke();
 	}
 
 	private void setSounds()
 	{
-		SettingsManager.Instance.PlayAtOnce(this.soundIndex);
+		SettingsManager.Instance.PlayAtOnce(soundIndex);
 	}
 
 	public void LevelFinished1()
 	{
-		this.nextBtn.SetActive(true);
+		nextBtn.SetActive(true);
 		SettingsManager.Instance.LevelFinishSnd();
-		if (this.hAd != null)
+		if (hAd != null)
 		{
-			this.hAd.SetActive(true);
+			hAd.SetActive(true);
 		}
-		this.moreBtn.SetActive(true);
+		moreBtn.SetActive(true);
 	}
 
 	public int soundIndex;

@@ -10,37 +10,37 @@ public class Pulsate : MonoBehaviour
 	{
 		// The CanvasGroup is looked up every frame, so a group added or removed at runtime takes
 		// effect.
-		this.canvasGrp = base.gameObject.GetComponent<CanvasGroup>();
-		if (this.canvasGrp != null && this.canvasGrp.interactable)
+		canvasGrp = gameObject.GetComponent<CanvasGroup>();
+		if (canvasGrp != null && canvasGrp.interactable)
 		{
-			this.isEnabled = true;
+			isEnabled = true;
 		}
-		else if (this.canvasGrp != null && !this.canvasGrp.interactable)
+		else if (canvasGrp != null && !canvasGrp.interactable)
 		{
-			this.isEnabled = false;
+			isEnabled = false;
 		}
 		else
 		{
 			// With no CanvasGroup, the object always pulses.
-			this.isEnabled = true;
+			isEnabled = true;
 		}
-		if (this.Pulsating && !this.isClicked && this.isEnabled)
+		if (Pulsating && !isClicked && isEnabled)
 		{
-			Vector3 vector = Vector3.one;
+			Vector3 scale = Vector3.one;
 			// Uses unscaled time, so it keeps pulsing while Time.timeScale is 0. Scale swings ±0.1
 			// around startScale with a period of 2π/speed, about 1.57 s at speed 4.
-			vector.x = this.startScale.x + Mathf.Cos(Time.unscaledTime * this.speed) * this.pulseScale;
-			vector.y = this.startScale.y + Mathf.Cos(Time.unscaledTime * this.speed) * this.pulseScale;
-			vector.z = this.startScale.z + Mathf.Cos(Time.unscaledTime * this.speed) * this.pulseScale;
-			base.transform.localScale = vector;
+			scale.x = startScale.x + Mathf.Cos(Time.unscaledTime * speed) * pulseScale;
+			scale.y = startScale.y + Mathf.Cos(Time.unscaledTime * speed) * pulseScale;
+			scale.z = startScale.z + Mathf.Cos(Time.unscaledTime * speed) * pulseScale;
+			transform.localScale = scale;
 		}
 	}
 
 	public void StopPulsate()
 	{
-		this.Pulsating = false;
+		Pulsating = false;
 		// The scale is restored so the object does not stay frozen mid-pulse.
-		base.transform.localScale = this.startScale;
+		transform.localScale = startScale;
 	}
 
 	public bool Pulsating = true;

@@ -464,15 +464,15 @@ public class DressupManagerWOVideoAd : MonoBehaviour
             // per group. For "342" the groups hold 3, 4 and 2 items, so group 2 starts at offset
             // 3+4=7, and a group can hold at most 9 items.
             curItemCount = int.Parse(p3Groups[curPartID][curP3GID].ToString());
-            int tempCID = 0;
+            int groupOffset = 0;
             for (int i = 0; i < curP3GID; i++)
             {
-                tempCID += int.Parse(p3Groups[curPartID][i].ToString());
+                groupOffset += int.Parse(p3Groups[curPartID][i].ToString());
             }
 
             // Each part owns a block of panel3PropsCount entries in the sprite arrays. With
             // panel3PropsCount 10, part 2 and group offset 7 give start index 2*10+7=27.
-            indx = curPartID * panel3PropsCount + tempCID;
+            indx = curPartID * panel3PropsCount + groupOffset;
         }
         print("curItemCount---->"+indx);
 
@@ -482,9 +482,9 @@ public class DressupManagerWOVideoAd : MonoBehaviour
             tempBtns[i] = panel3PropsImg[i].gameObject;
         }
 
-        // tPh starts at minus one gap so that n items add up to their heights plus n-1 gaps. Two
+        // totalHeight starts at minus one gap so that n items add up to their heights plus n-1 gaps. Two
         // 100-high items with a 20 gap give -20+120+120=220.
-        float tPh = -propsGaps[curPartID];
+        float totalHeight = -propsGaps[curPartID];
 
         for (int i = 0; i < curItemCount; i++)
         {
@@ -519,7 +519,7 @@ public class DressupManagerWOVideoAd : MonoBehaviour
                     objMngr.btn.name = (indx+i).ToString();
 
                     RectTransform tempRT = objMngr.GetComponent<RectTransform>();
-                    tPh += tempRT.sizeDelta.y + propsGaps[curPartID];            
+                    totalHeight += tempRT.sizeDelta.y + propsGaps[curPartID];            
                     objMngr.btn.SetActive(true);
                 }
         }
@@ -528,32 +528,32 @@ public class DressupManagerWOVideoAd : MonoBehaviour
             CommonManager.checkHeight();
         else if(!isScrollAvailable)
         {
-            RectTransform click0 = null;
+            RectTransform rect = null;
             
             for (int i = 0; i < curItemCount; i++)
             {  
                 
-                click0 = panel3PropsImg[i].gameObject.GetComponent<RectTransform>();
+                rect = panel3PropsImg[i].gameObject.GetComponent<RectTransform>();
                 if(i==0)
                 {
                     
-                    click0.anchoredPosition = Vector2.zero;
+                    rect.anchoredPosition = Vector2.zero;
                     // The first item is lifted by half the leftover column height. With the 220
                     // total and a 100-high first item it moves up (220-100)/2=60, which centres
                     // the column on the parent.
-                    click0.anchoredPosition = new Vector2(click0.anchoredPosition.x, click0.anchoredPosition.y + (tPh - click0.sizeDelta.y) / 2);
+                    rect.anchoredPosition = new Vector2(rect.anchoredPosition.x, rect.anchoredPosition.y + (totalHeight - rect.sizeDelta.y) / 2);
                 }
                 else
                 {
                     // Each later item starts from the previous one's position and steps down by
                     // half of each height plus the gap, so items of any height stack edge to edge.
                     panel3PropsImg[i].transform.position = panel3PropsImg[i-1].transform.position;
-                    RectTransform prevCb = panel3PropsImg[i-1].gameObject.GetComponent<RectTransform>();
+                    RectTransform prevRect = panel3PropsImg[i-1].gameObject.GetComponent<RectTransform>();
                     
                     
                     
                     
-                    click0.anchoredPosition = new Vector2(click0.anchoredPosition.x, click0.anchoredPosition.y - (click0.sizeDelta.y + prevCb.sizeDelta.y) / 2 - propsGaps[curPartID]);    
+                    rect.anchoredPosition = new Vector2(rect.anchoredPosition.x, rect.anchoredPosition.y - (rect.sizeDelta.y + prevRect.sizeDelta.y) / 2 - propsGaps[curPartID]);    
                 }
                 
             }
@@ -767,11 +767,11 @@ public class DressupManagerWOVideoAd : MonoBehaviour
     /// A scrollbar value near 1 is the top, which returns 0 and shows only the down arrow. Near 0
     /// is the bottom, which returns 2.
     /// </summary>
-    int ValueCheck(float ft)
+    int ValueCheck(float value)
     {
-        if(ft < 0.3f)
+        if(value < 0.3f)
             return 2;
-        else if(ft > 0.7f)
+        else if(value > 0.7f)
             return 0;
         else
             return 1;

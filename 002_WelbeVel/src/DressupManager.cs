@@ -587,8 +587,7 @@ public class DressupManager : MonoBehaviour
     }
     int GetDressPartID(int PartID)
     {
-        int Value = PlayerPrefs.GetInt(LevelName + PartID + "DRESSUP", -1);
-        return Value;
+        return PlayerPrefs.GetInt(LevelName + PartID + "DRESSUP", -1);
     }
 
 

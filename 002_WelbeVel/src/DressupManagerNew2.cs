@@ -478,8 +478,7 @@ public class DressupManagerNew2 : MonoBehaviour
     }
     int GetDressPartID(int PartID)
     {
-        int val = PlayerPrefs.GetInt(LevelName + PartID + "DRESSUP", -1);
-        return val;
+        return PlayerPrefs.GetInt(LevelName + PartID + "DRESSUP", -1);
 
     }
     #endregion

@@ -269,10 +269,10 @@ public class DressupManagerNew2 : MonoBehaviour
         Panel2Btns = new GameObject[Panel2BtnSpr.Length];
         for (int i = 0; i < Panel2BtnSpr.Length; i++)
         {
-            GameObject temp1 = CreateItems(Panel2Btn, Panel2BtnSpr[i], true, Panel2Btn.transform.parent.gameObject);
-            temp1.SetActive(true);
-            temp1.name = "PartBtn-" + i;
-            Panel2Btns[i] = temp1;
+            GameObject btn = CreateItems(Panel2Btn, Panel2BtnSpr[i], true, Panel2Btn.transform.parent.gameObject);
+            btn.SetActive(true);
+            btn.name = "PartBtn-" + i;
+            Panel2Btns[i] = btn;
         }
         // Breakup digits become page start offsets, one extra entry closing the last page, e.g.
         // "44" gives 0, 4, 8.

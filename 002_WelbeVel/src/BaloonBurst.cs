@@ -89,16 +89,16 @@ public class BaloonBurst : MonoBehaviour
 		balloon.transform.SetParent (balloonParent);
 		float s = Random.Range (0.7f, 1f);
 		balloon.transform.localScale = new Vector3 (s, s, s);
-		Vector3 ballooonPos = Vector3.zero;
+		Vector3 balloonPos = Vector3.zero;
 		// Start ten units below the world origin so balloons rise into view.
-		ballooonPos.y -= 10;
-		ballooonPos.x = Random.Range (barderPoses [0].x + balloonHalfWidth, barderPoses [1].x - balloonHalfWidth);
-		balloon.transform.position = ballooonPos;
+		balloonPos.y -= 10;
+		balloonPos.x = Random.Range (barderPoses [0].x + balloonHalfWidth, barderPoses [1].x - balloonHalfWidth);
+		balloon.transform.position = balloonPos;
 
 		balloon.SetActive (true);
-		Rigidbody2D rnd = balloon.GetComponent<Rigidbody2D> ();
+		Rigidbody2D body = balloon.GetComponent<Rigidbody2D> ();
 		// Negative gravity makes the balloon float upward; lower values rise faster.
-		rnd.gravityScale = Random.Range (-0.1f, -0.2f);
+		body.gravityScale = Random.Range (-0.1f, -0.2f);
         if (bad == 0)
         {
             balloon.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite = foodSpr[ranFood];

@@ -108,9 +108,9 @@ public class SimpleDressup : MonoBehaviour
         styleId=PlayerPrefs.GetInt(levelMode,1);
         // Picks block styleId of partTotalSprs, e.g. 4 props and style 2 read indices 8 to 11;
         // partTotalSprs needs at least (styleId + 1) * panelProps.Length entries.
-        int s1 = styleId * panelProps.Length;;
+        int startIndex = styleId * panelProps.Length;
         int j = 0;
-        for (int i = s1; i < s1 + panelProps.Length; i++)
+        for (int i = startIndex; i < startIndex + panelProps.Length; i++)
         {
             partSprs[j] = partTotalSprs[i];
             panelProps[j].SetSprite(partTotalSprs[i]);

@@ -52,8 +52,8 @@ public class SpannerControl : MonoBehaviour
     {
         for (int i = 0; i < spannerAnim.Length; i++)
         {
-            float getDist = curobj.getDistance(spannerAnim[i]);
-            if (getDist < 1f && !isScrewStart[i])
+            float dist = curobj.getDistance(spannerAnim[i]);
+            if (dist < 1f && !isScrewStart[i])
             {
                  curobj.SetActive(false);
                 isScrewStart[i] = true;

@@ -222,14 +222,14 @@ public class ticTactoe : MonoBehaviour {
 	}
 		
 
-	IEnumerator AIPlayEasy(int Ai,float sec){
+	IEnumerator AIPlayEasy(int playerCell,float sec){
 		yield return new WaitForSeconds (sec);
 		// The computer's first move takes the centre; if the centre is already taken, compMove is
 		// set and the routine reruns at once on the general path.
 		if (!compMove) {
 			if (isPlaced [4]) {
 				compMove = true;
-				StartCoroutine (AIPlayEasy (Ai, 0f));
+				StartCoroutine (AIPlayEasy (playerCell, 0f));
 			} else {
 				int n = 4;
 				isPlaced [n] = true;
@@ -268,22 +268,22 @@ public class ticTactoe : MonoBehaviour {
 				int[] d9= {6,8,4};
 				// For a corner or edge move, d5 lists nearby cells to try in order, e.g. a move at
 				// 0 tries 1, then 4, then 3.
-				if(Ai != 4){
-					if(Ai==0){
+				if(playerCell != 4){
+					if(playerCell==0){
 						d5 = d1;
-					}else if(Ai ==2){
+					}else if(playerCell ==2){
 						d5= d2;
-					}else if(Ai ==6){
+					}else if(playerCell ==6){
 						d5 = d3;
-					}else if(Ai ==8){
+					}else if(playerCell ==8){
 						d5 = d4;
-					}else if(Ai ==1){
+					}else if(playerCell ==1){
 						d5 = d6;
-					}else if(Ai ==3){
+					}else if(playerCell ==3){
 						d5 = d7;
-					}else if(Ai ==5){
+					}else if(playerCell ==5){
 						d5 = d8;
-					}else if(Ai ==7){
+					}else if(playerCell ==7){
 						d5 = d9;
 					}
 					if(!isPlaced[d5[0]] || !isPlaced[d5[1]] || !isPlaced[d5[2]]){

@@ -49,24 +49,24 @@ public class DragAndDropManager : MonoBehaviour
     {
         if (levelName == "ClassRoomArrangement")
         {
-                ExtensionMethods.moveTo(ItemsTray, StartPos, endPos, 1f);
+                ItemsTray.moveTo(StartPos, endPos, 1f);
             
         }
         if (levelName == "level")
         {
-            ExtensionMethods.EnableDrag(DragObjects, false);
-            ExtensionMethods.moveTo(Board, StartPos, endPos, 1f,gameObject,"temphand1");
+            DragObjects.EnableDrag(false);
+            Board.moveTo(StartPos, endPos, 1f,gameObject,"temphand1");
         }
 
         if (levelName == "music" && !CommonManager.isCleanPopUp[3])
         {
             print("11111111111111111111111111111");
-            ExtensionMethods.arrowhandAnim(HandArrow, DragObjects[0], DragHit[0], 1f);
+            HandArrow.arrowhandAnim(DragObjects[0], DragHit[0], 1f);
         }
         for (int i = 0; i < DragObjects.Length; i++)
         {
             checkCanvasGroup(DragObjects[i]);
-            ExtensionMethods.EnableDrag(DragObjects[i], false);
+            DragObjects[i].EnableDrag(false);
         }
         if (hideEndObjects)
         {
@@ -127,14 +127,14 @@ public class DragAndDropManager : MonoBehaviour
     void temphand1()
     {
         CommonManager.isCleanPopUp[2] = true;
-        ExtensionMethods.EnableDrag(DragObjects, true);
-        ExtensionMethods.arrowhandAnim(HandArrow, endPos, DragHit[handStartObj], 1f);
+        DragObjects.EnableDrag(true);
+        HandArrow.arrowhandAnim(endPos, DragHit[handStartObj], 1f);
     }
     void InitDragFunction()
     {
         for (int i = 0; i < DragObjects.Length; i++)
         {
-            ExtensionMethods.EnableDrag(DragObjects[i], true);
+            DragObjects[i].EnableDrag(true);
             TotalDragItems += 1;
             RemainingItems += 1;
         }
@@ -151,7 +151,7 @@ public class DragAndDropManager : MonoBehaviour
                 else if (levelName != "level" && levelName != "music" && levelName != "glass")
                 {
                     print("222222222222222222");
-                    ExtensionMethods.arrowhandAnim(HandArrow, DragObjects[handStartObj], DragHit[handStartObj], 1f);
+                    HandArrow.arrowhandAnim(DragObjects[handStartObj], DragHit[handStartObj], 1f);
                 }
                 if(levelName == "glass")
                 {
@@ -170,11 +170,11 @@ public class DragAndDropManager : MonoBehaviour
     }
     void HandShow()
     {
-        ExtensionMethods.arrowhandAnim(HandArrow, DragObjects[handStartObj], DragHit[handStartObj], 1f);
+        HandArrow.arrowhandAnim(DragObjects[handStartObj], DragHit[handStartObj], 1f);
     }
     void tempFunt()
     {
-        ExtensionMethods.arrowhandAnim(HandArrow, DragObjects[handStartObj], DragHit[handStartObj], 1f);
+        HandArrow.arrowhandAnim(DragObjects[handStartObj], DragHit[handStartObj], 1f);
     }
     /// <summary>
     /// Reads the group id and end-object index back from the name set in Start; a renamed object
@@ -188,7 +188,7 @@ public class DragAndDropManager : MonoBehaviour
             {
                 if (HandArrow != null)
                 {
-                    ExtensionMethods.HideHand(HandArrow);
+                    HandArrow.HideHand();
                 }
             }
 
@@ -295,7 +295,7 @@ public class DragAndDropManager : MonoBehaviour
                                 if (!isFirst)
                                 {
                                     isFirst = true;
-                                    ExtensionMethods.arrowhandAnim(HandArrow, runObj, curEndObj, 1.5f);
+                                    HandArrow.arrowhandAnim(runObj, curEndObj, 1.5f);
                                 }
                                 
                             }
@@ -350,15 +350,15 @@ public class DragAndDropManager : MonoBehaviour
                         print("CLEAN OVERRRRRRRRRRRRR");
                         CommonManager.isCleanPopUp[3] = true;
                     }
-                    ExtensionMethods.moveTo(ItemsTray, ItemsTray, StartPos, 1f);
+                    ItemsTray.moveTo(ItemsTray, StartPos, 1f);
                     TableArrws[0].SetActive(true);
                     if (TableArrws[0].activeSelf)
                     {
                         for (int i = 0; i < tableBtns.Length; i++)
                         {
-                            ExtensionMethods.EnableDrag(tableBtns[i], false);
+                            tableBtns[i].EnableDrag(false);
                         }
-                        ExtensionMethods.EnableDrag(tableBtns[0], true);
+                        tableBtns[0].EnableDrag(true);
                     }
                 }
                 if (levelName == "temp" || levelName=="level")
@@ -368,9 +368,9 @@ public class DragAndDropManager : MonoBehaviour
                     {
                         for (int i = 0; i < tableBtns.Length; i++)
                         {
-                            ExtensionMethods.EnableDrag(tableBtns[i], false);
+                            tableBtns[i].EnableDrag(false);
                         }
-                        ExtensionMethods.EnableDrag(tableBtns[0], true);
+                        tableBtns[0].EnableDrag(true);
                     }
                 }
                 if (onCompleteDrag.GetPersistentEventCount() > 0)
@@ -384,14 +384,14 @@ public class DragAndDropManager : MonoBehaviour
     public void TableBack2Pos(int a)
     {
         TableArrws[a].SetActive(false);
-        ExtensionMethods.moveTo(tables[a],TableOutPos[a],tableInPos[a],1f);
-        ExtensionMethods.EnableDrag(tableBtns[a], false);
+        tables[a].moveTo(TableOutPos[a],tableInPos[a],1f);
+        tableBtns[a].EnableDrag(false);
         // Tables are handled in order from 0 to 3; finishing table a enables the arrow and button
         // of table a+1 only.
         if (a < 3)
         {
             TableArrws[a+1].SetActive(true);
-            ExtensionMethods.EnableDrag(tableBtns[a + 1], true);
+            tableBtns[a + 1].EnableDrag(true);
         }
         tablecount++;
         // The completion event fires once, when the fourth table returns; later calls pass over

@@ -23,7 +23,7 @@ public class fuelPumpAndAirPump : MonoBehaviour
     {
         // Each step slides its prop into EndPos, and the hint arrow appears after a one-second
         // delay.
-        ExtensionMethods.moveTo(Props[a], Props[a], EndPos, 1f);
+        Props[a].moveTo(Props[a], EndPos, 1f);
         if (a == 0)
         {
             Invoke("AirArrow", 1);
@@ -31,12 +31,12 @@ public class fuelPumpAndAirPump : MonoBehaviour
         else if (a == 1)
         {
             Invoke("AirArrow2", 1);
-			ExtensionMethods.EnableDrag (Props [a],true);
+			Props [a].EnableDrag (true);
         }
         else if (a == 2)
         {
             Invoke("AirArrow3", 1);
-			ExtensionMethods.EnableDrag (Props [a],true);
+			Props [a].EnableDrag (true);
 
 			
         }
@@ -57,30 +57,30 @@ public class fuelPumpAndAirPump : MonoBehaviour
     }
     void temp()
     {
-        ExtensionMethods.Play(TyreAnim[0], "T1", true);
+        TyreAnim[0].Play("T1", true);
         TyreSet[0].SetActive(false);
         Invoke("StopAnim", .6f);
     }
     void temp0()
     {
-        ExtensionMethods.Play(TyreAnim[1], "t0", true);
+        TyreAnim[1].Play("t0", true);
         TyreSet[1].SetActive(false);
         Invoke("StopAnim1", .6f);
     }
     void temp1()
     {
         loader.SetActive(true);
-        ExtensionMethods.scaleTo(Bar, 1f, 1f, 1f, 3f);
+        Bar.scaleTo(1f, 1f, 1f, 3f);
         Invoke("checkLoader", 3f);
     }
 
     void checkLoader()
     {
         print("hello");
-        print(ExtensionMethods.GetScale(Bar).x);
+        print(Bar.GetScale().x);
         // The bar is scaled toward 1 over 3 s, so by this check its x is above 0 and the done
         // button is shown.
-        if (ExtensionMethods.GetScale(Bar).x > 0f)
+        if (Bar.GetScale().x > 0f)
         {
             loader.SetActive(false);
             fulefullingAnim.SetActive(false);
@@ -108,20 +108,20 @@ public class fuelPumpAndAirPump : MonoBehaviour
         if (a == 0)
         {
             AirFillAnim[a].SetActive(true);
-            ExtensionMethods.Play(AirFillAnim[a], "Air0", true);
+            AirFillAnim[a].Play("Air0", true);
             // 1.683 s is how long each fill animation waits before its follow-up runs.
             Invoke("temp", 1.683f);
         }
         else if (a == 1)
         {
             AirFillAnim[a].SetActive(true);
-            ExtensionMethods.Play(AirFillAnim[a], "Air1", true);
+            AirFillAnim[a].Play("Air1", true);
             Invoke("temp0",  1.683f);
         }
         else if (a == 2)
         {
             fulefullingAnim.SetActive(true);
-            ExtensionMethods.Play(fulefullingAnim, "fuelAnim",true);
+            fulefullingAnim.Play("fuelAnim",true);
             Invoke("temp1",  1.683f);
         }
         print(count);
